@@ -1,0 +1,100 @@
+using System;
+using System.DirectoryServices;
+using System.Text;
+namespace MINOTIA.GaltaRa.Utilities.LDAP
+{
+    public sealed class LDAPAuthenticator
+    {
+        public static LDAPResult Authenticate(string LDAPServer, int LDAPServerPort, string username, string password)
+        {
+            string LDAPUri = "LDAP://" + LDAPServer + ":" + LDAPServerPort;
+            LDAPResult _result;
+            string _userPath = string.Empty;
+            if (password == null || password.Length == 0)
+            {
+                _result = new LDAPResultFailure("Logon failure: unknown user name or bad password ");
+                return _result;
+            }
+            try
+            {
+                _userPath = GetLDAPPath(LDAPUri, username);
+            }
+            catch (Exception ex)
+            {
+                _result = new LDAPResultFailure(ex.Message);
+                return _result;
+            }
+            if (_userPath == null || _userPath.Length == 0)
+            {
+                _result = new LDAPResultFailure("Logon failure: unknown user name or bad password ");
+                return _result;
+            }
+            else
+            {
+                DirectoryEntry _entry;
+
+                try
+                {
+                    _entry = new DirectoryEntry(LDAPUri + "/" + _userPath, _userPath, password, AuthenticationTypes.None);
+                    int dummyVariable = _entry.Properties.PropertyNames.Count;//this is a call to force up ldap auth call
+
+                    _result = new LDAPResultSuccess(_entry, username);
+                    return _result;
+                }
+                catch (Exception ex)
+                {
+                    _result = new LDAPResultFailure(ex.Message);
+                    return _result;
+                }
+            }
+        }
+
+        private LDAPAuthenticator()
+        {
+        }
+
+        private static string GetLDAPPath(string server, string username)
+        {
+            string _userPath = string.Empty;
+            DirectoryEntry _rootEntry = new DirectoryEntry(server);//binding to the root
+            try
+            {
+                DirectorySearcher search = new DirectorySearcher(_rootEntry);
+                search.ReferralChasing = ReferralChasingOption.All;
+                search.Filter = "(cn=" + EscapeFilterValue(username) + ")";
+
+                SearchResultCollection results = search.FindAll();
+                if (results == null || results.Count == 0) { return null; }
+
+                _userPath = results[0].Path;
+                _userPath = _userPath.Substring(_userPath.IndexOf("cn="));
+            }
+            catch { throw; }
+            finally { _rootEntry.Close(); }
+
+            return _userPath;
+        }
+
+        private static string EscapeFilterValue(string value)
+        {
+            if (value == null)
+            {
+                return string.Empty;
+            }
+            StringBuilder escaped = new StringBuilder(value.Length);
+            foreach (char ch in value)
+            {
+                switch (ch)
+                {
+                    case '\\': escaped.Append("\\5c"); break;
+                    case '*': escaped.Append("\\2a"); break;
+                    case '(': escaped.Append("\\28"); break;
+                    case ')': escaped.Append("\\29"); break;
+                    case '\0': escaped.Append("\\00"); break;
+                    default: escaped.Append(ch); break;
+                }
+            }
+            return escaped.ToString();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+namespace corpAdmin
+{
+    using System;
+    using System.ComponentModel;
+    using System.Web;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+
+    public class index : System.Web.UI.Page
+    {
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+            // This page never renders: visitors with no USERID in session go to login, all others
+            // go to home. Response.Redirect ends the request.
+            if (System.Web.HttpContext.Current.Session["USERID"] == null)
+                System.Web.HttpContext.Current.Response.Redirect("login/LogincompanyUser.aspx");
+            else
+                Response.Redirect("home/index.aspx");
+        }
+
+        #region Web Form Designer generated code
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: This call is required by the ASP.NET Web Form Designer.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+		
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {    
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+    }
+}
