@@ -455,11 +455,11 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 				this._valTxtPassword.IsValid = true;
 
 				LDAPResult ldapLoginResult = LDAPAuthenticator.Authenticate(ViewState["LDAPServerPrimary"].ToString(), int.Parse(ViewState["LDAPServerPrimaryPort"].ToString()), _txtUserName.Text.Trim(), _password.ToString());
-				// The secondary server is tried only when the primary reports AuthenticationFailed
+				// The secondary server is tried only when the primary reports InvalidPassword
 				// and both secondary settings exist. Any other failure, such as an expired
 				// password, is kept from the primary as it is. A failed result is assumed to be an
 				// LDAPResultFailure.
-				if(!ldapLoginResult.IsSuccessfulLogin && ((LDAPResultFailure)ldapLoginResult).FailureStatusCode == LDAPResultFailure.FailureStatus.AuthenticationFailed && ViewState["LDAPServerSecondaryPort"] != null && ViewState["LDAPServerSecondary"] != null)
+				if(!ldapLoginResult.IsSuccessfulLogin && ((LDAPResultFailure)ldapLoginResult).FailureStatusCode == LDAPResultFailure.FailureStatus.InvalidPassword && ViewState["LDAPServerSecondaryPort"] != null && ViewState["LDAPServerSecondary"] != null)
 				{
 					ldapLoginResult = LDAPAuthenticator.Authenticate(ViewState["LDAPServerSecondary"].ToString(), int.Parse(ViewState["LDAPServerSecondaryPort"].ToString()), _txtUserName.Text.Trim(), _password.ToString());
 				}

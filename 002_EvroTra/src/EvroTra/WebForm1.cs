@@ -12,8 +12,6 @@ using CryptoSysAPI;
 using Message;
 using GeneratingSaltlb;
 using logUtility;
-using commeditor;
-using clsCheckSql;
 
 namespace EvroTra
 {

@@ -10,6 +10,7 @@ namespace EvroTra.ApproveList
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
     using System.Data.SqlClient;
+    using EvroTra.approveList;
     using GeneratingSaltlb;
     #endregion
     public class dummyFiling : System.Web.UI.Page

@@ -17,7 +17,6 @@ using CryptoSysAPI;
 using Message;
 using GeneratingSaltlb;
 using Filterlb;
-using commeditor;
 
 namespace EvroTra.LoginZalvitroUser
 {

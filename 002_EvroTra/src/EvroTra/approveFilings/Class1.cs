@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Data.SqlClient;
-using diCrSysPKINet.CommUtil;
 
 namespace EvroTra.approveFilings
 {

@@ -10,7 +10,7 @@ using System.Globalization;
 using System.Threading;
 using System.Configuration;
 using System.IO;
-using EvroTra.Message;
+using Message;
 using CryptoSysAPI;
 using GeneratingSaltlb;
 using System.Text;

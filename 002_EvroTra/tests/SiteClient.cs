@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace EvroTra.Tests
+{
+    /// <summary>
+    /// A browser-like client of the running site: keeps cookies, reads a page's hidden fields and
+    /// posts its form back with them.
+    /// </summary>
+    public class SiteClient
+    {
+        public static readonly string BaseUrl = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/";
+        public CookieContainer Cookies = new CookieContainer();
+        public string Url;
+        public string Html;
+        public int Status;
+        public string Location;
+
+        /// <summary>GETs a page (path relative to the site root) without following redirects.</summary>
+        public SiteClient Get(string path)
+        {
+            return Send("GET", path, null);
+        }
+
+        /// <summary>GETs a page and follows redirects to the page that answers.</summary>
+        public SiteClient Open(string path)
+        {
+            Get(path);
+            return Follow();
+        }
+
+        /// <summary>Posts the last page's form back with its hidden fields and the given fields.</summary>
+        public SiteClient Post(IDictionary<string, string> fields)
+        {
+            Dictionary<string, string> form = HiddenFields();
+            foreach (KeyValuePair<string, string> f in fields)
+                form[f.Key] = f.Value;
+            StringBuilder body = new StringBuilder();
+            foreach (KeyValuePair<string, string> f in form)
+                body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
+            Send("POST", Url, body.ToString());
+            return Follow();
+        }
+
+        public Dictionary<string, string> HiddenFields()
+        {
+            Dictionary<string, string> fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html ?? "", "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
+            {
+                string name = Attribute(m.Value, "name");
+                if (name != null)
+                    fields[name] = HttpUtility.HtmlDecode(Attribute(m.Value, "value") ?? "");
+            }
+            return fields;
+        }
+
+        private static string Attribute(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        private SiteClient Follow()
+        {
+            for (int i = 0; i < 5 && Location != null; i++)
+                Send("GET", Location, null);
+            return this;
+        }
+
+        private SiteClient Send(string method, string path, string body)
+        {
+            Uri uri = new Uri(Url == null ? new Uri(BaseUrl) : new Uri(Url), path);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
+            request.Method = method;
+            request.AllowAutoRedirect = false;
+            request.CookieContainer = Cookies;
+            request.Timeout = 120000;
+            if (body != null)
+            {
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                using (Stream s = request.GetRequestStream())
+                    s.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e)
+            {
+                if (e.Response == null) throw;
+                response = (HttpWebResponse)e.Response;
+            }
+            using (response)
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                Url = uri.ToString();
+                Status = (int)response.StatusCode;
+                Html = reader.ReadToEnd();
+                string location = response.Headers["Location"];
+                Location = location == null ? null : new Uri(uri, location).ToString();
+            }
+            return this;
+        }
+    }
+}
