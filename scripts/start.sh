@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds and starts the site with every service it needs, all on 127.0.0.1: the SQL Server
-# stand-in (stubs/SqlServer), a mail server (port 25, each mail logged to .run/mail/smtp.log),
+# stand-in (stubs/SqlServer, with 002_EvroTra/database's schema and demo data), a mail server (port 25, each mail logged to .run/mail/smtp.log),
 # an FTP server (port 21, user corp, uploads in .run/ftp), fastcgi-mono-server4 behind nginx.
 # Prints the site's URL; scripts/stop.sh stops everything.
 set -e
@@ -24,6 +24,8 @@ wait_port() { # port, name
   echo "$2 did not start; see $RUN/logs/$2.log" >&2; cat "$RUN/logs/$2.log" >&2; return 1
 }
 
+start sqlserver dotnet "$ROOT/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll" "$RUN/evrotra.db" \
+  "$ROOT/002_EvroTra/database/schema.sql" "$ROOT/002_EvroTra/database/demo-data.sql"
 start smtp /usr/bin/python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:25
 start ftp /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -w -d "$RUN/ftp" -u corp -P '<ftp-password>'
 start fastcgi env MONO_IOMAP=all fastcgi-mono-server4 \
@@ -31,7 +33,7 @@ start fastcgi env MONO_IOMAP=all fastcgi-mono-server4 \
 sed -e "s#@RUN@#$RUN#g" -e "s#@PORT@#$PORT#g" -e "s#@SITE@#$ROOT/002_EvroTra/site#g" \
   "$ROOT/scripts/nginx.conf" >"$RUN/nginx/nginx.conf"
 nginx -c "$RUN/nginx/nginx.conf" -p "$RUN/nginx/"
-wait_port 25 smtp; wait_port 21 ftp; wait_port 9000 fastcgi; wait_port "$PORT" nginx
+wait_port 1433 sqlserver; wait_port 25 smtp; wait_port 21 ftp; wait_port 9000 fastcgi; wait_port "$PORT" nginx
 # The first request compiles the site; make it here rather than in a user's browser.
 curl -s -o /dev/null --max-time 120 "http://127.0.0.1:$PORT/index.aspx" || true
 echo "Site: http://127.0.0.1:$PORT/index.aspx"

@@ -6,5 +6,5 @@ for f in "$RUN"/pids/*; do
   [ -f "$f" ] || continue
   pkill -P "$(cat "$f")" 2>/dev/null; kill "$(cat "$f")" 2>/dev/null; rm -f "$f"
 done
-pkill -f 'fastcgi-mono-server4.exe' 2>/dev/null
+pkill -f 'fastcgi-mono-server4.exe|SqlServerStandIn' 2>/dev/null
 exit 0

@@ -366,7 +366,7 @@ namespace EvroTra.approveList {
 					ftpObject.chdir("/CorporateFilings");
 				}
 				else{
-					ftpObject.setRemoteHost("10.228.8.75");
+					ftpObject.setRemoteHost(System.Configuration.ConfigurationSettings.AppSettings["FTPSERVER"]);
 					ftpObject.setRemoteUser("corp");
 					ftpObject.setRemotePass("<ftp-password>");
 					ftpObject.login();
@@ -477,7 +477,7 @@ namespace EvroTra.approveList {
 
 			try {
 				MailMessage msg = new MailMessage();
-				SmtpMail.SmtpServer = "";
+				SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 				msg.From = "feedback@corpfiling.example";
 				msg.To = strEmail;
 				msg.Subject = subject;
@@ -516,7 +516,7 @@ namespace EvroTra.approveList {
 				MailMessage mailMessage=new MailMessage();
 
 				//Set From
-				SmtpMail.SmtpServer="";
+				SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 				mailMessage.From="feedback@corpfiling.example"; 
 				
 				//Set To

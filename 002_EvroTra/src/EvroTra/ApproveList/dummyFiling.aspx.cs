@@ -891,7 +891,7 @@ namespace EvroTra.ApproveList
             }
             try
             {
-                System.Web.Mail.SmtpMail.SmtpServer = "";
+                System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 System.Web.Mail.MailMessage msgMail = new System.Web.Mail.MailMessage();
                 msgMail.From = "feedback@corpfiling.example";
                 msgMail.To = to111;
@@ -1286,7 +1286,7 @@ namespace EvroTra.ApproveList
         {
             try
             {
-                System.Web.Mail.SmtpMail.SmtpServer = "";
+                System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 System.Web.Mail.MailMessage msgMail = new System.Web.Mail.MailMessage();
                 msgMail.From = "feedback@corpfiling.example";
                 msgMail.To = to;

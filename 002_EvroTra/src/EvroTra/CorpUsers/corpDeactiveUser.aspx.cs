@@ -222,7 +222,7 @@ namespace EvroTra.CorpUsers
 					myCommand.Parameters.Add(new SqlParameter("@userid", dlSelectUser.SelectedItem.Value));
 					myConnection.Open();
 					
-					System.Web.Mail.SmtpMail.SmtpServer = "";
+					System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 					System.Web.Mail.MailMessage otrmsg = new System.Web.Mail.MailMessage();
 					otrmsg.From = "corpfilingadmin@mailhost.example";
 					otrmsg.To = txtUserEmailId.Text;
@@ -475,7 +475,7 @@ namespace EvroTra.CorpUsers
 			// Returns 1 once SmtpMail.Send completes and 0 on any exception; nothing is rethrown.
 			try
 			{
-				System.Web.Mail.SmtpMail.SmtpServer = "";
+				System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 				System.Web.Mail.MailMessage msg = new System.Web.Mail.MailMessage();
 				msg.From = "corpfilingadmin@mailhost.example";
 				msg.To =to;

@@ -140,6 +140,7 @@ namespace EvroTra.LoginZalvitroUser
 
 						Session["USRLOGINID"] = dr["LOGIN_ID"].ToString(); //session["USERNAME"]
 						Session["USERID"] =Convert.ToInt32 (dr["USER_ID"]);//sessionuser_id
+						Session["evroTraID"] = Session["USERID"]; // the user IcerslogUtility.Activity records
 						Session["SCRIPID"]   =strcompanycode ;// sessionscript_id
 						Session["USERTYPE"] = Convert.ToInt32 (dr["USERTYPE"]); //usertype  SETTING TO CHECK TYPE OF ROLE UPLOAD CERTIFICATE OR NOT
 						Session["USERNAME"] = dr["NAME"].ToString();
@@ -266,7 +267,7 @@ namespace EvroTra.LoginZalvitroUser
 			BODY= BODY + " Regards," + "<br>" ;
 			BODY= BODY + " Admin" + "<br>" ;
 
-			SmtpMail.SmtpServer = "";
+			SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
   
 			MailMessage objMessage = new MailMessage();
 			objMessage.From="filingadmin@mail.example";

@@ -634,7 +634,7 @@ namespace EvroTra.approveFilings
             try
             {
                 System.Web.Mail.MailMessage message = new System.Web.Mail.MailMessage();
-                System.Web.Mail.SmtpMail.SmtpServer = "smtp.corpfiling.co.in";
+                System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 message.From = "feedback@filings.example";
                 message.To = to;
                 message.Subject = subject;
@@ -695,7 +695,7 @@ namespace EvroTra.approveFilings
             try
             {
                 System.Web.Mail.MailMessage message = new System.Web.Mail.MailMessage();
-                System.Web.Mail.SmtpMail.SmtpServer = "smtp.corpfiling.co.in";
+                System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 message.From = "feedback@filings.example";
                 message.To = str2;
                 message.Subject = str4;

@@ -546,7 +546,7 @@ namespace EvroTra.approveFilings
 			try
 			{
 				System.Web.Mail.MailMessage objMailMessage = new System.Web.Mail.MailMessage();
-				System.Web.Mail.SmtpMail.SmtpServer="";
+				System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 				objMailMessage.From = "feedbackcdp@mail.example";
 				objMailMessage.To = to;
 				objMailMessage.Subject = subject;
@@ -619,7 +619,7 @@ namespace EvroTra.approveFilings
 			{
 				System.Web.Mail.MailMessage objMail= new System.Web.Mail.MailMessage();
 
-				System.Web.Mail.SmtpMail.SmtpServer="";
+				System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 
 				objMail.From = "feedbackcdp@mail.example";
 

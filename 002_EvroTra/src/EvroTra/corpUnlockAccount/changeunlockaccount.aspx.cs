@@ -262,7 +262,7 @@ namespace EvroTra.corpUnlockAccount
             try
             {
 
-                SmtpMail.SmtpServer = "";
+                SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 MailMessage email = new MailMessage();
                 email.From = "admin@mailhost.example";
                 email.To = to;

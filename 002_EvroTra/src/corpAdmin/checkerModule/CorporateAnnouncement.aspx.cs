@@ -330,7 +330,7 @@ namespace corpAdmin.checkerModule
 		{
 			try
 			{
-				System.Web.Mail.SmtpMail.SmtpServer="";
+				System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 				System.Web.Mail.MailMessage mail = new System.Web.Mail.MailMessage();
 				mail.From="feedback@mailhost.example";
 				mail.To=to;
@@ -381,7 +381,7 @@ namespace corpAdmin.checkerModule
 
 			try
 			{
-				System.Web.Mail.SmtpMail.SmtpServer="";
+				System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 				System.Web.Mail.MailMessage mail = new System.Web.Mail.MailMessage();
 				mail.From="feedback@mailhost.example";
 				mail.To=to;

@@ -1,0 +1,59 @@
+-- The site's database (T-SQL): tables, views and stored procedures. The SQL Server stand-in
+-- (stubs/SqlServer) builds its database from this file and demo-data.sql at start.
+
+CREATE TABLE ZALVITRO_COMPANY_MASTER (
+  SCRIP_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  ZALVITRO_SCRIP_CODE varchar(20),
+  NSE_SYMBOL varchar(20),
+  SCRIP_NAME varchar(200),
+  ISIN_NO varchar(20)
+)
+GO
+CREATE TABLE ZALVITRO_USER_MASTER (
+  USER_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  SCRIP_ID numeric(18,0),
+  LOGIN_ID varchar(100),
+  PASSWORD_1 varchar(100),
+  NAME varchar(100),
+  EMAIL_ID varchar(100),
+  DESIGNATION varchar(100),
+  ROLE_ID int,
+  USERTYPE int,
+  IS_ACTIVE bit,
+  ISLOCKED_1 bit,
+  WRONG_PASSWORD_ATTEMPTS_1 int
+)
+GO
+CREATE TABLE zalvitro_admin_login_master (
+  ADMIN_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  LOGIN_ID varchar(100),
+  NAME varchar(100),
+  EMAIL_ID varchar(100),
+  ROLE_ID int
+)
+GO
+CREATE TABLE ADD_CERTIFILE (
+  USER_ID numeric(18,0),
+  CERTIFILENAME varchar(500),
+  USER_TYPE int,
+  CERT_TYPE int
+)
+GO
+CREATE TABLE ZALVITRO_ADMIN_AUDIT_LOGS (
+  ADMIN_ID varchar(50),
+  ACTIVITY_ID numeric(18,0),
+  ACTIVITY_DATE datetime,
+  IP_ADDRESS varchar(50)
+)
+GO
+-- Third wrong password: locks the user's account.
+CREATE PROCEDURE updateSp_attstatu_BSEUSERLOGMST
+  @LOGIN_ID varchar(100),
+  @WRONG_PASSWORD_ATTEMPTS_1 int,
+  @SCRIPID numeric(18,0),
+  @ISLOCKED_1 bit
+AS
+  UPDATE ZALVITRO_USER_MASTER
+     SET WRONG_PASSWORD_ATTEMPTS_1 = @WRONG_PASSWORD_ATTEMPTS_1, ISLOCKED_1 = @ISLOCKED_1
+   WHERE LOGIN_ID = @LOGIN_ID AND SCRIP_ID = @SCRIPID;
+GO
