@@ -1,13 +1,13 @@
 #!/usr/bin/env bash
 # Builds and starts the site with every service it needs, all on 127.0.0.1: the SQL Server
-# stand-in (stubs/SqlServer, with 002_EvroTra/database's schema and demo data), a mail server (port 25, each mail logged to .run/mail/smtp.log),
+# stand-in (stubs/SqlServer, with 002_EvroTra/database's schema and demo data), a mail server (port 25, each mail logged to .run/logs/smtp.log),
 # an FTP server (port 21, user corp, uploads in .run/ftp), fastcgi-mono-server4 behind nginx.
 # Prints the site's URL; scripts/stop.sh stops everything.
 set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN=$ROOT/.run
 PORT=${SITE_PORT:-8080}
-mkdir -p "$RUN/logs" "$RUN/pids" "$RUN/mail" "$RUN/ftp" "$RUN/nginx" "$RUN/c:/XMLFiles/ApprovedFiles"
+mkdir -p "$RUN/logs" "$RUN/pids" "$RUN/ftp" "$RUN/nginx" "$RUN/c:/XMLFiles/ApprovedFiles"
 bash "$ROOT/scripts/stop.sh" >/dev/null 2>&1 || true
 [ -n "$NO_BUILD" ] || dotnet build "$ROOT/EvroTra.sln" -nologo -v q
 

@@ -5,6 +5,7 @@ ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN=$ROOT/.run
 dotnet build "$ROOT/EvroTra.sln" -nologo -v q || exit 1
 NO_BUILD=1 bash "$ROOT/scripts/start.sh" || { bash "$ROOT/scripts/stop.sh"; exit 1; }
+export EVROTRA_RUN="$RUN"
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 mkdir -p "$RUN/results"; rm -f "$RUN"/results/*.xml
 for dll in "$ROOT"/*/tests/bin/Debug/net48/*.Tests.dll; do

@@ -32,3 +32,7 @@ GO
 INSERT INTO ADD_CERTIFILE (USER_ID, CERTIFILENAME, USER_TYPE, CERT_TYPE) VALUES
   (1, 'demoadmin_500001.cer', 1, 0);
 GO
+-- A second company whose admin has no certificate on file yet (acmeadmin / Admin@123).
+INSERT INTO ZALVITRO_USER_MASTER (SCRIP_ID, LOGIN_ID, PASSWORD_1, NAME, EMAIL_ID, DESIGNATION, ROLE_ID, USERTYPE, IS_ACTIVE, ISLOCKED_1, WRONG_PASSWORD_ATTEMPTS_1) VALUES
+  (500002, 'acmeadmin', '0E7517141FB53F21EE439B355B5A1D0A', 'Anil Acme', 'admin@acmechem.example', 'Company Secretary', 0, 1, 1, 0, 0);
+GO

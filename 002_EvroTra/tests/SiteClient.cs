@@ -5,6 +5,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using Xunit;
 
 namespace EvroTra.Tests
 {
@@ -20,6 +21,37 @@ namespace EvroTra.Tests
         public string Html;
         public int Status;
         public string Location;
+
+        /// <summary>Logs in on the login page as a user types it; the answer is the page reached.</summary>
+        public static SiteClient Login(string company, string loginId, string password)
+        {
+            SiteClient site = new SiteClient().Open("login/LogincompanyUser.aspx");
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            form["txtcompanycode"] = company;
+            form["txtUserName"] = loginId;
+            form["txtPassword"] = password;
+            form["cmdsubmit"] = "Submit";
+            return site.Post(form);
+        }
+
+        /// <summary>Follows the page's postback link (a grid's pager or a link button) with that text.</summary>
+        public SiteClient Click(string linkText)
+        {
+            Match m = Regex.Match(Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>" + Regex.Escape(linkText) + "</a>");
+            if (!m.Success)
+                m = Regex.Match(Html, "__doPostBack\\('([^']*)','([^']*)'\\)\"[^>]*>" + Regex.Escape(linkText) + "</a>");
+            Assert.True(m.Success, "no postback link " + linkText);
+            return Post(new Dictionary<string, string> { { "__EVENTTARGET", m.Groups[1].Value }, { "__EVENTARGUMENT", m.Groups[2].Value } });
+        }
+
+        /// <summary>The texts the page shows as browser alerts.</summary>
+        public List<string> Alerts()
+        {
+            List<string> alerts = new List<string>();
+            foreach (Match m in Regex.Matches(Html ?? "", "alert\\('((?:[^'\\\\]|\\\\.)*)'\\);"))
+                alerts.Add(Regex.Unescape(m.Groups[1].Value));
+            return alerts;
+        }
 
         /// <summary>GETs a page (path relative to the site root) without following redirects.</summary>
         public SiteClient Get(string path)
@@ -38,6 +70,7 @@ namespace EvroTra.Tests
         public SiteClient Post(IDictionary<string, string> fields)
         {
             Dictionary<string, string> form = HiddenFields();
+            Location = null;
             foreach (KeyValuePair<string, string> f in fields)
                 form[f.Key] = f.Value;
             StringBuilder body = new StringBuilder();
@@ -74,7 +107,7 @@ namespace EvroTra.Tests
 
         private SiteClient Send(string method, string path, string body)
         {
-            Uri uri = new Uri(Url == null ? new Uri(BaseUrl) : new Uri(Url), path);
+            Uri uri = new Uri(new Uri(BaseUrl), path);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = method;
             request.AllowAutoRedirect = false;
