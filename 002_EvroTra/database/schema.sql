@@ -21,6 +21,7 @@ CREATE TABLE ZALVITRO_USER_MASTER (
   USERTYPE int,
   IS_ACTIVE bit,
   ISLOCKED_1 bit,
+  ISLOCKED_2 bit,
   WRONG_PASSWORD_ATTEMPTS_1 int
 )
 GO
@@ -56,4 +57,22 @@ AS
   UPDATE ZALVITRO_USER_MASTER
      SET WRONG_PASSWORD_ATTEMPTS_1 = @WRONG_PASSWORD_ATTEMPTS_1, ISLOCKED_1 = @ISLOCKED_1
    WHERE LOGIN_ID = @LOGIN_ID AND SCRIP_ID = @SCRIPID;
+GO
+-- The filing kinds a user may work on (domain roles), and each user's grants of them.
+CREATE TABLE zalvitro_admin_role_master (
+  ROLE_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  ROLE varchar(100)
+)
+GO
+CREATE TABLE ZALVITRO_USER_ROLE_DESCRIPTION (
+  USER_ID numeric(18,0),
+  Functional_Role_ID numeric(18,0),
+  Domain_Role_ID numeric(18,0),
+  IsActive bit
+)
+GO
+CREATE VIEW ZALVITRO_User_Master_FunctionalRoleId_View AS
+  SELECT USER_ID, LOGIN_ID, NAME, EMAIL_ID, ROLE_ID AS Functional_Role_ID, USERTYPE, SCRIP_ID,
+         IS_ACTIVE, ISLOCKED_1, ISLOCKED_2
+    FROM ZALVITRO_USER_MASTER
 GO

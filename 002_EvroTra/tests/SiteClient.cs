@@ -66,13 +66,18 @@ namespace EvroTra.Tests
             return Follow();
         }
 
-        /// <summary>Posts the last page's form back with its hidden fields and the given fields.</summary>
+        /// <summary>
+        /// Posts the last page's form back as a browser does: its hidden and text fields, checked
+        /// boxes and selected options, with the given fields (a button's name among them) in place; a
+        /// field given as null is left out, as an unticked box is.
+        /// </summary>
         public SiteClient Post(IDictionary<string, string> fields)
         {
-            Dictionary<string, string> form = HiddenFields();
-            Location = null;
+            List<KeyValuePair<string, string>> form = FormFields();
+            form.RemoveAll(f => fields.ContainsKey(f.Key));
             foreach (KeyValuePair<string, string> f in fields)
-                form[f.Key] = f.Value;
+                if (f.Value != null) form.Add(f);
+            Location = null;
             StringBuilder body = new StringBuilder();
             foreach (KeyValuePair<string, string> f in form)
                 body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
@@ -80,21 +85,39 @@ namespace EvroTra.Tests
             return Follow();
         }
 
-        public Dictionary<string, string> HiddenFields()
+        public List<KeyValuePair<string, string>> FormFields()
         {
-            Dictionary<string, string> fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(Html ?? "", "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
+            List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+            string html = Html ?? "";
+            foreach (Match m in Regex.Matches(html, "<input[^>]*>|<textarea[^>]*>[^<]*</textarea>|<select[^>]*>.*?</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
-                string name = Attribute(m.Value, "name");
-                if (name != null)
-                    fields[name] = HttpUtility.HtmlDecode(Attribute(m.Value, "value") ?? "");
+                string tag = m.Value, name = Attribute(tag, "name");
+                string type = (Attribute(tag, "type") ?? "text").ToLowerInvariant();
+                if (name == null || Attribute(tag, "disabled") != null) continue;
+                if (tag.StartsWith("<textarea", StringComparison.OrdinalIgnoreCase))
+                    fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Regex.Match(tag, ">([^<]*)<").Groups[1].Value)));
+                else if (tag.StartsWith("<select", StringComparison.OrdinalIgnoreCase))
+                {
+                    MatchCollection options = Regex.Matches(tag, "<option[^>]*>", RegexOptions.IgnoreCase);
+                    bool any = false;
+                    foreach (Match o in options)
+                        if (Attribute(o.Value, "selected") != null) { fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attribute(o.Value, "value")))); any = true; }
+                    if (!any && options.Count > 0 && Attribute(tag, "multiple") == null)
+                        fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attribute(options[0].Value, "value"))));
+                }
+                else if (type == "checkbox" || type == "radio")
+                {
+                    if (Attribute(tag, "checked") != null) fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attribute(tag, "value") ?? "on")));
+                }
+                else if (type != "submit" && type != "button" && type != "image" && type != "reset" && type != "file")
+                    fields.Add(new KeyValuePair<string, string>(name, HttpUtility.HtmlDecode(Attribute(tag, "value") ?? "")));
             }
             return fields;
         }
 
         private static string Attribute(string tag, string name)
         {
-            Match m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            Match m = Regex.Match(tag, "^<\\w+(?:\\s+[\\w:$-]+(?:=\"[^\"]*\")?)*?\\s" + name + "(?:=\"([^\"]*)\")?[\\s/>]", RegexOptions.IgnoreCase);
             return m.Success ? m.Groups[1].Value : null;
         }
 

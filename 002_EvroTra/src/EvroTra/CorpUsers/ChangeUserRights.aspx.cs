@@ -75,7 +75,7 @@ namespace EvroTra.CorpUsers
 					if (!(compDigest.Equals(digest)))
 					{
 						Session.Abandon();
-						HttpContext.Current.Response.Redirect("../companyLogin/login.aspx");
+						HttpContext.Current.Response.Redirect("../login/LogincompanyUser.aspx");
 					}
 					else //Create New cookies
 					{
@@ -395,6 +395,7 @@ namespace EvroTra.CorpUsers
                 {
                     
                     UpdateUserRight();
+                    SendMail(txtUserEmail.Text, "Corpfiling Admin - User Roles Changed", MailBody("user"));
                     Message.MessageBox.Show("Roles Updated Successfully.");
                     lblMsg.Visible = false;
                 }
