@@ -7,8 +7,11 @@ set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN=$ROOT/.run
 PORT=${SITE_PORT:-8080}
+rm -f "$RUN/fastcgi.sock"
 mkdir -p "$RUN/logs" "$RUN/pids" "$RUN/ftp" "$RUN/nginx" "$RUN/c:/XMLFiles/ApprovedFiles"
 bash "$ROOT/scripts/stop.sh" >/dev/null 2>&1 || true
+# The database starts anew from the demo data, and so do the certificates the site saved.
+rm -f "$ROOT"/002_EvroTra/site/registerDC/DataFiles/*/*.cer
 [ -n "$NO_BUILD" ] || dotnet build "$ROOT/EvroTra.sln" -nologo -v q
 
 start() { # name, command...
@@ -29,11 +32,12 @@ start sqlserver dotnet "$ROOT/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn
 start smtp /usr/bin/python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:25
 start ftp /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -w -d "$RUN/ftp" -u corp -P '<ftp-password>'
 start fastcgi env MONO_IOMAP=all fastcgi-mono-server4 \
-  "/applications=/:$ROOT/002_EvroTra/site/" /socket=tcp:127.0.0.1:9000
+  "/applications=/:$ROOT/002_EvroTra/site/" "/socket=unix:$RUN/fastcgi.sock"
 sed -e "s#@RUN@#$RUN#g" -e "s#@PORT@#$PORT#g" -e "s#@SITE@#$ROOT/002_EvroTra/site#g" \
   "$ROOT/scripts/nginx.conf" >"$RUN/nginx/nginx.conf"
 nginx -c "$RUN/nginx/nginx.conf" -p "$RUN/nginx/"
-wait_port 1433 sqlserver; wait_port 25 smtp; wait_port 21 ftp; wait_port 9000 fastcgi; wait_port "$PORT" nginx
+wait_port 1433 sqlserver; wait_port 25 smtp; wait_port 21 ftp; wait_port "$PORT" nginx
+for i in $(seq 1 100); do [ -S "$RUN/fastcgi.sock" ] && break; sleep 0.2; done
 # The first request compiles the site; make it here rather than in a user's browser.
 curl -s -o /dev/null --max-time 120 "http://127.0.0.1:$PORT/index.aspx" || true
 echo "Site: http://127.0.0.1:$PORT/index.aspx"

@@ -36,9 +36,11 @@ GO
 INSERT INTO ADD_CERTIFILE (USER_ID, CERTIFILENAME, USER_TYPE, CERT_TYPE) VALUES
   (1, 'demoadmin_500001.cer', 1, 0);
 GO
--- A second company whose admin has no certificate on file yet (acmeadmin / Admin@123).
+-- Two more companies whose admins have no certificate on file yet (acmeadmin and steeladmin,
+-- both Admin@123).
 INSERT INTO ZALVITRO_USER_MASTER (SCRIP_ID, LOGIN_ID, PASSWORD_1, NAME, EMAIL_ID, DESIGNATION, ROLE_ID, USERTYPE, IS_ACTIVE, ISLOCKED_1, WRONG_PASSWORD_ATTEMPTS_1) VALUES
-  (500002, 'acmeadmin', '0E7517141FB53F21EE439B355B5A1D0A', 'Anil Acme', 'admin@acmechem.example', 'Company Secretary', 0, 1, 1, 0, 0);
+  (500002, 'acmeadmin', '0E7517141FB53F21EE439B355B5A1D0A', 'Anil Acme', 'admin@acmechem.example', 'Company Secretary', 0, 1, 1, 0, 0),
+  (500003, 'steeladmin', '0E7517141FB53F21EE439B355B5A1D0A', 'Sunil Steel', 'admin@acmesteel.example', 'Company Secretary', 0, 1, 1, 0, 0);
 GO
 INSERT INTO zalvitro_admin_role_master (ROLE_ID, ROLE) VALUES
   (1, 'Result Filing'), (2, 'Corporate Announcement'), (3, 'Company Fact Sheet'),
@@ -53,4 +55,6 @@ INSERT INTO ZALVITRO_USER_ROLE_DESCRIPTION (USER_ID, Functional_Role_ID, Domain_
   (8, 1, 1, 1), (8, 1, 2, 1),
   (9, 1, 1, 1), (9, 1, 3, 1),
   (10, 1, 1, 1), (10, 1, 3, 1);
+GO
+INSERT INTO result_quater_master (rst_scrip_id, rst_quater_symbol) VALUES (500001, 'DEMOIND');
 GO

@@ -76,3 +76,9 @@ CREATE VIEW ZALVITRO_User_Master_FunctionalRoleId_View AS
          IS_ACTIVE, ISLOCKED_1, ISLOCKED_2
     FROM ZALVITRO_USER_MASTER
 GO
+-- Each company's result quarter settings, by scrip id or symbol.
+CREATE TABLE result_quater_master (
+  rst_scrip_id numeric(18,0),
+  rst_quater_symbol varchar(20)
+)
+GO

@@ -56,7 +56,7 @@ namespace EvroTra.Tests
         /// <summary>GETs a page (path relative to the site root) without following redirects.</summary>
         public SiteClient Get(string path)
         {
-            return Send("GET", path, null);
+            return Send("GET", path, null, null);
         }
 
         /// <summary>GETs a page and follows redirects to the page that answers.</summary>
@@ -81,7 +81,26 @@ namespace EvroTra.Tests
             StringBuilder body = new StringBuilder();
             foreach (KeyValuePair<string, string> f in form)
                 body.Append(body.Length == 0 ? "" : "&").Append(HttpUtility.UrlEncode(f.Key)).Append('=').Append(HttpUtility.UrlEncode(f.Value));
-            Send("POST", Url, body.ToString());
+            Send("POST", Url, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
+            return Follow();
+        }
+
+        /// <summary>Posts the form back as multipart/form-data with a file chosen in its file input.</summary>
+        public SiteClient Upload(string fileField, string fileName, byte[] content, IDictionary<string, string> fields)
+        {
+            List<KeyValuePair<string, string>> form = FormFields();
+            form.RemoveAll(f => fields.ContainsKey(f.Key));
+            form.AddRange(fields);
+            string boundary = "----evrotra" + Guid.NewGuid().ToString("N");
+            MemoryStream body = new MemoryStream();
+            Action<string> write = text => { byte[] b = Encoding.UTF8.GetBytes(text); body.Write(b, 0, b.Length); };
+            foreach (KeyValuePair<string, string> f in form)
+                write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+            write("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + fileField + "\"; filename=\"" + fileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+            body.Write(content, 0, content.Length);
+            write("\r\n--" + boundary + "--\r\n");
+            Location = null;
+            Send("POST", Url, body.ToArray(), "multipart/form-data; boundary=" + boundary);
             return Follow();
         }
 
@@ -124,11 +143,11 @@ namespace EvroTra.Tests
         private SiteClient Follow()
         {
             for (int i = 0; i < 5 && Location != null; i++)
-                Send("GET", Location, null);
+                Send("GET", Location, null, null);
             return this;
         }
 
-        private SiteClient Send(string method, string path, string body)
+        private SiteClient Send(string method, string path, byte[] body, string contentType)
         {
             Uri uri = new Uri(new Uri(BaseUrl), path);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
@@ -138,10 +157,9 @@ namespace EvroTra.Tests
             request.Timeout = 120000;
             if (body != null)
             {
-                request.ContentType = "application/x-www-form-urlencoded";
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
+                request.ContentType = contentType;
                 using (Stream s = request.GetRequestStream())
-                    s.Write(bytes, 0, bytes.Length);
+                    s.Write(body, 0, body.Length);
             }
             HttpWebResponse response;
             try
