@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds and starts the site with every service it needs, all on 127.0.0.1: the SQL Server
 # stand-in (stubs/SqlServer, with 002_EvroTra/database's schema and demo data), a mail server (port 25, each mail logged to .run/logs/smtp.log),
-# an FTP server (port 21, user corp, uploads in .run/ftp), fastcgi-mono-server4 behind nginx.
+# an FTP server (port 21, user corp, uploads in .run/ftp), fastcgi-mono-server4 behind nginx
+# (also serving the LDAP library's example under /ldap/).
 # Prints the site's URL; scripts/stop.sh stops everything.
 set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
@@ -32,7 +33,7 @@ start sqlserver dotnet "$ROOT/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn
 start smtp /usr/bin/python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:25
 start ftp /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -w -d "$RUN/ftp" -u corp -P '<ftp-password>'
 start fastcgi env MONO_IOMAP=all fastcgi-mono-server4 \
-  "/applications=/:$ROOT/002_EvroTra/site/" "/socket=unix:$RUN/fastcgi.sock"
+  "/applications=/:$ROOT/002_EvroTra/site/,/ldap:$ROOT/001_MINOTIAGaltaRaUtilitiesLDAP/example/" "/socket=unix:$RUN/fastcgi.sock"
 sed -e "s#@RUN@#$RUN#g" -e "s#@PORT@#$PORT#g" -e "s#@SITE@#$ROOT/002_EvroTra/site#g" \
   "$ROOT/scripts/nginx.conf" >"$RUN/nginx/nginx.conf"
 nginx -c "$RUN/nginx/nginx.conf" -p "$RUN/nginx/"

@@ -1,10 +1,11 @@
 #!/usr/bin/env bash
-# Builds everything, starts the site and its services (scripts/start.sh), runs every xunit test
-# project under Mono, stops the services and ends with the line "N passed, N failed".
+# Builds everything, starts the site, its services and the LDAP example
+# (scripts/start-ldap-example.sh), runs every xunit test project under Mono, stops the services
+# and ends with the line "N passed, N failed".
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 RUN=$ROOT/.run
 dotnet build "$ROOT/EvroTra.sln" -nologo -v q || exit 1
-NO_BUILD=1 bash "$ROOT/scripts/start.sh" || { bash "$ROOT/scripts/stop.sh"; exit 1; }
+NO_BUILD=1 bash "$ROOT/scripts/start-ldap-example.sh" || { bash "$ROOT/scripts/stop.sh"; exit 1; }
 export EVROTRA_RUN="$RUN"
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 mkdir -p "$RUN/results"; rm -f "$RUN"/results/*.xml

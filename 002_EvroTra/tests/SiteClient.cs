@@ -21,6 +21,8 @@ namespace EvroTra.Tests
         public string Html;
         public int Status;
         public string Location;
+        /// <summary>The redirects the last request followed.</summary>
+        public List<string> Redirects = new List<string>();
 
         /// <summary>Logs in on the login page as a user types it; the answer is the page reached.</summary>
         public static SiteClient Login(string company, string loginId, string password)
@@ -142,8 +144,12 @@ namespace EvroTra.Tests
 
         private SiteClient Follow()
         {
+            Redirects.Clear();
             for (int i = 0; i < 5 && Location != null; i++)
+            {
+                Redirects.Add(Location);
                 Send("GET", Location, null, null);
+            }
             return this;
         }
 
