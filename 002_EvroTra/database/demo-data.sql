@@ -58,3 +58,336 @@ INSERT INTO ZALVITRO_USER_ROLE_DESCRIPTION (USER_ID, Functional_Role_ID, Domain_
 GO
 INSERT INTO result_quater_master (rst_scrip_id, rst_quater_symbol) VALUES (500001, 'DEMOIND');
 GO
+-- The 84 factsheet items (a value's place in the filing is the factsheet XML's index).
+INSERT INTO ZALVITRO_CF_ITEMS_MASTER (ITEM_ID, ITEM_NAME, ITEM_DESCRIPTION, ISMANDATORY, ISEDITABLE, ISHEADING, DORDER, ITEMUNDER, NUMBEROFITEMS, ISDIRECTOR, IS_ACTIVE) VALUES
+  (1, 'ITEM1', 'Company Identification Number', 1, 1, 0, 1, 0, 1, 0, 1),
+  (2, 'ITEM2', 'Registered Address of the Company', 0, 0, 1, 2, 0, 1, 0, 1),
+  (3, 'ITEM3', 'Address Line 1', 1, 1, 0, 3, 2, 1, 0, 1),
+  (4, 'ITEM4', 'Address Line 2', 1, 1, 0, 4, 2, 1, 0, 1),
+  (5, 'ITEM5', 'Address Line 3', 1, 1, 0, 5, 2, 1, 0, 1),
+  (6, 'ITEM6', 'City', 1, 1, 0, 6, 2, 1, 0, 1),
+  (7, 'ITEM7', 'State', 1, 1, 0, 7, 2, 1, 0, 1),
+  (8, 'ITEM8', 'Pin No', 1, 1, 0, 8, 2, 1, 0, 1),
+  (9, 'ITEM9', 'Telephone No 1', 1, 1, 0, 9, 2, 1, 0, 1),
+  (10, 'ITEM10', 'Telephone No 2', 1, 1, 0, 10, 2, 1, 0, 1),
+  (11, 'ITEM11', 'Telephone No 3', 1, 1, 0, 11, 2, 1, 0, 1),
+  (12, 'ITEM12', 'Fax No 1', 1, 1, 0, 12, 2, 1, 0, 1),
+  (13, 'ITEM13', 'Fax No 2', 1, 1, 0, 13, 2, 1, 0, 1),
+  (14, 'ITEM14', 'Fax No 3', 1, 1, 0, 14, 2, 1, 0, 1),
+  (15, 'ITEM15', 'STD Code', 1, 1, 0, 15, 2, 1, 0, 1),
+  (16, 'ITEM16', 'Correspondence Address of the Company', 0, 0, 1, 16, 0, 1, 0, 1),
+  (17, 'ITEM17', 'Address Line 1', 1, 1, 0, 17, 16, 1, 0, 1),
+  (18, 'ITEM18', 'Address Line 2', 1, 1, 0, 18, 16, 1, 0, 1),
+  (19, 'ITEM19', 'Address Line 3', 1, 1, 0, 19, 16, 1, 0, 1),
+  (20, 'ITEM20', 'City', 1, 1, 0, 20, 16, 1, 0, 1),
+  (21, 'ITEM21', 'State', 1, 1, 0, 21, 16, 1, 0, 1),
+  (22, 'ITEM22', 'Pin No', 1, 1, 0, 22, 16, 1, 0, 1),
+  (23, 'ITEM23', 'Telephone No 1', 1, 1, 0, 23, 16, 1, 0, 1),
+  (24, 'ITEM24', 'Telephone No 2', 1, 1, 0, 24, 16, 1, 0, 1),
+  (25, 'ITEM25', 'Telephone No 3', 1, 1, 0, 25, 16, 1, 0, 1),
+  (26, 'ITEM26', 'Fax No 1', 1, 1, 0, 26, 16, 1, 0, 1),
+  (27, 'ITEM27', 'Fax No 2', 1, 1, 0, 27, 16, 1, 0, 1),
+  (28, 'ITEM28', 'Fax No 3', 1, 1, 0, 28, 16, 1, 0, 1),
+  (29, 'ITEM29', 'STD Code', 1, 1, 0, 29, 16, 1, 0, 1),
+  (30, 'ITEM30', 'Details of Chairman', 0, 0, 1, 30, 0, 1, 0, 1),
+  (31, 'ITEM31', 'Name (Please mention full name)', 1, 1, 0, 31, 30, 1, 0, 1),
+  (32, 'ITEM32', 'Telephone No', 1, 1, 0, 32, 30, 1, 0, 1),
+  (33, 'ITEM33', 'Mobile No', 1, 1, 0, 33, 30, 1, 0, 1),
+  (34, 'ITEM34', 'Fax No', 1, 1, 0, 34, 30, 1, 0, 1),
+  (35, 'ITEM35', 'E-Mail ID', 1, 1, 0, 35, 30, 1, 0, 1),
+  (36, 'ITEM36', 'Details of Managing Director', 0, 0, 1, 36, 0, 1, 0, 1),
+  (37, 'ITEM37', 'Name (Please mention full name)', 1, 1, 0, 37, 36, 1, 0, 1),
+  (38, 'ITEM38', 'Telephone No', 1, 1, 0, 38, 36, 1, 0, 1),
+  (39, 'ITEM39', 'Mobile No', 1, 1, 0, 39, 36, 1, 0, 1),
+  (40, 'ITEM40', 'Fax No', 1, 1, 0, 40, 36, 1, 0, 1),
+  (41, 'ITEM41', 'E-Mail ID', 1, 1, 0, 41, 36, 1, 0, 1),
+  (42, 'ITEM42', 'Details of Directors', 0, 0, 1, 42, 0, 1, 1, 1),
+  (43, 'ITEM43', 'Name', 1, 1, 0, 43, 42, 1, 1, 1),
+  (44, 'ITEM44', 'Category', 1, 1, 0, 44, 42, 1, 1, 1),
+  (45, 'ITEM45', 'DIN', 1, 1, 0, 45, 42, 1, 1, 1),
+  (46, 'ITEM46', 'Details of Company Secretary', 0, 0, 1, 46, 0, 1, 0, 1),
+  (47, 'ITEM47', 'Name (Please mention full name)', 1, 1, 0, 47, 46, 1, 0, 1),
+  (48, 'ITEM48', 'Telephone No 1', 1, 1, 0, 48, 46, 1, 0, 1),
+  (49, 'ITEM49', 'Telephone No 2', 1, 1, 0, 49, 46, 1, 0, 1),
+  (50, 'ITEM50', 'Telephone No 3', 1, 1, 0, 50, 46, 1, 0, 1),
+  (51, 'ITEM51', 'Mobile No', 1, 1, 0, 51, 46, 1, 0, 1),
+  (52, 'ITEM52', 'Fax No', 1, 1, 0, 52, 46, 1, 0, 1),
+  (53, 'ITEM53', 'E-Mail ID', 1, 1, 0, 53, 46, 1, 0, 1),
+  (54, 'ITEM54', 'Is also Compliance Officer', 1, 1, 0, 54, 46, 1, 0, 1),
+  (55, 'ITEM55', 'Details of Compliance Officer', 0, 0, 1, 55, 0, 1, 0, 1),
+  (56, 'ITEM56', 'Name (Please mention full name)', 1, 1, 0, 56, 55, 1, 0, 1),
+  (57, 'ITEM57', 'Telephone No 1', 1, 1, 0, 57, 55, 1, 0, 1),
+  (58, 'ITEM58', 'Telephone No 2', 1, 1, 0, 58, 55, 1, 0, 1),
+  (59, 'ITEM59', 'Telephone No 3', 1, 1, 0, 59, 55, 1, 0, 1),
+  (60, 'ITEM60', 'Mobile No', 1, 1, 0, 60, 55, 1, 0, 1),
+  (61, 'ITEM61', 'Fax No', 1, 1, 0, 61, 55, 1, 0, 1),
+  (62, 'ITEM62', 'E-Mail ID', 1, 1, 0, 62, 55, 1, 0, 1),
+  (63, 'ITEM63', 'Registrar and Transfer Agent', 0, 0, 1, 63, 0, 1, 0, 1),
+  (64, 'ITEM64', 'Name', 1, 1, 0, 64, 63, 1, 0, 1),
+  (65, 'ITEM65', 'Address Line 1', 1, 1, 0, 65, 63, 1, 0, 1),
+  (66, 'ITEM66', 'Address Line 2', 1, 1, 0, 66, 63, 1, 0, 1),
+  (67, 'ITEM67', 'City', 1, 1, 0, 67, 63, 1, 0, 1),
+  (68, 'ITEM68', 'State', 1, 1, 0, 68, 63, 1, 0, 1),
+  (69, 'ITEM69', 'Telephone No', 1, 1, 0, 69, 63, 1, 0, 1),
+  (70, 'ITEM70', 'Fax No', 1, 1, 0, 70, 63, 1, 0, 1),
+  (71, 'ITEM71', 'Common Agency', 0, 0, 1, 71, 0, 1, 0, 1),
+  (72, 'ITEM72', 'Common Agency Appointed', 1, 1, 0, 72, 71, 1, 0, 1),
+  (73, 'ITEM73', 'Name', 1, 1, 0, 73, 71, 1, 0, 1),
+  (74, 'ITEM74', 'Address Line 1', 1, 1, 0, 74, 71, 1, 0, 1),
+  (75, 'ITEM75', 'Address Line 2', 1, 1, 0, 75, 71, 1, 0, 1),
+  (76, 'ITEM76', 'City', 1, 1, 0, 76, 71, 1, 0, 1),
+  (77, 'ITEM77', 'State', 1, 1, 0, 77, 71, 1, 0, 1),
+  (78, 'ITEM78', 'Telephone No', 1, 1, 0, 78, 71, 1, 0, 1),
+  (79, 'ITEM79', 'Fax No', 1, 1, 0, 79, 71, 1, 0, 1),
+  (80, 'ITEM80', 'ISIN No', 1, 1, 0, 80, 71, 1, 0, 1),
+  (81, 'ITEM81', 'Accounting Year', 0, 0, 1, 81, 0, 1, 0, 1),
+  (82, 'ITEM82', 'Start of Financial Year', 1, 1, 0, 82, 81, 1, 0, 1),
+  (83, 'ITEM83', 'End of Financial Year', 1, 1, 0, 83, 81, 1, 0, 1),
+  (84, 'ITEM84', 'Designated E-Mail Address (Clause 47C)', 1, 1, 0, 84, 81, 1, 0, 1);
+GO
+-- Two pending factsheets of the demo company (one to approve, one to reject).
+INSERT INTO ZALVITRO_COMPANY_FACTSHEET_test (SCRIP_ID, USER_ID, FILING_DATE, IS_VERIFIED, IS_REJECTED) VALUES
+  (500001, 2, '2026-11-02 10:00:00', 0, 0),
+  (500001, 2, '2026-11-03 10:00:00', 0, 0);
+GO
+INSERT INTO ZALVITRO_CF_ITEM_VALUES (FILING_ID, ITEM_ID, ITEM_VALUE) VALUES
+  (1, 1, 'U99999MH2000PLC000001'),
+  (1, 2, ''),
+  (1, 3, '1 Demo House'),
+  (1, 4, 'Demo Road'),
+  (1, 5, 'Fort'),
+  (1, 6, 'Mumbai'),
+  (1, 7, 'Maharashtra'),
+  (1, 8, '400001'),
+  (1, 9, '22000001'),
+  (1, 10, '22000002'),
+  (1, 11, ''),
+  (1, 12, '22000009'),
+  (1, 13, ''),
+  (1, 14, ''),
+  (1, 15, '022'),
+  (1, 16, ''),
+  (1, 17, '2 Demo Tower'),
+  (1, 18, 'Link Road'),
+  (1, 19, 'Andheri'),
+  (1, 20, 'Mumbai'),
+  (1, 21, 'Maharashtra'),
+  (1, 22, '400053'),
+  (1, 23, '26000001'),
+  (1, 24, ''),
+  (1, 25, ''),
+  (1, 26, '26000009'),
+  (1, 27, ''),
+  (1, 28, ''),
+  (1, 29, '022'),
+  (1, 30, ''),
+  (1, 31, 'Ravi Chairman'),
+  (1, 32, '22000011'),
+  (1, 33, '9800000011'),
+  (1, 34, '22000019'),
+  (1, 35, 'chairman@demoind.example'),
+  (1, 36, ''),
+  (1, 37, 'Meena Director'),
+  (1, 38, '22000021'),
+  (1, 39, '9800000021'),
+  (1, 40, '22000029'),
+  (1, 41, 'md@demoind.example'),
+  (1, 42, ''),
+  (1, 43, ''),
+  (1, 44, ''),
+  (1, 45, ''),
+  (1, 46, ''),
+  (1, 47, 'Asha Admin'),
+  (1, 48, '22000031'),
+  (1, 49, ''),
+  (1, 50, ''),
+  (1, 51, '9800000031'),
+  (1, 52, '22000039'),
+  (1, 53, 'cs@demoind.example'),
+  (1, 54, 'True'),
+  (1, 55, ''),
+  (1, 56, 'Asha Admin'),
+  (1, 57, '22000031'),
+  (1, 58, ''),
+  (1, 59, ''),
+  (1, 60, '9800000031'),
+  (1, 61, '22000039'),
+  (1, 62, 'cs@demoind.example'),
+  (1, 63, ''),
+  (1, 64, 'Demo Registry Pvt Ltd'),
+  (1, 65, '3 Registry Lane'),
+  (1, 66, 'Kurla'),
+  (1, 67, 'Mumbai'),
+  (1, 68, 'Maharashtra'),
+  (1, 69, '25000001'),
+  (1, 70, '25000009'),
+  (1, 71, ''),
+  (1, 72, 'True'),
+  (1, 73, 'Demo Registry Pvt Ltd'),
+  (1, 74, '3 Registry Lane'),
+  (1, 75, 'Kurla'),
+  (1, 76, 'Mumbai'),
+  (1, 77, 'Maharashtra'),
+  (1, 78, '25000001'),
+  (1, 79, '25000009'),
+  (1, 80, 'INE000D01010'),
+  (1, 81, ''),
+  (1, 82, '01-Apr-2026'),
+  (1, 83, '31-Mar-2027'),
+  (1, 84, 'investors@demoind.example'),
+  (2, 1, 'U99999MH2000PLC000001'),
+  (2, 2, ''),
+  (2, 3, '1 Demo House'),
+  (2, 4, 'Demo Road'),
+  (2, 5, 'Fort'),
+  (2, 6, 'Mumbai'),
+  (2, 7, 'Maharashtra'),
+  (2, 8, '400001'),
+  (2, 9, '22000001'),
+  (2, 10, '22000002'),
+  (2, 11, ''),
+  (2, 12, '22000009'),
+  (2, 13, ''),
+  (2, 14, ''),
+  (2, 15, '022'),
+  (2, 16, ''),
+  (2, 17, '2 Demo Tower'),
+  (2, 18, 'Link Road'),
+  (2, 19, 'Andheri'),
+  (2, 20, 'Mumbai'),
+  (2, 21, 'Maharashtra'),
+  (2, 22, '400053'),
+  (2, 23, '26000001'),
+  (2, 24, ''),
+  (2, 25, ''),
+  (2, 26, '26000009'),
+  (2, 27, ''),
+  (2, 28, ''),
+  (2, 29, '022'),
+  (2, 30, ''),
+  (2, 31, 'Ravi Chairman'),
+  (2, 32, '22000011'),
+  (2, 33, '9800000011'),
+  (2, 34, '22000019'),
+  (2, 35, 'chairman@demoind.example'),
+  (2, 36, ''),
+  (2, 37, 'Meena Director'),
+  (2, 38, '22000021'),
+  (2, 39, '9800000021'),
+  (2, 40, '22000029'),
+  (2, 41, 'md@demoind.example'),
+  (2, 42, ''),
+  (2, 43, ''),
+  (2, 44, ''),
+  (2, 45, ''),
+  (2, 46, ''),
+  (2, 47, 'Asha Admin'),
+  (2, 48, '22000031'),
+  (2, 49, ''),
+  (2, 50, ''),
+  (2, 51, '9800000031'),
+  (2, 52, '22000039'),
+  (2, 53, 'cs@demoind.example'),
+  (2, 54, 'True'),
+  (2, 55, ''),
+  (2, 56, 'Asha Admin'),
+  (2, 57, '22000031'),
+  (2, 58, ''),
+  (2, 59, ''),
+  (2, 60, '9800000031'),
+  (2, 61, '22000039'),
+  (2, 62, 'cs@demoind.example'),
+  (2, 63, ''),
+  (2, 64, 'Demo Registry Pvt Ltd'),
+  (2, 65, '3 Registry Lane'),
+  (2, 66, 'Kurla'),
+  (2, 67, 'Mumbai'),
+  (2, 68, 'Maharashtra'),
+  (2, 69, '25000001'),
+  (2, 70, '25000009'),
+  (2, 71, ''),
+  (2, 72, 'True'),
+  (2, 73, 'Demo Registry Pvt Ltd'),
+  (2, 74, '3 Registry Lane'),
+  (2, 75, 'Kurla'),
+  (2, 76, 'Mumbai'),
+  (2, 77, 'Maharashtra'),
+  (2, 78, '25000001'),
+  (2, 79, '25000009'),
+  (2, 80, 'INE000D01010'),
+  (2, 81, ''),
+  (2, 82, '01-Apr-2026'),
+  (2, 83, '31-Mar-2027'),
+  (2, 84, 'investors@demoind.example');
+GO
+INSERT INTO zalvitro_director_masters (DIRECTOR_ID, NAME, DIN, DIRECTOR_EMAIL, ISACTIVE) VALUES
+  (1, 'Ravi Chairman', '00000011', 'chairman@demoind.example', 1),
+  (2, 'Meena Director', '00000021', 'md@demoind.example', 1),
+  (3, 'Vikram Independent', '00000031', 'vikram@demoind.example', 1);
+GO
+INSERT INTO zalvitro_company_director (SCRIP_ID, FILING_ID, DIRECTOR_ID, CATEGORY) VALUES
+  (500001, 1, 1, 'Promoter Non-Executive'), (500001, 1, 2, 'Executive'), (500001, 1, 3, 'Independent'),
+  (500001, 2, 1, 'Promoter Non-Executive'), (500001, 2, 2, 'Executive');
+GO
+-- Financial results: masters, and two pending results filings of the demo company (filing 1
+-- with a quarter and a half year, filing 2 with one quarter).
+INSERT INTO ZALVITRO_RESULT_TYPE_MASTER (RESULT_TYPE_ID, RESULT_TYPE_DESC) VALUES (1, 'Standalone'), (2, 'Consolidated');
+INSERT INTO ZALVITRO_RESULT_STAT_MASTER (RESULT_STAT_ID, RESULT_STAT_DESC) VALUES (1, 'Audited'), (2, 'Unaudited');
+INSERT INTO ZALVITRO_UNITS_MASTER (UNITS_ID, UNITS_DESC) VALUES (1, 'Lakhs'), (2, 'Crores');
+INSERT INTO ZALVITRO_CURRENCY_MASTER (CURRENCY_ID, CURRENCY_DESC) VALUES (1, 'INR'), (2, 'USD');
+INSERT INTO zalvitro_entity_master (ENTITY_ID, ENTITY_NAME, ENTITY_RANK, COMMENTS, XBRL_TAG) VALUES
+  (1, 'Net Sales / Income from Operations', 1, '', 'RevenueFromOperations'),
+  (2, 'Other Income', 2, '', 'OtherIncome'),
+  (3, 'Total Expenditure', 3, '', 'Expenses'),
+  (4, 'Net Profit / (Loss)', 4, '', 'ProfitLoss');
+INSERT INTO zalvitro_segment_master (SEGMENT_ENTITY_ID, SEGMENT_ENTITY_DESC, COMMENTS, SEGMENT_ENTITY_RANK) VALUES
+  (1, 'Chemicals', '', 1), (2, 'Textiles', '', 2);
+INSERT INTO ZALVITRO_QTR_CODES (QtrCode, Date_bgn, Date_end) VALUES
+  (127.5, '01-Jul-2026', '30-Sep-2026'), (127.25, '01-Apr-2026', '30-Jun-2026');
+GO
+INSERT INTO ZALVITRO_FILING_MASTER (USER_ID, SCRIP_ID, REGROUP, DATE_OF_FILING, FILING_FOR, PLACE_OF_FILING, DESIGNATION, VERIFIED, REJECTED) VALUES
+  (2, 500001, 0, '2026-11-05 10:00:00', 'Quarter ended September 2026', 'Mumbai', 'Company Secretary', 0, 0),
+  (2, 500001, 1, '2026-11-06 10:00:00', 'Quarter ended June 2026', 'Mumbai', 'Company Secretary', 0, 0);
+GO
+INSERT INTO zalvitro_notes (FILING_ID, NOTES_1, NOTES_2) VALUES
+  (1, 'The results were reviewed by the audit committee. ', 'Figures are regrouped where needed.'),
+  (2, 'Limited review by the auditors.', NULL);
+INSERT INTO zalvitro_segment_notes (FILING_ID, NOTES_1) VALUES (1, 'Two reportable segments.'), (2, 'One reportable segment.');
+INSERT INTO zalvitro_filing_record_master (FILING_ID, RECORD_ID) VALUES (1, 1), (1, 2), (2, 3);
+INSERT INTO zalvitro_record_master (RECORD_ID, RESULT_TYPE_ID, PERIOD, DATE_FROM, DATE_TO, CURRENCY_ID, UNITS_ID, RESULT_STAT_ID, COMMENTS, RECORD_RANK) VALUES
+  (1, 1, 3, '2026-07-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Quarter', 1),
+  (2, 1, 6, '2026-04-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Half year', 2),
+  (3, 1, 3, '2026-04-01 00:00:00', '2026-06-30 00:00:00', 1, 1, 2, 'Quarter', 1);
+INSERT INTO zalvitro_500001 (RECORD_ID, ENTITY_ID, ENTITY_VALUE, COMMENTS) VALUES
+  (1, 1, 1250.5, ''), (1, 2, 35.25, ''), (1, 3, 980, ''), (1, 4, 305.75, ''),
+  (2, 1, 2400, ''), (2, 2, 60.5, ''), (2, 3, 1900, ''), (2, 4, NULL, 'not yet audited'),
+  (3, 1, 1149.5, ''), (3, 2, 25.25, ''), (3, 3, 920, ''), (3, 4, 254.75, '');
+INSERT INTO ZALVITRO_FILING_REC_SEG_MASTER (FILING_ID, RECORD_SEG_ID) VALUES (1, 1), (1, 2), (2, 3);
+INSERT INTO zalvitro_segment_rec_master (RECORD_SEG_ID, RESULT_TYPE_SEG_ID, PERIOD_SEG, DATE_FROM_SEG, DATE_TO_SEG, CURRENCY_ID_SEG, UNITS_ID_SEG, RESULT_STAT_ID_SEG, COMMENTS_SEG, RECORD_SEG_RANK) VALUES
+  (1, 1, 3, '2026-07-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Quarter', 1),
+  (2, 1, 6, '2026-04-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Half year', 2),
+  (3, 1, 3, '2026-04-01 00:00:00', '2026-06-30 00:00:00', 1, 1, 2, 'Quarter', 1);
+INSERT INTO zalvitro_500001_segment (RECORD_SEG_ID, SEGMENT_ENTITY_ID, SEGMENT_ENTITY_VALUE, COMMENTS) VALUES
+  (1, 1, 800.5, ''), (1, 2, 450, ''), (2, 1, 1500, ''), (2, 2, 900, ''), (3, 1, 700, ''), (3, 2, 449.5, '');
+GO
+INSERT INTO ZALVITRO_ANNOUNCEMENT_TYPE_MASTER (Announcement_Type_ID, Description) VALUES
+  (1, 'Board Meeting'), (2, 'General Announcement');
+GO
+-- Six pending SAST filings of the demo company, so that their grid pages.
+INSERT INTO ZALVITRO_SAST_MASTER (USER_ID, SCRIP_ID, ACQUIRER_NAME, FILING_DATE, IS_VERIFIED, IS_REJECTED) VALUES
+  (2, 500001, 'Alpha Holdings', '2026-10-01 10:00:00', 0, 0), (2, 500001, 'Beta Investments', '2026-10-02 10:00:00', 0, 0),
+  (2, 500001, 'Gamma Capital', '2026-10-03 10:00:00', 0, 0), (2, 500001, 'Delta Trust', '2026-10-04 10:00:00', 0, 0),
+  (2, 500001, 'Epsilon Fund', '2026-10-05 10:00:00', 0, 0), (2, 500001, 'Zeta Partners', '2026-10-06 10:00:00', 0, 0);
+GO
+-- A third factsheet and results filing, with the same contents, that stay pending in the list.
+INSERT INTO ZALVITRO_COMPANY_FACTSHEET_test (SCRIP_ID, USER_ID, FILING_DATE, IS_VERIFIED, IS_REJECTED) VALUES
+  (500001, 2, '2026-11-04 10:00:00', 0, 0);
+INSERT INTO ZALVITRO_CF_ITEM_VALUES (FILING_ID, ITEM_ID, ITEM_VALUE) SELECT 3, ITEM_ID, ITEM_VALUE FROM ZALVITRO_CF_ITEM_VALUES WHERE FILING_ID = 1;
+INSERT INTO zalvitro_company_director (SCRIP_ID, FILING_ID, DIRECTOR_ID, CATEGORY) SELECT SCRIP_ID, 3, DIRECTOR_ID, CATEGORY FROM zalvitro_company_director WHERE FILING_ID = 1;
+INSERT INTO ZALVITRO_FILING_MASTER (USER_ID, SCRIP_ID, REGROUP, DATE_OF_FILING, FILING_FOR, PLACE_OF_FILING, DESIGNATION, VERIFIED, REJECTED) VALUES
+  (2, 500001, 0, '2026-11-07 10:00:00', 'Quarter ended June 2026 (revised)', 'Pune', 'Director', 0, 0);
+INSERT INTO zalvitro_notes (FILING_ID, NOTES_1) VALUES (3, 'Revised filing.');
+INSERT INTO zalvitro_segment_notes (FILING_ID, NOTES_1) VALUES (3, 'One reportable segment.');
+INSERT INTO zalvitro_filing_record_master (FILING_ID, RECORD_ID) VALUES (3, 3);
+INSERT INTO ZALVITRO_FILING_REC_SEG_MASTER (FILING_ID, RECORD_SEG_ID) VALUES (3, 3);
+GO

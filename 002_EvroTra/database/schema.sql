@@ -82,3 +82,296 @@ CREATE TABLE result_quater_master (
   rst_quater_symbol varchar(20)
 )
 GO
+-- Company factsheets: a filing, its item values and its directors.
+CREATE TABLE ZALVITRO_COMPANY_FACTSHEET_test (
+  FILING_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  SCRIP_ID numeric(18,0),
+  USER_ID numeric(18,0),
+  FILING_DATE datetime,
+  IS_VERIFIED bit DEFAULT 0,
+  IS_REJECTED bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0),
+  XML_FILE_NAME varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_CF_ITEMS_MASTER (
+  ITEM_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  ITEM_NAME varchar(100),
+  ITEM_DESCRIPTION varchar(200),
+  ISMANDATORY bit,
+  ISEDITABLE bit,
+  ISHEADING bit,
+  DORDER numeric(18,0),
+  ITEMUNDER numeric(18,0),
+  NUMBEROFITEMS numeric(18,0),
+  ISDIRECTOR bit,
+  IS_ACTIVE bit
+)
+GO
+CREATE TABLE ZALVITRO_CF_ITEM_VALUES (
+  FILING_ID numeric(18,0),
+  ITEM_ID numeric(18,0),
+  ITEM_VALUE varchar(500)
+)
+GO
+CREATE TABLE zalvitro_director_masters (
+  DIRECTOR_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  NAME varchar(100),
+  DIN varchar(20),
+  DIRECTOR_EMAIL varchar(100),
+  ISACTIVE bit
+)
+GO
+CREATE TABLE zalvitro_company_director (
+  SCRIP_ID numeric(18,0),
+  FILING_ID numeric(18,0),
+  DIRECTOR_ID numeric(18,0),
+  CATEGORY varchar(100)
+)
+GO
+-- Financial results: a filing, its result and segment records, and each company's values in
+-- zalvitro_<scrip id> and zalvitro_<scrip id>_segment.
+CREATE TABLE ZALVITRO_FILING_MASTER (
+  FILING_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  USER_ID numeric(18,0),
+  SCRIP_ID numeric(18,0),
+  REGROUP bit,
+  DATE_OF_FILING varchar(30),
+  FILING_FOR varchar(100),
+  PLACE_OF_FILING varchar(100),
+  DESIGNATION varchar(100),
+  VERIFIED bit DEFAULT 0,
+  REJECTED bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0),
+  ZALVITRO_COMMENTS varchar(500),
+  XML_FILE_NAME varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_REFILING_MASTER (
+  FILING_ID numeric(18,0),
+  IS_REFILE bit
+)
+GO
+CREATE TABLE zalvitro_notes (
+  FILING_ID numeric(18,0),
+  NOTES_1 varchar(4000),
+  NOTES_2 varchar(4000),
+  NOTES_3 varchar(4000),
+  NOTES_4 varchar(4000),
+  NOTES_5 varchar(4000)
+)
+GO
+CREATE TABLE zalvitro_segment_notes (
+  FILING_ID numeric(18,0),
+  NOTES_1 varchar(4000),
+  NOTES_2 varchar(4000),
+  NOTES_3 varchar(4000),
+  NOTES_4 varchar(4000),
+  NOTES_5 varchar(4000)
+)
+GO
+CREATE TABLE zalvitro_filing_record_master (
+  FILING_ID numeric(18,0),
+  RECORD_ID numeric(18,0)
+)
+GO
+CREATE TABLE zalvitro_record_master (
+  RECORD_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  RESULT_TYPE_ID numeric(18,0),
+  PERIOD numeric(18,0),
+  DATE_FROM datetime,
+  DATE_TO datetime,
+  CURRENCY_ID numeric(18,0),
+  UNITS_ID numeric(18,0),
+  RESULT_STAT_ID numeric(18,0),
+  COMMENTS varchar(500),
+  RECORD_RANK numeric(18,0)
+)
+GO
+CREATE TABLE ZALVITRO_FILING_REC_SEG_MASTER (
+  FILING_ID numeric(18,0),
+  RECORD_SEG_ID numeric(18,0)
+)
+GO
+CREATE TABLE zalvitro_segment_rec_master (
+  RECORD_SEG_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  RESULT_TYPE_SEG_ID numeric(18,0),
+  PERIOD_SEG numeric(18,0),
+  DATE_FROM_SEG datetime,
+  DATE_TO_SEG datetime,
+  CURRENCY_ID_SEG numeric(18,0),
+  UNITS_ID_SEG numeric(18,0),
+  RESULT_STAT_ID_SEG numeric(18,0),
+  COMMENTS_SEG varchar(500),
+  RECORD_SEG_RANK numeric(18,0)
+)
+GO
+CREATE TABLE ZALVITRO_RESULT_TYPE_MASTER (
+  RESULT_TYPE_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  RESULT_TYPE_DESC varchar(50)
+)
+GO
+CREATE TABLE ZALVITRO_RESULT_STAT_MASTER (
+  RESULT_STAT_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  RESULT_STAT_DESC varchar(50)
+)
+GO
+CREATE TABLE ZALVITRO_UNITS_MASTER (
+  UNITS_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  UNITS_DESC varchar(50)
+)
+GO
+CREATE TABLE ZALVITRO_CURRENCY_MASTER (
+  CURRENCY_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  CURRENCY_DESC varchar(50)
+)
+GO
+CREATE TABLE zalvitro_entity_master (
+  ENTITY_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  ENTITY_NAME varchar(200),
+  ENTITY_RANK numeric(18,0),
+  COMMENTS varchar(200),
+  XBRL_TAG varchar(100)
+)
+GO
+CREATE TABLE zalvitro_segment_master (
+  SEGMENT_ENTITY_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  SEGMENT_ENTITY_DESC varchar(200),
+  COMMENTS varchar(200),
+  SEGMENT_ENTITY_RANK numeric(18,0)
+)
+GO
+CREATE TABLE zalvitro_500001 (
+  RECORD_ID numeric(18,0),
+  ENTITY_ID numeric(18,0),
+  ENTITY_VALUE float,
+  COMMENTS varchar(200)
+)
+GO
+CREATE TABLE zalvitro_500001_segment (
+  RECORD_SEG_ID numeric(18,0),
+  SEGMENT_ENTITY_ID numeric(18,0),
+  SEGMENT_ENTITY_VALUE float,
+  COMMENTS varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_QTR_CODES (
+  QtrCode float,
+  Date_bgn varchar(20),
+  Date_end varchar(20)
+)
+GO
+-- The approve list: each kind of filing of a company that awaits its checker.
+CREATE PROCEDURE ApproveList_ShowCompanyFiling_Corp_sp @SCRIP_ID int AS
+  SELECT FILING_ID, DATE_OF_FILING, FILING_FOR, PLACE_OF_FILING
+    FROM ZALVITRO_FILING_MASTER
+   WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(VERIFIED, 0) = 0 AND ISNULL(REJECTED, 0) = 0
+   ORDER BY FILING_ID;
+GO
+CREATE PROCEDURE ViewCompanyFactsheetApproveList_Corp_sp @SCRIP_ID int AS
+  SELECT FILING_ID, CONVERT(varchar, FILING_DATE, 106) AS FILING_DATE
+    FROM ZALVITRO_COMPANY_FACTSHEET_test
+   WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IS_VERIFIED, 0) = 0 AND ISNULL(IS_REJECTED, 0) = 0
+   ORDER BY FILING_ID;
+GO
+-- The other filing kinds' masters (their details are further below).
+CREATE TABLE ZALVITRO_QTRLY_COMPLIANCE_MASTER (
+  COMPLIANCE_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  USER_ID numeric(18,0),
+  SCRIP_ID numeric(18,0),
+  QUARTER_FILING_FOR varchar(50),
+  FILING_DATE datetime,
+  IS_VERIFIED bit DEFAULT 0,
+  IS_REJECTED bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0),
+  ZALVITRO_COMMENTS varchar(500),
+  XML_FILE_NAME varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_CORP_ANNOUNCEMENTS (
+  Announcement_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  USER_ID numeric(18,0),
+  Announcement_Type_ID numeric(18,0),
+  Date_Of_Announcements datetime,
+  Date_Of_Meeting datetime,
+  Board_Meeting_Type_ID numeric(18,0),
+  Is_Verified bit DEFAULT 0,
+  Is_Rejected bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0),
+  ZALVITRO_COMMENTS varchar(500),
+  XML_FILE_NAME varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_SHAREHOLDING_MASTER (
+  FILLING_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  USER_ID numeric(18,0),
+  SCRIP_ID numeric(18,0),
+  Quarter_Ended datetime,
+  FILING_DATE datetime,
+  IsVerified bit DEFAULT 0,
+  IsRejected bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0),
+  ZALVITRO_COMMENTS varchar(500),
+  XML_FILE_NAME varchar(200)
+)
+GO
+CREATE TABLE ITF_FILING_MASTER (
+  FILING_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  USER_ID numeric(18,0),
+  SCRIP_ID numeric(18,0),
+  FORM_ID numeric(18,0),
+  Uploaded_Date datetime,
+  IsVerified bit DEFAULT 0,
+  IsRejected bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0),
+  XML_FILE_NAME varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_SAST_MASTER (
+  FILING_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+  USER_ID numeric(18,0),
+  SCRIP_ID numeric(18,0),
+  ACQUIRER_NAME varchar(200),
+  FILING_DATE datetime,
+  IS_VERIFIED bit DEFAULT 0,
+  IS_REJECTED bit DEFAULT 0,
+  VERIFIED_BY numeric(18,0)
+)
+GO
+CREATE TABLE ZALVITRO_ANNOUNCEMENT_TYPE_MASTER (
+  Announcement_Type_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  Description varchar(100)
+)
+GO
+CREATE PROCEDURE ViewComplianceReportApproveList_Corp_sp @SCRIP_ID int AS
+  SELECT COMPLIANCE_ID, QUARTER_FILING_FOR, CONVERT(varchar, FILING_DATE, 106) AS FILING_DATE
+    FROM ZALVITRO_QTRLY_COMPLIANCE_MASTER
+   WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IS_VERIFIED, 0) = 0 AND ISNULL(IS_REJECTED, 0) = 0
+   ORDER BY COMPLIANCE_ID;
+GO
+CREATE PROCEDURE ViewAnnouncementApproveList_Corp_sp @SCRIP_ID int AS
+  SELECT a.Announcement_ID, t.Description, CONVERT(varchar, a.Date_Of_Announcements, 106) AS Date_Of_Announcements,
+         c.SCRIP_NAME, c.SCRIP_ID
+    FROM ZALVITRO_CORP_ANNOUNCEMENTS a, ZALVITRO_ANNOUNCEMENT_TYPE_MASTER t, ZALVITRO_USER_MASTER u, ZALVITRO_COMPANY_MASTER c
+   WHERE a.Announcement_Type_ID = t.Announcement_Type_ID AND a.USER_ID = u.USER_ID AND u.SCRIP_ID = c.SCRIP_ID
+     AND u.SCRIP_ID = @SCRIP_ID AND ISNULL(a.Is_Verified, 0) = 0 AND ISNULL(a.Is_Rejected, 0) = 0
+   ORDER BY a.Announcement_ID;
+GO
+CREATE PROCEDURE ViewShareholdingPatternApproveList_Corp_sp @SCRIP_ID int AS
+  SELECT FILLING_ID, CONVERT(varchar, Quarter_Ended, 106) AS Quarter_Ended, CONVERT(varchar, FILING_DATE, 106) AS FILING_DATE
+    FROM ZALVITRO_SHAREHOLDING_MASTER
+   WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IsVerified, 0) = 0 AND ISNULL(IsRejected, 0) = 0
+   ORDER BY FILLING_ID;
+GO
+CREATE PROCEDURE ViewSastApproveList_Corp_sp @SCRIP_ID int AS
+  SELECT FILING_ID, ACQUIRER_NAME, CONVERT(varchar, FILING_DATE, 106) AS FILING_DATE
+    FROM ZALVITRO_SAST_MASTER
+   WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IS_VERIFIED, 0) = 0 AND ISNULL(IS_REJECTED, 0) = 0
+   ORDER BY FILING_ID;
+GO
+CREATE PROCEDURE ViewInsiderTradingApproveList_Corp_sp @SCRIP_ID int AS
+  SELECT FILING_ID, FORM_ID, CONVERT(varchar, Uploaded_Date, 106) AS Uploaded_Date
+    FROM ITF_FILING_MASTER
+   WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IsVerified, 0) = 0 AND ISNULL(IsRejected, 0) = 0
+   ORDER BY FILING_ID;
+GO

@@ -38,6 +38,12 @@ namespace EvroTra.Tests
             }
         }
 
+        /// <summary>The text of a file the site wrote, by its path under the run folder.</summary>
+        public static string RunFile(string path)
+        {
+            return File.ReadAllText(Path.Combine(RunFolder, path));
+        }
+
         public static string MailLog()
         {
             string path = Path.Combine(RunFolder, "logs", "smtp.log");

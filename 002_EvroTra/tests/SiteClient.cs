@@ -36,12 +36,16 @@ namespace EvroTra.Tests
             return site.Post(form);
         }
 
-        /// <summary>Follows the page's postback link (a grid's pager or a link button) with that text.</summary>
-        public SiteClient Click(string linkText)
+        /// <summary>
+        /// Follows the page's postback link (a grid's pager or a link button) with that text, the
+        /// first one whose control name starts with within.
+        /// </summary>
+        public SiteClient Click(string linkText, string within = "")
         {
-            Match m = Regex.Match(Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>" + Regex.Escape(linkText) + "</a>");
+            string target = Regex.Escape(within);
+            Match m = Regex.Match(Html, "__doPostBack\\(&#39;(" + target + "[^&]*)&#39;,&#39;([^&]*)&#39;\\)\"[^>]*>" + Regex.Escape(linkText) + "</a>");
             if (!m.Success)
-                m = Regex.Match(Html, "__doPostBack\\('([^']*)','([^']*)'\\)\"[^>]*>" + Regex.Escape(linkText) + "</a>");
+                m = Regex.Match(Html, "__doPostBack\\('(" + target + "[^']*)','([^']*)'\\)\"[^>]*>" + Regex.Escape(linkText) + "</a>");
             Assert.True(m.Success, "no postback link " + linkText);
             return Post(new Dictionary<string, string> { { "__EVENTTARGET", m.Groups[1].Value }, { "__EVENTARGUMENT", m.Groups[2].Value } });
         }
