@@ -370,9 +370,6 @@ INSERT INTO zalvitro_segment_rec_master (RECORD_SEG_ID, RESULT_TYPE_SEG_ID, PERI
 INSERT INTO zalvitro_500001_segment (RECORD_SEG_ID, SEGMENT_ENTITY_ID, SEGMENT_ENTITY_VALUE, COMMENTS) VALUES
   (1, 1, 800.5, ''), (1, 2, 450, ''), (2, 1, 1500, ''), (2, 2, 900, ''), (3, 1, 700, ''), (3, 2, 449.5, '');
 GO
-INSERT INTO ZALVITRO_ANNOUNCEMENT_TYPE_MASTER (Announcement_Type_ID, Description) VALUES
-  (1, 'Board Meeting'), (2, 'General Announcement');
-GO
 -- Six pending SAST filings of the demo company, so that their grid pages.
 INSERT INTO ZALVITRO_SAST_MASTER (USER_ID, SCRIP_ID, ACQUIRER_NAME, FILING_DATE, IS_VERIFIED, IS_REJECTED) VALUES
   (2, 500001, 'Alpha Holdings', '2026-10-01 10:00:00', 0, 0), (2, 500001, 'Beta Investments', '2026-10-02 10:00:00', 0, 0),
@@ -390,4 +387,24 @@ INSERT INTO zalvitro_notes (FILING_ID, NOTES_1) VALUES (3, 'Revised filing.');
 INSERT INTO zalvitro_segment_notes (FILING_ID, NOTES_1) VALUES (3, 'One reportable segment.');
 INSERT INTO zalvitro_filing_record_master (FILING_ID, RECORD_ID) VALUES (3, 3);
 INSERT INTO ZALVITRO_FILING_REC_SEG_MASTER (FILING_ID, RECORD_SEG_ID) VALUES (3, 3);
+GO
+-- Corporate announcements: a board meeting with agenda items (1), a general announcement (2) and
+-- an outcome of a board meeting that stays pending (3), all of the demo company.
+INSERT INTO ZALVITRO_ANNOUNCEMENT_TYPE_MASTER (Announcement_Type_ID, Description) VALUES
+  (1, 'Corporate Announcement'), (2, 'Board Meeting'), (3, 'Outcome of Board Meeting');
+INSERT INTO ZALVITRO_BOARDMEETING_MASTER (Board_Meeting_Type_ID, Description) VALUES
+  (1, 'Financial Results'), (2, 'Dividend'), (3, 'Bonus Issue');
+INSERT INTO ZALVITRO_AGENDA_MASTER (Agenda_ID, Description) VALUES
+  (1, 'Financial Results'), (2, 'Dividend'), (3, 'Change in Directors'), (4, 'General');
+GO
+INSERT INTO ZALVITRO_CORP_ANNOUNCEMENTS (USER_ID, Announcement_Type_ID, Date_Of_Announcements, Date_Of_Meeting, Board_Meeting_Type_ID, Is_Verified, Is_Rejected) VALUES
+  (2, 2, '2026-11-01 10:00:00', '2026-11-12 11:00:00', 1, 0, 0),
+  (2, 1, '2026-11-02 10:00:00', NULL, NULL, 0, 0),
+  (2, 3, '2026-11-13 10:00:00', '2026-11-12 11:00:00', 2, 0, 0);
+GO
+INSERT INTO ZALVITRO_500001_CA (Announcement_ID, Agenda_ID, Agenda_Rank, Agenda_Headline, Agenda_Description) VALUES
+  (1, 1, 1, 'Results for the quarter ended September 2026', 'To consider and approve the unaudited results.'),
+  (1, 2, 2, 'Interim dividend', 'To consider an interim dividend for 2026-27.'),
+  (2, 3, 1, 'Appointment of an independent director', 'Vikram Independent joins the board.'),
+  (3, 2, 1, 'Interim dividend declared', 'The board declared an interim dividend of 20 percent.');
 GO

@@ -375,3 +375,22 @@ CREATE PROCEDURE ViewInsiderTradingApproveList_Corp_sp @SCRIP_ID int AS
    WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IsVerified, 0) = 0 AND ISNULL(IsRejected, 0) = 0
    ORDER BY FILING_ID;
 GO
+-- Corporate announcements' masters and each company's agenda items (ZALVITRO_<scrip id>_CA).
+CREATE TABLE ZALVITRO_BOARDMEETING_MASTER (
+  Board_Meeting_Type_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  Description varchar(100)
+)
+GO
+CREATE TABLE ZALVITRO_AGENDA_MASTER (
+  Agenda_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  Description varchar(200)
+)
+GO
+CREATE TABLE ZALVITRO_500001_CA (
+  Announcement_ID numeric(18,0),
+  Agenda_ID numeric(18,0),
+  Agenda_Rank numeric(18,0),
+  Agenda_Headline varchar(500),
+  Agenda_Description varchar(4000)
+)
+GO

@@ -22,6 +22,7 @@ namespace EvroTra.Tests
             SiteClient site = Checker("ApproveList/ApproveList.aspx");
             Assert.Contains("href=\"dummyFiling.aspx?Filingid=3\"", site.Html);
             Assert.Contains("href=\"CompanyFactsheet.aspx?Filingid=3\"", site.Html);
+            Assert.Contains("href='../checkerModule/CorporateAnnouncement.aspx?aid=3&amp;cName=Demo+Industries+Ltd&amp;cCode=500001'", site.Html);
             Assert.Contains("Alpha Holdings", site.Html);
             Assert.DoesNotContain("Zeta Partners", site.Html);
             site.Click("&gt;", "dgsast");
