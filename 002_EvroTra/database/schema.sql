@@ -279,7 +279,7 @@ CREATE TABLE ZALVITRO_QTRLY_COMPLIANCE_MASTER (
   COMPLIANCE_ID numeric(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
   USER_ID numeric(18,0),
   SCRIP_ID numeric(18,0),
-  QUARTER_FILING_FOR varchar(50),
+  QUARTER_FILING_FOR datetime,
   FILING_DATE datetime,
   IS_VERIFIED bit DEFAULT 0,
   IS_REJECTED bit DEFAULT 0,
@@ -344,7 +344,7 @@ CREATE TABLE ZALVITRO_ANNOUNCEMENT_TYPE_MASTER (
 )
 GO
 CREATE PROCEDURE ViewComplianceReportApproveList_Corp_sp @SCRIP_ID int AS
-  SELECT COMPLIANCE_ID, QUARTER_FILING_FOR, CONVERT(varchar, FILING_DATE, 106) AS FILING_DATE
+  SELECT COMPLIANCE_ID, CONVERT(varchar, QUARTER_FILING_FOR, 106) AS QUARTER_FILING_FOR, CONVERT(varchar, FILING_DATE, 106) AS FILING_DATE
     FROM ZALVITRO_QTRLY_COMPLIANCE_MASTER
    WHERE SCRIP_ID = @SCRIP_ID AND ISNULL(IS_VERIFIED, 0) = 0 AND ISNULL(IS_REJECTED, 0) = 0
    ORDER BY COMPLIANCE_ID;
@@ -392,5 +392,114 @@ CREATE TABLE ZALVITRO_500001_CA (
   Agenda_Rank numeric(18,0),
   Agenda_Headline varchar(500),
   Agenda_Description varchar(4000)
+)
+GO
+-- Quarterly compliance reports: the items, and each company's answers (ZALVITRO_<scrip id>_QTRLY_COMPL).
+CREATE TABLE ZALVITRO_QTRLY_COMPL_ITEMS_MASTER (
+  ITEM_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  DESCRIPTION varchar(500),
+  IS_HEADING bit,
+  MANDATORY bit,
+  CLAUSE varchar(50),
+  IS_ACTIVE bit,
+  XBRL_TAG varchar(100)
+)
+GO
+CREATE TABLE ZALVITRO_500001_QTRLY_COMPL (
+  COMPL_ID numeric(18,0),
+  ITEM_ID numeric(18,0),
+  COMPL_YES_NO bit,
+  REMARKS varchar(500)
+)
+GO
+-- Insider trading forms: each form's records, and each form's filed values (ITF_<form id>_value).
+CREATE TABLE ITF_FORM_MASTER (
+  Form_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  Form_Name varchar(50),
+  Form_Headline varchar(200),
+  Form_Regulations varchar(200),
+  SEBI_Act varchar(200)
+)
+GO
+CREATE TABLE ITF_RECORD_MASTER (
+  Record_ID numeric(18,0) NOT NULL PRIMARY KEY,
+  Record_Name varchar(100),
+  Record_Rank numeric(18,0),
+  Record_Description varchar(200),
+  IsActive bit
+)
+GO
+CREATE TABLE ITF_RECORD_FORM_MASTER (
+  Form_ID numeric(18,0),
+  Record_ID numeric(18,0)
+)
+GO
+CREATE TABLE ITF_1_value (
+  Filing_ID numeric(18,0),
+  Record_ID numeric(18,0),
+  Value varchar(200),
+  Entity_ID numeric(18,0)
+)
+GO
+-- Shareholding patterns: headlines, main categories and records, each company's categories
+-- (sh_<scrip id>_category) and values (zalvitro_<scrip id>_sh).
+CREATE TABLE sh_headline_master (
+  headline_id numeric(18,0) NOT NULL PRIMARY KEY,
+  name varchar(300),
+  headline_type varchar(5),
+  isactive bit,
+  date_added datetime,
+  headline_rank numeric(18,0),
+  headline_code varchar(20)
+)
+GO
+CREATE TABLE sh_main_category_master (
+  category_id numeric(18,0) NOT NULL PRIMARY KEY,
+  headline_id numeric(18,0),
+  code varchar(20),
+  rank numeric(18,0),
+  category_under numeric(18,0),
+  category_name varchar(300),
+  ismandatory bit,
+  isheading bit,
+  comments varchar(200)
+)
+GO
+CREATE TABLE sh_record_master (
+  record_id numeric(18,0) NOT NULL PRIMARY KEY,
+  record_name varchar(300),
+  record_count numeric(18,0),
+  record_under numeric(18,0),
+  date_added datetime,
+  comments varchar(200),
+  isserialno bit,
+  iscategoryrecord bit,
+  record_rank numeric(18,0),
+  isstring bit
+)
+GO
+CREATE TABLE sh_headline_record_master (
+  headline_id numeric(18,0),
+  record_id numeric(18,0),
+  record_rank numeric(18,0)
+)
+GO
+CREATE TABLE sh_500001_category (
+  category_id varchar(50),
+  filing_id numeric(18,0),
+  headline_id numeric(18,0),
+  name varchar(300),
+  maincategoryid varchar(50),
+  ismain bit,
+  rank numeric(18,0)
+)
+GO
+CREATE TABLE zalvitro_500001_sh (
+  filing_id numeric(18,0),
+  headline_id numeric(18,0),
+  record_id numeric(18,0),
+  category_id varchar(50),
+  record_value varchar(300),
+  Record_Rank numeric(18,0)
 )
 GO

@@ -23,6 +23,9 @@ namespace EvroTra.Tests
             Assert.Contains("href=\"dummyFiling.aspx?Filingid=3\"", site.Html);
             Assert.Contains("href=\"CompanyFactsheet.aspx?Filingid=3\"", site.Html);
             Assert.Contains("href='../checkerModule/CorporateAnnouncement.aspx?aid=3&amp;cName=Demo+Industries+Ltd&amp;cCode=500001'", site.Html);
+            Assert.Contains("href=\"../approveFilings/ComplianceReport.aspx?ComplianceID=3\"", site.Html);
+            Assert.Contains("href=\"../approveFilings/InsiderTrading.aspx?FILING_ID=3\"", site.Html);
+            Assert.Contains("href=\"../approveFilings/ShareholdingPattern.aspx?Filling_id=3\"", site.Html);
             Assert.Contains("Alpha Holdings", site.Html);
             Assert.DoesNotContain("Zeta Partners", site.Html);
             site.Click("&gt;", "dgsast");
