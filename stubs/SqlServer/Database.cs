@@ -1,6 +1,5 @@
 // The SQLite database behind the SQL Server stand-in: built at start from T-SQL schema and data
 // files; keeps the stored procedures' bodies and the T-SQL types of every table column.
-using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Net.Sockets;
 using System.Numerics;
 using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn;
@@ -206,7 +207,7 @@ public class TdsSession
             catch (Exception e)
             {
                 Console.Error.WriteLine($"{e.Message}\n  in: {text}");
-                w.Error(System.Text.RegularExpressions.Regex.Replace(e.Message, @"^SQLite Error \d+: '(.*)'\.$", "$1", System.Text.RegularExpressions.RegexOptions.Singleline));
+                w.Error(Regex.Replace(e.Message, @"^SQLite Error \d+: '(.*)'\.$", "$1", RegexOptions.Singleline));
                 w.Done((ushort)(DoneError | more), 0, 0, doneToken);
                 return false;
             }
@@ -244,9 +245,12 @@ public class TdsSession
             string name = reader.GetName(i);
             string type = reader.GetDataTypeName(i);
             object sample = rows.Select(r => r[i]).FirstOrDefault(v => v != null);
+            // An expression has no declared type: its values decide, and a whole number takes the
+            // numeric type of a schema column of the same name (max(FILING_ID) AS FILING_ID).
             if (string.IsNullOrEmpty(type) || type.Equals("BLOB", StringComparison.OrdinalIgnoreCase) && !(sample is byte[]))
                 type = sample is string ? "nvarchar" : sample is double ? "float"
-                     : database.ColumnTypes.TryGetValue(name, out string known) && !Regex(known, "char|text|date") ? known : sample == null ? "nvarchar" : "int";
+                     : database.ColumnTypes.TryGetValue(name, out string known) && !Regex.IsMatch(known, "char|text|date", RegexOptions.IgnoreCase) ? known
+                     : sample == null ? "nvarchar" : "int";
             (kinds[i], precisions[i], scales[i]) = Classify(type);
             if (kinds[i] == Kind.Decimal)
                 scales[i] = Math.Max(scales[i], rows.Select(r => r[i] is double d ? Math.Min((int)((decimal)d).Scale, 10) : 0).DefaultIfEmpty(0).Max());
@@ -273,8 +277,6 @@ public class TdsSession
         return rows.Count;
     }
 
-    private static bool Regex(string text, string pattern) => System.Text.RegularExpressions.Regex.IsMatch(text, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-
     private static (Kind, int, int) Classify(string type)
     {
         string t = type.ToLowerInvariant();
@@ -284,7 +286,7 @@ public class TdsSession
         if (t.StartsWith("float") || t.StartsWith("real") || t.StartsWith("double")) return (Kind.Float, 0, 0);
         if (t.StartsWith("numeric") || t.StartsWith("decimal") || t.StartsWith("money"))
         {
-            var m = System.Text.RegularExpressions.Regex.Match(t, @"\((\d+)\s*(,\s*(\d+))?\)");
+            var m = Regex.Match(t, @"\((\d+)\s*(,\s*(\d+))?\)");
             return (Kind.Decimal, m.Success ? int.Parse(m.Groups[1].Value) : 18, m.Success && m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : t.StartsWith("money") ? 4 : 0);
         }
         if (t.Contains("date") || t.Contains("time")) return (Kind.DateTime, 0, 0);
