@@ -6,20 +6,10 @@ namespace EvroTra.Tests
     /// <summary>The approve list, and approving or rejecting company factsheets and results.</summary>
     public class ApproveListTests
     {
-        private static SiteClient Checker(string page)
-        {
-            return SiteClient.Login("500001", "demochecker", "Checker@123").Open(page);
-        }
-
-        private static SiteClient Press(SiteClient site, string button, string comment)
-        {
-            return site.Post(new Dictionary<string, string> { { button, "x" }, { "txtComment", comment } });
-        }
-
         [Fact]
         public void ApproveListLinksEachPendingFilingAndPagesItsGrids()
         {
-            SiteClient site = Checker("ApproveList/ApproveList.aspx");
+            SiteClient site = SiteClient.Checker("ApproveList/ApproveList.aspx");
             Assert.Contains("href=\"dummyFiling.aspx?Filingid=3\"", site.Html);
             Assert.Contains("href=\"CompanyFactsheet.aspx?Filingid=3\"", site.Html);
             Assert.Contains("href='../checkerModule/CorporateAnnouncement.aspx?aid=3&amp;cName=Demo+Industries+Ltd&amp;cCode=500001'", site.Html);
@@ -36,7 +26,7 @@ namespace EvroTra.Tests
         [Fact]
         public void FactsheetShowsItsItemsAndDirectors()
         {
-            SiteClient site = Checker("ApproveList/CompanyFactsheet.aspx?Filingid=3");
+            SiteClient site = SiteClient.Checker("ApproveList/CompanyFactsheet.aspx?Filingid=3");
             Assert.Contains("Demo Industries Ltd", site.Html);
             Assert.Contains("U99999MH2000PLC000001", site.Html);
             Assert.Contains("<b>Details of Chairman</b>", site.Html);
@@ -46,7 +36,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ApprovingAFactsheetWritesUploadsArchivesAndMails()
         {
-            SiteClient site = Press(Checker("ApproveList/CompanyFactsheet.aspx?Filingid=1"), "cmdApprove", "");
+            SiteClient site = SiteClient.Checker("ApproveList/CompanyFactsheet.aspx?Filingid=1").Press("cmdApprove", "");
             Assert.Contains("Company Factsheet has been approved successfully and Uploaded Successfully", site.Alerts());
             Assert.Equal(1, Db.Count("select IS_VERIFIED from ZALVITRO_COMPANY_FACTSHEET_test where FILING_ID=1"));
             string file = (string)Db.Scalar("select XML_FILE_NAME from ZALVITRO_COMPANY_FACTSHEET_test where FILING_ID=1");
@@ -61,7 +51,7 @@ namespace EvroTra.Tests
         [Fact]
         public void RejectingAFactsheetMailsTheReason()
         {
-            SiteClient site = Press(Checker("ApproveList/CompanyFactsheet.aspx?Filingid=2"), "cmdReject", "Address missing");
+            SiteClient site = SiteClient.Checker("ApproveList/CompanyFactsheet.aspx?Filingid=2").Press("cmdReject", "Address missing");
             Assert.Contains("Company Factsheet has been rejected", site.Alerts());
             Assert.Equal(1, Db.Count("select IS_REJECTED from ZALVITRO_COMPANY_FACTSHEET_test where FILING_ID=2"));
             Assert.Contains("Reason for rejection :Address missing", Db.MailLog());
@@ -70,7 +60,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ResultsFilingShowsPeriodsValuesSegmentsAndNotes()
         {
-            SiteClient site = Checker("ApproveList/dummyFiling.aspx?Filingid=3");
+            SiteClient site = SiteClient.Checker("ApproveList/dummyFiling.aspx?Filingid=3");
             Assert.Contains("<b><i>Date To</i></b></td><td>30-Jun-2026", site.Html);
             Assert.Contains("Net Sales / Income from Operations</td><td>1149.5", site.Html);
             Assert.Contains("Textiles</td><td>449.5", site.Html);
@@ -82,7 +72,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ApprovingResultsWritesAndArchivesTheXmlAndMails()
         {
-            SiteClient site = Press(Checker("ApproveList/dummyFiling.aspx?Filingid=1"), "cmdApprove", "Looks fine");
+            SiteClient site = SiteClient.Checker("ApproveList/dummyFiling.aspx?Filingid=1").Press("cmdApprove", "Looks fine");
             Assert.Contains("Result has been approved successfully", site.Alerts());
             Assert.Equal("Looks fine", Db.Scalar("select ZALVITRO_COMMENTS from ZALVITRO_FILING_MASTER where FILING_ID=1 and VERIFIED=1"));
             string file = (string)Db.Scalar("select XML_FILE_NAME from ZALVITRO_FILING_MASTER where FILING_ID=1");
@@ -96,7 +86,7 @@ namespace EvroTra.Tests
         [Fact]
         public void RejectingResultsAsksForARefilingAndMailsTheReason()
         {
-            SiteClient site = Press(Checker("ApproveList/dummyFiling.aspx?Filingid=2"), "cmdReject", "Wrong quarter");
+            SiteClient site = SiteClient.Checker("ApproveList/dummyFiling.aspx?Filingid=2").Press("cmdReject", "Wrong quarter");
             Assert.Contains("Result has been rejected", site.Alerts());
             Assert.Equal(1, Db.Count("select REJECTED from ZALVITRO_FILING_MASTER where FILING_ID=2"));
             Assert.Equal(1, Db.Count("select count(*) from ZALVITRO_REFILING_MASTER where FILING_ID=2 and IS_REFILE=1"));

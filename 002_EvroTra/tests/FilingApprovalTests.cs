@@ -6,16 +6,6 @@ namespace EvroTra.Tests
     /// <summary>Viewing, approving and rejecting compliance reports, insider trading forms and shareholding patterns.</summary>
     public class FilingApprovalTests
     {
-        private static SiteClient Checker(string page)
-        {
-            return SiteClient.Login("500001", "demochecker", "Checker@123").Open(page);
-        }
-
-        private static SiteClient Press(SiteClient site, string button, string comment)
-        {
-            return site.Post(new Dictionary<string, string> { { button, "x" }, { "txtComment", comment } });
-        }
-
         private static string Archived(string table, string key, int id, string prefix)
         {
             string file = (string)Db.Scalar("select XML_FILE_NAME from " + table + " where " + key + "=" + id);
@@ -26,7 +16,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ComplianceReportShowsItsItemsAndAnswers()
         {
-            SiteClient site = Checker("approveFilings/ComplianceReport.aspx?ComplianceID=3");
+            SiteClient site = SiteClient.Checker("approveFilings/ComplianceReport.aspx?ComplianceID=3");
             Assert.Contains("Demo Industries Ltd", site.Html);
             Assert.Contains("Audit committee & its meetings", site.Html);
             Assert.Contains("Met three times", site.Html);
@@ -35,7 +25,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ApprovingAComplianceReportWritesArchivesAndMails()
         {
-            SiteClient site = Press(Checker("approveFilings/ComplianceReport.aspx?ComplianceID=1"), "cmdApprove", "");
+            SiteClient site = SiteClient.Checker("approveFilings/ComplianceReport.aspx?ComplianceID=1").Press("cmdApprove", "");
             Assert.Contains("Compliance Report Approved. File Created Successfully", site.Alerts());
             Assert.Equal(1, Db.Count("select IS_VERIFIED from ZALVITRO_QTRLY_COMPLIANCE_MASTER where COMPLIANCE_ID=1"));
             string xml = Archived("ZALVITRO_QTRLY_COMPLIANCE_MASTER", "COMPLIANCE_ID", 1, "Cmr_500001_");
@@ -47,7 +37,7 @@ namespace EvroTra.Tests
         [Fact]
         public void RejectingAComplianceReportKeepsTheCommentAndMails()
         {
-            Press(Checker("approveFilings/ComplianceReport.aspx?ComplianceID=2"), "cmdReject", "Vacancy not disclosed");
+            SiteClient.Checker("approveFilings/ComplianceReport.aspx?ComplianceID=2").Press("cmdReject", "Vacancy not disclosed");
             Assert.Equal("Vacancy not disclosed", Db.Scalar("select ZALVITRO_COMMENTS from ZALVITRO_QTRLY_COMPLIANCE_MASTER where COMPLIANCE_ID=2 and IS_REJECTED=1"));
             Assert.Contains("CorpFiling Admin - Rejection of Compliance Report", Db.MailLog());
         }
@@ -55,7 +45,7 @@ namespace EvroTra.Tests
         [Fact]
         public void InsiderTradingShowsTheFormWithItsRecordsAndValues()
         {
-            SiteClient site = Checker("approveFilings/InsiderTrading.aspx?FILING_ID=3");
+            SiteClient site = SiteClient.Checker("approveFilings/InsiderTrading.aspx?FILING_ID=3");
             Assert.Contains("Form C", site.Html);
             Assert.Contains("Regulation 13(4)", site.Html);
             Assert.Contains("NumberOfShares", site.Html);
@@ -65,7 +55,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ApprovingAnInsiderTradingFormWritesArchivesAndMails()
         {
-            SiteClient site = Press(Checker("approveFilings/InsiderTrading.aspx?FILING_ID=1"), "cmdApprove", "");
+            SiteClient site = SiteClient.Checker("approveFilings/InsiderTrading.aspx?FILING_ID=1").Press("cmdApprove", "");
             Assert.Contains("Insider Trading Form C Has Been Approved.File Created Successfully", site.Alerts());
             Assert.Equal(1, Db.Count("select IsVerified from ITF_FILING_MASTER where FILING_ID=1"));
             Assert.Contains("<![CDATA[Meena Director]]>", Archived("ITF_FILING_MASTER", "FILING_ID", 1, "IT_500001_"));
@@ -75,7 +65,7 @@ namespace EvroTra.Tests
         [Fact]
         public void RejectingAnInsiderTradingFormMails()
         {
-            SiteClient site = Press(Checker("approveFilings/InsiderTrading.aspx?FILING_ID=2"), "cmdReject", "Wrong form");
+            SiteClient site = SiteClient.Checker("approveFilings/InsiderTrading.aspx?FILING_ID=2").Press("cmdReject", "Wrong form");
             Assert.Contains("Insider Trading  Form C Has Been Rejected.", site.Alerts());
             Assert.Equal(1, Db.Count("select IsRejected from ITF_FILING_MASTER where FILING_ID=2"));
             Assert.Contains("CorpFiling Admin - Rejection of Insider Trading Form C", Db.MailLog());
@@ -84,7 +74,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ShareholdingPatternShowsHeadlinesCategoriesAndValues()
         {
-            SiteClient site = Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=3");
+            SiteClient site = SiteClient.Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=3");
             Assert.Contains("Mar 31, 2026", site.Html);
             Assert.Contains("<b>(B)</b></td><td><b>Public shareholding</b></td><td>1842</td><td>2800000", site.Html);
             Assert.Contains("Meena Director</td><td>2200000</td><td>22.00", site.Html);
@@ -95,7 +85,7 @@ namespace EvroTra.Tests
         [Fact]
         public void ApprovingAShareholdingPatternWritesArchivesAndMails()
         {
-            SiteClient site = Press(Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=1"), "cmdApprove", "");
+            SiteClient site = SiteClient.Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=1").Press("cmdApprove", "");
             Assert.Contains("Shareholding Approved. File Created Successfully", site.Alerts());
             Assert.Equal(1, Db.Count("select IsVerified from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID=1"));
             string xml = Archived("ZALVITRO_SHAREHOLDING_MASTER", "FILLING_ID", 1, "Sch_500001_");
@@ -106,7 +96,7 @@ namespace EvroTra.Tests
         [Fact]
         public void RejectingAShareholdingPatternKeepsTheCommentAndMails()
         {
-            Press(Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=2"), "cmdReject", "Totals differ");
+            SiteClient.Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=2").Press("cmdReject", "Totals differ");
             Assert.Equal("Totals differ", Db.Scalar("select ZALVITRO_COMMENTS from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID=2 and IsRejected=1"));
             Assert.Contains("Reason for rejection :Totals differ", Db.MailLog());
         }

@@ -50,6 +50,18 @@ namespace EvroTra.Tests
             return Post(new Dictionary<string, string> { { "__EVENTTARGET", m.Groups[1].Value }, { "__EVENTARGUMENT", m.Groups[2].Value } });
         }
 
+        /// <summary>Logs in as the demo company's checker and opens a page.</summary>
+        public static SiteClient Checker(string page)
+        {
+            return Login("500001", "demochecker", "Checker@123").Open(page);
+        }
+
+        /// <summary>Presses a button of the page with a comment typed in txtComment.</summary>
+        public SiteClient Press(string button, string comment)
+        {
+            return Post(new Dictionary<string, string> { { button, "x" }, { "txtComment", comment } });
+        }
+
         /// <summary>The texts the page shows as browser alerts.</summary>
         public List<string> Alerts()
         {
