@@ -1,13 +1,21 @@
 #!/usr/bin/env bash
-# Stops what scripts/start.sh started, and waits until it has ended.
+# Stops what scripts/start.sh and scripts/start-ldap-example.sh started, and only that: nginx
+# through its pid file, every other process by the pid they wrote under .run/pids/ (with its
+# children). Waits until they have ended, then kills those same pids that are still alive.
 RUN=$(cd "$(dirname "$0")/.." && pwd)/.run
-[ -f "$RUN/nginx/nginx.pid" ] && nginx -c "$RUN/nginx/nginx.conf" -p "$RUN/nginx/" -s stop 2>/dev/null
+pids=
+if [ -f "$RUN/nginx/nginx.pid" ]; then
+  pid=$(cat "$RUN/nginx/nginx.pid")
+  pids="$pid $(pgrep -P "$pid")"
+  nginx -c "$RUN/nginx/nginx.conf" -p "$RUN/nginx/" -s stop 2>/dev/null
+fi
 for f in "$RUN"/pids/*; do
   [ -f "$f" ] || continue
-  pkill -P "$(cat "$f")" 2>/dev/null; kill "$(cat "$f")" 2>/dev/null; rm -f "$f"
+  pid=$(cat "$f"); rm -f "$f"
+  pids="$pids $pid $(pgrep -P "$pid")"
 done
-PATTERN='fastcgi-mono-server4.exe|SqlServerStandIn|smtpd -n -c DebuggingServer|pyftpdlib|slapd-(primary|secondary)/slapd.conf'
-pkill -f "$PATTERN" 2>/dev/null
-for i in $(seq 1 50); do pgrep -f "$PATTERN" >/dev/null || exit 0; sleep 0.2; done
-pkill -9 -f "$PATTERN" 2>/dev/null
+kill $pids 2>/dev/null
+alive() { for pid in $pids; do kill -0 "$pid" 2>/dev/null && return 0; done; return 1; }
+for i in $(seq 1 50); do alive || exit 0; sleep 0.2; done
+kill -9 $pids 2>/dev/null
 exit 0

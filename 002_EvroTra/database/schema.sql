@@ -94,6 +94,10 @@ CREATE TABLE ZALVITRO_COMPANY_FACTSHEET_test (
   XML_FILE_NAME varchar(200)
 )
 GO
+-- The factsheet reject reads the filings under this name.
+CREATE VIEW zalvitro_company_factsheet AS
+  SELECT FILING_ID, SCRIP_ID FROM ZALVITRO_COMPANY_FACTSHEET_test
+GO
 CREATE TABLE ZALVITRO_CF_ITEMS_MASTER (
   ITEM_ID numeric(18,0) NOT NULL PRIMARY KEY,
   ITEM_NAME varchar(100),

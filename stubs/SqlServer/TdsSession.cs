@@ -1,5 +1,6 @@
 // One client connection to the SQL Server stand-in: TDS 7.4 messages in (PRELOGIN, LOGIN7, SQL
-// batch, RPC, transaction manager requests, attention), token streams out.
+// batch, RPC, transaction manager requests, attention), token streams out. RPC parameters are
+// read for the types the site binds: integers, bit, float, decimal, datetime and (n)varchar.
 using System.Globalization;
 using System.Net.Sockets;
 using System.Numerics;
@@ -450,7 +451,7 @@ public class TokenReader
         byte type = Byte();
         switch (type)
         {
-            case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x6E: case 0x24:
+            case 0x26: case 0x68: case 0x6D: case 0x6F:
             {
                 Byte();
                 int len = Byte();
@@ -475,45 +476,15 @@ public class TokenReader
                 if (sign == 0) d = -d;
                 return d == Math.Truncate(d) ? (object)(long)d : (double)d;
             }
-            case 0x28:
-            {
-                int len = Byte();
-                if (len == 0) return null;
-                byte[] b = Bytes(3);
-                return new DateTime(1, 1, 1).AddDays(b[0] | b[1] << 8 | b[2] << 16).ToString("yyyy-MM-dd HH:mm:ss");
-            }
-            case 0x2A:
-            {
-                Byte();
-                int len = Byte();
-                if (len == 0) return null;
-                byte[] b = Bytes(len);
-                int dayBytes = len - 3;
-                long time = 0;
-                for (int i = dayBytes - 1; i >= 0; i--) time = time << 8 | b[i];
-                int days = b[dayBytes] | b[dayBytes + 1] << 8 | b[dayBytes + 2] << 16;
-                return new DateTime(1, 1, 1).AddDays(days).ToString("yyyy-MM-dd HH:mm:ss");
-            }
-            case 0xA7: case 0xAF: case 0xE7: case 0xEF: case 0xA5: case 0xAD:
+            case 0xA7: case 0xAF: case 0xE7: case 0xEF:
             {
                 ushort max = UShort();
-                bool text = type != 0xA5 && type != 0xAD;
-                if (text) Bytes(5);
+                Bytes(5);
                 byte[] value;
                 if (max == 0xFFFF) value = Plp();
                 else { ushort len = UShort(); value = len == 0xFFFF ? null : Bytes(len); }
                 if (value == null) return null;
-                if (!text) return value;
                 return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(value) : Encoding.Latin1.GetString(value);
-            }
-            case 0x23: case 0x63: case 0x22:
-            {
-                Int();
-                if (type != 0x22) Bytes(5);
-                int len = Int();
-                if (len == -1) return null;
-                byte[] value = Bytes(len);
-                return type == 0x63 ? Encoding.Unicode.GetString(value) : type == 0x23 ? Encoding.Latin1.GetString(value) : value;
             }
             case 0x1F: return null;
             default: throw new NotSupportedException($"parameter type 0x{type:X2}");
@@ -540,8 +511,6 @@ public class TokenReader
             case 0x26: return b.Length switch { 1 => (long)b[0], 2 => (long)BitConverter.ToInt16(b), 4 => (long)BitConverter.ToInt32(b), _ => BitConverter.ToInt64(b) };
             case 0x68: return (long)b[0];
             case 0x6D: return b.Length == 4 ? BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
-            case 0x6E: return (b.Length == 4 ? BitConverter.ToInt32(b) : ((long)BitConverter.ToInt32(b) << 32 | BitConverter.ToUInt32(b, 4))) / 10000.0;
-            case 0x24: return new Guid(b).ToString();
             default:
                 DateTime t = b.Length == 4
                     ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b)).AddMinutes(BitConverter.ToUInt16(b, 2))

@@ -1,6 +1,6 @@
 // Translates the T-SQL the site sends into SQLite, no more than the site needs: square-bracket
-// names, N'' literals, dbo., GETDATE(), ISNULL, TOP n, CONVERT with date styles, string +,
-// transaction statements, and T-SQL functions SQLite lacks (registered on each connection).
+// names, GETDATE(), ISNULL, CONVERT (with date styles through a function registered on each
+// connection), string +, SET options and transaction statements.
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -13,10 +13,6 @@ public static class Translator
     public static void RegisterFunctions(SqliteConnection conn)
     {
         conn.CreateFunction("tsql_convert", (object value, long style) => ConvertDate(value, style));
-        conn.CreateFunction("day", (object value) => AsDate(value)?.Day);
-        conn.CreateFunction("month", (object value) => AsDate(value)?.Month);
-        conn.CreateFunction("year", (object value) => AsDate(value)?.Year);
-        conn.CreateFunction("len", (string value) => value?.TrimEnd(' ').Length);
     }
 
     public static DateTime? AsDate(object value)
@@ -93,11 +89,8 @@ public static class Translator
         sql = OutsideStrings(sql, code =>
         {
             code = Regex.Replace(code, @"\[(\w[\w ]*)\]", "\"$1\"");
-            code = Regex.Replace(code, @"(?<![\w""])N$", "");
-            code = Regex.Replace(code, @"\b(""?dbo""?)\.", "", RegexOptions.IgnoreCase);
             code = Regex.Replace(code, @"\bGETDATE\s*\(\s*\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
             code = Regex.Replace(code, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
-            code = Regex.Replace(code, @"\bWITH\s*\(\s*NOLOCK\s*\)", "", RegexOptions.IgnoreCase);
             return code;
         });
         sql = RewriteCalls(sql, "CONVERT", args =>
@@ -107,14 +100,7 @@ public static class Translator
             if (args.Count == 3 && text) return $"tsql_convert({args[1]}, {args[2]})";
             return $"CAST({args[1]} AS {(text ? "TEXT" : type)})";
         });
-        sql = RewriteCalls(sql, "LEFT", args => $"substr({args[0]}, 1, {args[1]})");
-        sql = RewriteCalls(sql, "RIGHT", args => $"substr({args[0]}, -({args[1]}))");
-        sql = RewriteCalls(sql, "SUBSTRING", args => $"substr({string.Join(",", args)})");
-        sql = StringPlus(sql);
-        Match top = Regex.Match(sql, @"^(SELECT\s+(DISTINCT\s+)?)TOP\s+\(?(\d+)\)?\s+", RegexOptions.IgnoreCase);
-        if (top.Success)
-            sql = top.Groups[1].Value + sql.Substring(top.Length) + " LIMIT " + top.Groups[3].Value;
-        return sql;
+        return StringPlus(sql);
     }
 
     /// <summary>Rewrites every call NAME(args) outside strings, innermost first.</summary>
@@ -131,7 +117,6 @@ public static class Translator
             if (close < 0) return sql;
             string inner = RewriteCalls(sql.Substring(m.Index + m.Length, close - m.Index - m.Length), name, rewrite);
             List<string> args = SplitTopLevel(inner, ',');
-            if ((name == "LEFT" || name == "RIGHT") && args.Count != 2) { from = m.Index + 1; continue; }
             string replacement = rewrite(args);
             sql = sql.Substring(0, m.Index) + replacement + sql.Substring(close + 1);
             from = m.Index + replacement.Length;

@@ -418,7 +418,7 @@ namespace EvroTra.approveList {
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			cmd.ExecuteNonQuery();
 			this.ConnectionString = "";
-			this.ConnectionString ="select scrip_id from zalvitro_company_factsheet_test where filing_id =@filingId";
+			this.ConnectionString ="select scrip_id from zalvitro_company_factsheet where filing_id =@filingId";
 			cmd = new SqlCommand(ConnectionString, Conn);
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			rs = cmd.ExecuteReader();
