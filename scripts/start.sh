@@ -32,9 +32,9 @@ start sqlserver dotnet "$ROOT/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn
   "$ROOT/002_EvroTra/database/schema.sql" "$ROOT/002_EvroTra/database/demo-data.sql"
 start smtp /usr/bin/python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:25
 start ftp /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -w -d "$RUN/ftp" -u corp -P '<ftp-password>'
-# The code's c:\XMLFiles\... paths land in .run/c:/XMLFiles (MONO_IOMAP and stubs/WindowsPaths).
+# The code's c:\XMLFiles\... paths land in .run/c:/XMLFiles (stubs/WindowsPaths).
 gcc -shared -fPIC -O2 -o "$RUN/winpaths.so" "$ROOT/stubs/WindowsPaths/winpaths.c" -ldl
-start fastcgi env MONO_IOMAP=all LD_PRELOAD="$RUN/winpaths.so" fastcgi-mono-server4 \
+start fastcgi env LD_PRELOAD="$RUN/winpaths.so" fastcgi-mono-server4 \
   "/applications=/:$ROOT/002_EvroTra/site/,/ldap:$ROOT/001_MINOTIAGaltaRaUtilitiesLDAP/example/" "/socket=unix:$RUN/fastcgi.sock"
 sed -e "s#@RUN@#$RUN#g" -e "s#@PORT@#$PORT#g" -e "s#@SITE@#$ROOT/002_EvroTra/site#g" \
   "$ROOT/scripts/nginx.conf" >"$RUN/nginx/nginx.conf"

@@ -1,8 +1,10 @@
 /*
  * Stand-in for the Windows drive C: that the site's code names in paths such as
- * c:\XMLFiles\ApprovedFiles\<file>. Mono's MONO_IOMAP=all maps such paths when it opens or looks
- * up a file, but not when it creates, renames or (through System.IO's own calls) checks one. Loaded into the web host with LD_PRELOAD,
- * this maps any path holding "c:\" (either case) to the folder c:/ under the working folder:
+ * c:\XMLFiles\ApprovedFiles\<file>. Loaded into the web host with LD_PRELOAD, it alone maps such
+ * paths for every file operation the site makes (open and create, stat and access, rename, unlink,
+ * mkdir, opendir, link); the host runs without MONO_IOMAP, which maps opens but not creates,
+ * renames or System.IO's own checks. Any path holding "c:\" (either case) goes to the folder c:/
+ * under the working folder:
  * backslashes become slashes, runs of slashes become one, and the drive letter is lower case.
  */
 #define _GNU_SOURCE
