@@ -4,9 +4,16 @@
 <script runat="server">
 // The LDAP library's example: LDAPLoginControl against the two slapd servers that
 // scripts/start-ldap-example.sh starts. The handlers show what they receive.
-// Default.aspx?nocancel=1 attaches no OnCancelButtonClick handler.
+// Default.aspx?nocancel=1 attaches no OnCancelButtonClick handler. The settings are made in code
+// on the first request only; postbacks keep them through the control's view state.
 void Page_Load(object sender, EventArgs e)
 {
+    if (!IsPostBack)
+    {
+        Login.ShowLogo = false;
+        Login.LDAPServerPrimary = "127.0.0.1"; Login.LDAPServerPrimaryPort = 3891;
+        Login.LDAPServerSecondary = "127.0.0.1"; Login.LDAPServerSecondaryPort = 3892;
+    }
     Login.OnSuccess += Login_Success;
     Login.OnFailure += Login_Failure;
     if (Request.QueryString["nocancel"] == null)
@@ -39,9 +46,7 @@ void Login_Cancel(object sender, EventArgs e)
 <head><title>LDAPLoginControl example</title></head>
 <body>
 <form id="Form1" runat="server">
-<ldap:LDAPLoginControl ID="Login" runat="server" ShowLogo="false"
-  LDAPServerPrimary="127.0.0.1" LDAPServerPrimaryPort="3891"
-  LDAPServerSecondary="127.0.0.1" LDAPServerSecondaryPort="3892" />
+<ldap:LDAPLoginControl ID="Login" runat="server" />
 <p><asp:Label ID="lblResult" runat="server" /></p>
 </form>
 </body>

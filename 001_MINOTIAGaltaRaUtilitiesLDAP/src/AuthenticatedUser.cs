@@ -138,6 +138,10 @@ public sealed class AuthenticatedUser
 			{
 			//Value is Object type since some control attributes have an Integer value
 			object objPropValue = _deUser.Properties[propertyName].Value;
+			if(objPropValue == null)
+				{
+				return string.Empty;
+				}
 			if(objPropValue.GetType().IsArray)
 				{
 				Object[] oMul = (Object[])objPropValue;

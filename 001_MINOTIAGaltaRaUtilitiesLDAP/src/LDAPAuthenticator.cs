@@ -31,11 +31,11 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
             }
             else
             {
-                DirectoryEntry _entry;
+                DirectoryEntry _entry = null;
 
                 try
                 {
-                    _entry = new DirectoryEntry(LDAPUri + "/" + _userPath, _userPath, password, AuthenticationTypes.None);
+                    _entry = new DirectoryEntry(LDAPUri + "/" + _userPath, _userPath, password, AuthenticationTypes.SecureSocketsLayer);
                     int dummyVariable = _entry.Properties.PropertyNames.Count;//this is a call to force up ldap auth call
 
                     _result = new LDAPResultSuccess(_entry, username);
@@ -43,6 +43,7 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
                 }
                 catch (Exception ex)
                 {
+                    if (_entry != null) _entry.Close();
                     _result = new LDAPResultFailure(ex.Message);
                     return _result;
                 }
@@ -63,11 +64,13 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
                 search.ReferralChasing = ReferralChasingOption.All;
                 search.Filter = "(cn=" + EscapeFilterValue(username) + ")";
 
-                SearchResultCollection results = search.FindAll();
-                if (results == null || results.Count == 0) { return null; }
+                using (SearchResultCollection results = search.FindAll())
+                {
+                    if (results == null || results.Count == 0) { return null; }
 
-                _userPath = results[0].Path;
-                _userPath = _userPath.Substring(_userPath.IndexOf("cn="));
+                    _userPath = results[0].Path;
+                    _userPath = _userPath.Substring(_userPath.IndexOf("cn=", StringComparison.OrdinalIgnoreCase));
+                }
             }
             catch { throw; }
             finally { _rootEntry.Close(); }

@@ -304,8 +304,8 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 		[Bindable(true), Category ( "Appearance" ), DefaultValue( DefaultStyles.DefaultTextStyleBold )]
 		public string PasswordLabelStyle
 		{
-			get{return _lblPassword.CssClass;}
-			set{_lblPassword.CssClass = value;}
+			get{EnsureChildControls();return _lblPassword.CssClass;}
+			set{EnsureChildControls();_lblPassword.CssClass = value;}
 		}
 
 		[Bindable(true), Category ( "Appearance" ), DefaultValue( DefaultStyles.DefaultTextStyle )]
@@ -325,22 +325,22 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 		[Bindable(true), Category ( "Appearance" ), DefaultValue( DefaultStyles.DefaultTextStyleBold )]
 		public string UserNameLabelStyle
 		{
-			get{return _lblUserName.CssClass;}
-			set{_lblUserName.CssClass = value;}
+			get{EnsureChildControls();return _lblUserName.CssClass;}
+			set{EnsureChildControls();_lblUserName.CssClass = value;}
 		}
 
 		[Bindable(true), Category ( "Appearance" ), DefaultValue( DefaultStyles.DefaultHeader2Style )]
 		public string Header2Style
 		{
-			get{return _lblHeader2.CssClass;}
-			set{_lblHeader2.CssClass = value;}
+			get{EnsureChildControls();return _lblHeader2.CssClass;}
+			set{EnsureChildControls();_lblHeader2.CssClass = value;}
 		}
 
 		[Bindable(true), Category ( "Appearance" ), DefaultValue( DefaultStyles.DefaultHeader1Style )]
 		public string Header1Style
 		{
-			get{return _lblHeader1.CssClass;}
-			set{_lblHeader1.CssClass = value;}
+			get{EnsureChildControls();return _lblHeader1.CssClass;}
+			set{EnsureChildControls();_lblHeader1.CssClass = value;}
 		}
 
 		[Bindable(true), Category ( "Appearance" ), DefaultValue( DefaultStyles.DefaultContainerStyle )]
@@ -755,12 +755,12 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 			this.Controls.Add(this._pnlContainer);
 			this.Controls.Add(this._pnlPasswordResetProcedure);
 
-			//set defaults
-			ViewState["LDAPServerPrimary"] = DefaultValues.DefaultLDAPServerPrimary;
-			ViewState["LDAPServerPrimaryPort"] = DefaultValues.DefaultLDAPServerPrimaryPort;
-			ViewState["LDAPServerSecondary"] = DefaultValues.DefaultLDAPServerSecondary;
-			ViewState["LDAPServerSecondaryPort"] = DefaultValues.DefaultLDAPServerSecondaryPort;
-			ViewState["ExpiringPasswordNoticeDisplayDays"] = DefaultValues.DefaultExpiringPasswordNoticeDisplayDays;
+			//set defaults, keeping any value already restored from view state on a postback
+			if(ViewState["LDAPServerPrimary"] == null) ViewState["LDAPServerPrimary"] = DefaultValues.DefaultLDAPServerPrimary;
+			if(ViewState["LDAPServerPrimaryPort"] == null) ViewState["LDAPServerPrimaryPort"] = DefaultValues.DefaultLDAPServerPrimaryPort;
+			if(ViewState["LDAPServerSecondary"] == null) ViewState["LDAPServerSecondary"] = DefaultValues.DefaultLDAPServerSecondary;
+			if(ViewState["LDAPServerSecondaryPort"] == null) ViewState["LDAPServerSecondaryPort"] = DefaultValues.DefaultLDAPServerSecondaryPort;
+			if(ViewState["ExpiringPasswordNoticeDisplayDays"] == null) ViewState["ExpiringPasswordNoticeDisplayDays"] = DefaultValues.DefaultExpiringPasswordNoticeDisplayDays;
 			
 		}
 

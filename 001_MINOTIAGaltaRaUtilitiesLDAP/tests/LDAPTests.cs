@@ -36,6 +36,8 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP.Tests
             Assert.Equal("Finance", user.Department);
             Assert.Equal(new System.DateTime(2099, 12, 31), user.PasswordExpirationTime);
             Assert.False(user.IsGraceLogin);
+            // An attribute the entry lacks reads as empty.
+            Assert.Equal("", Assert.IsType<LDAPResultSuccess>(LDAPAuthenticator.Authenticate("127.0.0.1", 3891, "soon", "Secret3")).LDAPAuthenticatedUser.TelephoneNumber);
         }
 
         [Fact]
@@ -54,6 +56,15 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP.Tests
         private static LDAPResultFailure Failure(string server, int port, string user, string password)
         {
             return Assert.IsType<LDAPResultFailure>(LDAPAuthenticator.Authenticate(server, port, user, password));
+        }
+
+        [Fact]
+        public void LabelStylesCanBeSetBeforeAnyOtherProperty()
+        {
+            Assert.Equal("S", new LDAPLoginControl { Header1Style = "S" }.Header1Style);
+            Assert.Equal("S", new LDAPLoginControl { Header2Style = "S" }.Header2Style);
+            Assert.Equal("S", new LDAPLoginControl { UserNameLabelStyle = "S" }.UserNameLabelStyle);
+            Assert.Equal("S", new LDAPLoginControl { PasswordLabelStyle = "S" }.PasswordLabelStyle);
         }
 
         [Fact]
