@@ -35,10 +35,11 @@ namespace EvroTra.Tests
         public void UserRegistersThenReplacesACertificate()
         {
             SiteClient site = SiteClient.Login("500001", "demomaker", "Maker@123").Open("registerDC/registerDigiCert.aspx");
-            Assert.Contains("Certificate Added Successfully!!", Submit(site, "maker.cer", Cert("valid.cer")).Html);
+            Assert.Contains("Invalid certificate: it is not issued to maker@demoind.example.", Submit(site, "maker.cer", Cert("valid.cer")).Html);
+            Assert.Contains("Certificate Added Successfully!!", Submit(site, "maker.cer", Cert("maker.cer")).Html);
             Assert.Equal(1, Db.Count("select count(*) from ADD_CERTIFILE where USER_ID=2 and USER_TYPE=2 and CERTIFILENAME like '%maker_500001.cer'"));
-            Assert.Contains("This Certificate is already assigned to you or a checker", Submit(site, "maker.cer", Cert("valid.cer")).Html);
-            Submit(site, "maker2.cer", Cert("replacement.cer"));
+            Assert.Contains("This Certificate is already assigned to you or a checker", Submit(site, "maker.cer", Cert("maker.cer")).Html);
+            Submit(site, "maker2.cer", Cert("maker.cer"));
             Assert.Contains("Do you want to update the existing Certificate.", site.Html);
             site.Post(new Dictionary<string, string> { { "btnUpdate", "Update" } });
             Assert.Contains("Certificate Updated Successfully.", site.Html);

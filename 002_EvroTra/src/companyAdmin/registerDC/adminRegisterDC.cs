@@ -95,10 +95,10 @@ namespace companyAdmin.registerDC
 			conn.Open();
 			cmd = new SqlCommand(strGrp,conn);
 			cmd.Parameters.AddWithValue("@ScripCode", Convert.ToString(Session["SCRIPID"]));
-			SqlDataReader dtrGrp = cmd.ExecuteReader();
 			
 			try
 			{
+				SqlDataReader dtrGrp = cmd.ExecuteReader();
 				if(dtrGrp.Read())
 					scrid = Convert.ToInt64(dtrGrp["SCRIP_ID"].ToString());
 				dtrGrp.Close();
@@ -106,9 +106,13 @@ namespace companyAdmin.registerDC
 			catch(Exception ex)
 			{
 				Response.Write(ex.Message);
+				return;
 			}
-			cmd.Dispose();
-			conn.Close();
+			finally
+			{
+				cmd.Dispose();
+				conn.Close();
+			}
 
 			strpath = HttpContext.Current.Server.MapPath("DataFiles\\SaveCertiFile\\");
 			
@@ -145,7 +149,7 @@ namespace companyAdmin.registerDC
 
 					if( s == "46346bc7800056bc11d36e2ec410b3b0" | s == "B0B310C42E6ED311BC560080C76B3446")
 					{
-						result="Valid";
+						result = CertificateValidation.IsCertValid.CheckCertificateStatus(filepathsave,useremail,userId);
 						strsql = "INSERT INTO [ADD_CERTIFILE]([USER_ID], [CERTIFILENAME], [USER_TYPE],[CERT_TYPE])VALUES(" + Convert.ToInt64(Session["USERID"]) + ",@CertFileName," + 1 + ",1)";
 
 					}
@@ -198,7 +202,7 @@ namespace companyAdmin.registerDC
 			}
 			catch(Exception eee)
 			{
-				lblDisplayMsg.Text = "Exception : " + eee.StackTrace;
+				lblDisplayMsg.Text = "Exception : " + eee.Message;
 			}
 			finally
 			{ 

@@ -107,10 +107,10 @@ namespace corpAdmin.registerDC
 			connScrip.Open();
 			cmd = new SqlCommand(strGrp,connScrip);
 			cmd.Parameters.AddWithValue("@ScripCode", Convert.ToString(Session["SCRIPID"]));
-			SqlDataReader dtrGrp = cmd.ExecuteReader();
 			
 			try
 			{
+				SqlDataReader dtrGrp = cmd.ExecuteReader();
 				if(dtrGrp.Read())
 					scripID = Convert.ToDecimal(dtrGrp["SCRIP_ID"].ToString());
 				dtrGrp.Close();
@@ -118,9 +118,13 @@ namespace corpAdmin.registerDC
 			catch(Exception ex)
 			{
 				Response.Write(ex.Message);
+				return;
 			}
-			cmd.Dispose();
-			connScrip.Close();
+			finally
+			{
+				cmd.Dispose();
+				connScrip.Close();
+			}
 		
 			string filenamel = "";
 			strpath = HttpContext.Current.Server.MapPath("DataFiles\\SaveCertiFile\\");
@@ -139,7 +143,7 @@ namespace corpAdmin.registerDC
 				extn=System.IO.Path.GetExtension(filepath);
 
 				rsUserId = Convert.ToInt64(Session["USERID"]);
-				string sessionEmail = Session["EMAILID"].ToString();
+				useremail = Session["EMAILID"].ToString();
 
 				CertFilePath = File1.PostedFile.FileName;
 				File1.PostedFile.SaveAs(temppath + filenm);
@@ -175,6 +179,12 @@ namespace corpAdmin.registerDC
 						val.Close();
 						cmd.Dispose();
 
+						result = CertificateValidation.IsCertValid.CheckCertificateStatus(CertFilePath,useremail,rsUserId.ToString());
+						if(result != "Valid")
+						{
+							lblDisplay.Text = result;
+							return;
+						}
 						X509Certificate c = X509Certificate.CreateFromCertFile(CertFilePath);
 						string s = c.GetSerialNumberString();
 
@@ -191,6 +201,7 @@ namespace corpAdmin.registerDC
 								btnSubmit.Visible = false;
 								btnOk.Visible = true;
 								btnCancel.Visible =true;
+								return;
 							}
 							else
 							{
@@ -244,7 +255,7 @@ namespace corpAdmin.registerDC
 
 						if( s == "46346bc7800056bc11d36e2ec410b3b0" | s == "B0B310C42E6ED311BC560080C76B3446")
 						{
-							result="Valid";
+							result = CertificateValidation.IsCertValid.CheckCertificateStatus(CertFilePath,useremail,rsUserId.ToString());
 							strdel = "INSERT INTO [ADD_CERTIFILE]([USER_ID], [CERTIFILENAME], [USER_TYPE],[CERT_TYPE])VALUES(" + Convert.ToInt64(Session["USERID"]) + ",@CertFileName," + 2 + ",1)";
 
 						}
@@ -301,7 +312,7 @@ namespace corpAdmin.registerDC
 			
 			catch(Exception eee)
 			{
-				lblDisplayMsg.Text = "Exception : " + eee.StackTrace;
+				lblDisplayMsg.Text = "Exception : " + eee.Message;
 			}
 			finally
 			{ 
