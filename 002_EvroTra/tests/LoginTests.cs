@@ -60,8 +60,13 @@ namespace EvroTra.Tests
         [Fact]
         public void ThirdWrongPasswordLocksTheAccountAndMailsTheAdmins()
         {
+            // Each user's misses count on their own.
+            Assert.Contains("You have entered wrong PASSWORD", SiteClient.Login("500001", "demochecker", "wrong").Alerts());
             for (int i = 0; i < 3; i++)
+            {
+                Assert.Equal(0, Db.Count("select ISLOCKED_1 from ZALVITRO_USER_MASTER where LOGIN_ID='lockme'"));
                 Assert.Contains("You have entered wrong PASSWORD", SiteClient.Login("500001", "lockme", "wrong").Alerts());
+            }
             Assert.Equal(1, Db.Count("select ISLOCKED_1 from ZALVITRO_USER_MASTER where LOGIN_ID='lockme'"));
             string mail = Db.MailLog();
             Assert.Contains("Company Admin-Account Locked.", mail);

@@ -76,7 +76,8 @@ namespace EvroTra.LoginZalvitroUser
 		}
 		#endregion
 		
-		public static int wrongICount=0;
+		// Wrong passwords in a row, by company code and login id, shared by every request.
+		public static System.Collections.Hashtable wrongICount = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
 		
 		private void cmdsubmit_Click(object sender, System.EventArgs e)
 		{
@@ -153,6 +154,8 @@ namespace EvroTra.LoginZalvitroUser
 						// end of session values
 						
 						int fileexist=Convert.ToInt32(chk.ExecuteScalar());//checking file declared or not
+						cnn.Close(); // Response.Redirect below ends the request before the dispose at the end
+						wrongICount.Remove(strcompanycode + "/" + strEditorcheck);
 						int  recid= Convert.ToInt32(Session["USERTYPE"]);
 	                              	
 						strpwdsalt=objgsalt.returnrandomstring();
@@ -206,10 +209,12 @@ namespace EvroTra.LoginZalvitroUser
 				{
 					MessageBox.Show("You have entered wrong PASSWORD");
 							
-					wrongICount = wrongICount +1;
+					string wrongKey = strcompanycode + "/" + strEditorcheck;
+					wrongICount[wrongKey] = Convert.ToInt32(wrongICount[wrongKey]) + 1;
 							
-					if(wrongICount >= 3)
+					if(Convert.ToInt32(wrongICount[wrongKey]) >= 3)
 					{
+						wrongICount.Remove(wrongKey);
 						chkStatus();
 						GetAdminIds();
 					}
