@@ -28,9 +28,12 @@ namespace EvroTra.Tests
         {
             SiteClient site = SiteClient.Checker("ApproveList/CompanyFactsheet.aspx?Filingid=3");
             Assert.Contains("Demo Industries Ltd", site.Html);
-            Assert.Contains("U99999MH2000PLC000001", site.Html);
+            // Filing 3's values are stored in reverse order, one holds an ampersand, one director is inactive.
+            Assert.Contains("Company Identification Number</td><td>U99999MH2000PLC000001", site.Html);
+            Assert.Contains("Demo Road &amp; Bridge Street", site.Html);
             Assert.Contains("<b>Details of Chairman</b>", site.Html);
             Assert.Contains("Vikram Independent", site.Html);
+            Assert.DoesNotContain("Former Director", site.Html);
         }
 
         [Fact]

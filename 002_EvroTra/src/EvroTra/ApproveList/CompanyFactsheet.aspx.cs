@@ -117,7 +117,7 @@ namespace EvroTra.approveList {
 								if (item.CFItemList[i].ItemID == 2 || item.CFItemList[i].ItemID == 16 || item.CFItemList[i].ItemID == 30 || item.CFItemList[i].ItemID == 36 || item.CFItemList[i].ItemID == 42 || item.CFItemList[i].ItemID == 46 || item.CFItemList[i].ItemID == 55 || item.CFItemList[i].ItemID == 55 || item.CFItemList[i].ItemID == 63 || item.CFItemList[i].ItemID == 71 || item.CFItemList[i].ItemID==81)
 									drTemp[j] = "";
 								else
-									drTemp[j] = item.CFItemList[i].ItemValue;
+									drTemp[j] = HttpUtility.HtmlEncode(item.CFItemList[i].ItemValue);
 							}
 						}
 						this.dtTable.Rows.Add(drTemp);
@@ -141,11 +141,11 @@ namespace EvroTra.approveList {
 							DataRow drTemp1 = this.dtTable.NewRow();
 							for (int j = 0; j < 4; j++) {
 								if (j == 1)
-									drTemp1[j] = item.listOfDirectors[x].directorName;
+									drTemp1[j] = HttpUtility.HtmlEncode(item.listOfDirectors[x].directorName);
 								if (j == 2)
-									drTemp1[j] = item.listOfDirectors[x].directorCategory;
+									drTemp1[j] = HttpUtility.HtmlEncode(item.listOfDirectors[x].directorCategory);
 								if (j == 3)
-									drTemp1[j] = item.listOfDirectors[x].DIN;
+									drTemp1[j] = HttpUtility.HtmlEncode(item.listOfDirectors[x].DIN);
 							}
 							this.dtTable.Rows.Add(drTemp1);
 						}
@@ -212,7 +212,7 @@ namespace EvroTra.approveList {
 						cfItem.CFItemList[0].errorDescription = "No items found";
 					}
 
-					sql = "select ZALVITRO_CF_ITEMS_MASTER.ITEM_ID,ITEM_NAME,ITEM_DESCRIPTION,ISMANDATORY,ISEDITABLE,ISHEADING,DORDER,ITEMUNDER,NUMBEROFITEMS,ISDIRECTOR,ITEM_VALUE from ZALVITRO_CF_ITEMS_MASTER inner join ZALVITRO_CF_ITEM_VALUES on ZALVITRO_CF_ITEMS_MASTER.Item_id = ZALVITRO_CF_ITEM_VALUES.Item_id where IS_ACTIVE=1 and filing_id =@filingId";
+					sql = "select ZALVITRO_CF_ITEMS_MASTER.ITEM_ID,ITEM_NAME,ITEM_DESCRIPTION,ISMANDATORY,ISEDITABLE,ISHEADING,DORDER,ITEMUNDER,NUMBEROFITEMS,ISDIRECTOR,ITEM_VALUE from ZALVITRO_CF_ITEMS_MASTER inner join ZALVITRO_CF_ITEM_VALUES on ZALVITRO_CF_ITEMS_MASTER.Item_id = ZALVITRO_CF_ITEM_VALUES.Item_id where IS_ACTIVE=1 and filing_id =@filingId order by ZALVITRO_CF_ITEMS_MASTER.ITEM_ID";
 					cmd = new SqlCommand(sql, Conn);
 					cmd.Parameters.AddWithValue("@filingId", filingID);
 					dr = cmd.ExecuteReader();
@@ -244,7 +244,7 @@ namespace EvroTra.approveList {
 					}
 					dr.Close();
 
-					sql = "select count(*) from zalvitro_company_director where scrip_id=@scripId and filing_id=@filingId";
+					sql = "select count(*) from zalvitro_company_director b, zalvitro_director_masters a where a.director_id =b.director_id and a.isactive=1 and b.scrip_id=@scripId and b.filing_id=@filingId";
 					cmd = new SqlCommand(sql, Conn);
 					cmd.Parameters.AddWithValue("@scripId", scripID);
 					cmd.Parameters.AddWithValue("@filingId", filingID);
@@ -360,15 +360,15 @@ namespace EvroTra.approveList {
 				ftpObject.setDebug(true);
 				if(boolIsLiveServer){
 					ftpObject.setRemoteHost("172.16.17.22");					
-					ftpObject.setRemoteUser("corp");
-					ftpObject.setRemotePass("<ftp-password>");
+					ftpObject.setRemoteUser(System.Configuration.ConfigurationSettings.AppSettings["FTPUSER"]);
+					ftpObject.setRemotePass(System.Configuration.ConfigurationSettings.AppSettings["FTPPASSWORD"]);
 					ftpObject.login();
 					ftpObject.chdir("/CorporateFilings");
 				}
 				else{
 					ftpObject.setRemoteHost(System.Configuration.ConfigurationSettings.AppSettings["FTPSERVER"]);
-					ftpObject.setRemoteUser("corp");
-					ftpObject.setRemotePass("<ftp-password>");
+					ftpObject.setRemoteUser(System.Configuration.ConfigurationSettings.AppSettings["FTPUSER"]);
+					ftpObject.setRemotePass(System.Configuration.ConfigurationSettings.AppSettings["FTPPASSWORD"]);
 					ftpObject.login();
 					ftpObject.chdir("/");
 				}
