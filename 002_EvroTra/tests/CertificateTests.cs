@@ -50,7 +50,9 @@ namespace EvroTra.Tests
         public void UpdateFinancialYearOpensBehindTheSessionCheck()
         {
             Assert.EndsWith("/login/LogincompanyUser.aspx", new SiteClient().Get("UpdateFinancialYear/AdminpageForUploadINs_UploadUniversalistingpage.aspx").Location);
-            SiteClient site = SiteClient.Login("500001", "demoadmin", "Admin@123").Open("UpdateFinancialYear/AdminpageForUploadINs_UploadUniversalistingpage.aspx");
+            SiteClient site = SiteClient.Login("500001", "demoadmin", "Admin@123");
+            Assert.EndsWith("/login/LogincompanyUser.aspx", LoginTests.SessionOnly(site).Get("UpdateFinancialYear/AdminpageForUploadINs_UploadUniversalistingpage.aspx").Location);
+            site = SiteClient.Login("500001", "demoadmin", "Admin@123").Open("UpdateFinancialYear/AdminpageForUploadINs_UploadUniversalistingpage.aspx");
             Assert.Contains("name=\"txtPfromDate\"", site.Html);
             Assert.Contains("name=\"txtCtoDate\"", site.Html);
             site.Post(new Dictionary<string, string> { { "txtPfromDate", "01/04/2025" }, { "txtCtoDate", "2026-03-31" }, { "btnSubmit", "Submit" } });

@@ -78,8 +78,17 @@ namespace EvroTra.Tests
         {
             Assert.EndsWith("/login/LogincompanyUser.aspx", new SiteClient().Get("home/index.aspx").Location);
             SiteClient site = SiteClient.Login("500001", "demomaker", "Maker@123");
+            Assert.EndsWith("/login/LogincompanyUser.aspx", SessionOnly(site).Get("home/index.aspx").Location);
             site.Cookies.Add(new System.Uri(SiteClient.BaseUrl), new System.Net.Cookie("testvalue", "FORGED", "/"));
             Assert.EndsWith("/login/LogincompanyUser.aspx", site.Get("home/index.aspx").Location);
+        }
+
+        /// <summary>A client with the logged-in session's cookie but without the token cookie.</summary>
+        public static SiteClient SessionOnly(SiteClient site)
+        {
+            SiteClient bare = new SiteClient();
+            bare.Cookies.Add(site.Cookies.GetCookies(new System.Uri(SiteClient.BaseUrl))["ASP.NET_SessionId"]);
+            return bare;
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace EvroTra.approveList {
 				m.AddData(val);
 				string getEncrypt=m.HexDigest().ToUpper();
 				cookie=Request.Cookies["testvalue"];
-				string tempValue=cookie.Value;
+				string tempValue=cookie == null ? null : cookie.Value;
 
 				if (!getEncrypt.Equals(tempValue))
 				{

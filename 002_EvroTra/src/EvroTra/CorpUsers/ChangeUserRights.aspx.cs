@@ -69,7 +69,7 @@ namespace EvroTra.CorpUsers
 
 					cookie =Request.Cookies["testvalue"];
 				
-					string digest=cookie.Value;
+					string digest=cookie == null ? null : cookie.Value;
 				
 					
 					if (!(compDigest.Equals(digest)))

@@ -72,7 +72,7 @@ namespace EvroTra.CorpUsers
 				string uservalue=objNative.HexDigest().ToUpper();
 
 				cookie=Request.Cookies["testvalue"];
-				string testval=cookie.Value;
+				string testval=cookie == null ? null : cookie.Value;
 
 				if(!uservalue.Equals(testval))
 				{

@@ -198,7 +198,7 @@ namespace EvroTra.approveFilings
                 cryptMd5.AddData(str);
                 string str2 = cryptMd5.HexDigest().ToUpper();
                 this.cookie = base.Request.Cookies["testvalue"];
-                string str3 = this.cookie.Value;
+                string str3 = this.cookie == null ? null : this.cookie.Value;
                 if (!str2.Equals(str3))
                 {
                     this.Session.Abandon();

@@ -69,7 +69,7 @@ namespace EvroTra.approveFilings
                 test.AddData(checkvalue);    // add data to be hashed
                 string md5hashvalue = test.HexDigest().ToUpper();
                 cookie = Request.Cookies["testvalue"];
-                String testvalue = cookie.Value;
+                String testvalue = cookie == null ? null : cookie.Value;
                 if (!md5hashvalue.Equals(testvalue))
                 {
                     Session.Abandon();

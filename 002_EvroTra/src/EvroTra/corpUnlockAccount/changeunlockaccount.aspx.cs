@@ -52,7 +52,7 @@ namespace EvroTra.corpUnlockAccount
                 Md5.AddData(strSaltValue);
                 String strTemp = Md5.HexDigest().ToUpper();
                 cookie = Request.Cookies["testvalue"];
-                String cookievalue = cookie.Value;
+                String cookievalue = cookie == null ? null : cookie.Value;
                 if (!strTemp.Equals(cookievalue))
                 {
                     Session.Abandon();

@@ -47,7 +47,7 @@ namespace EvroTra.home
 				string uservalue=objNative.HexDigest().ToUpper();
 
 				cookie=Request.Cookies["testvalue"];
-				string testval=cookie.Value;
+				string testval=cookie == null ? null : cookie.Value;
 
 				if(!uservalue.Equals(testval))
 				{

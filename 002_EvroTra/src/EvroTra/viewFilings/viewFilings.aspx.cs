@@ -112,7 +112,7 @@ namespace EvroTra.viewFilings
 				md5.AddData(salt);
 				string hashsessionstr = md5.HexDigest().ToUpper();
 				cookie = Request.Cookies["testvalue"];
-				string cookievalue = cookie.Value;
+				string cookievalue = cookie == null ? null : cookie.Value;
 				// On a mismatch the user is redirected, but the session is not abandoned.
 				if(!hashsessionstr.Equals(cookievalue))
 				{

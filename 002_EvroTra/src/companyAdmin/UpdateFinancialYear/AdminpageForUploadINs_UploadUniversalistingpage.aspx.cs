@@ -43,7 +43,7 @@ namespace companyAdmin.UpdateFinancialYear {
                 Md5.AddData(strSaltValue);
                 String strTemp = Md5.HexDigest().ToUpper();
                 cookie = Request.Cookies["testvalue"];
-                String cookievalue = cookie.Value;
+                String cookievalue = cookie == null ? null : cookie.Value;
                 if (!strTemp.Equals(cookievalue)) {
                     Session.Abandon();
                     System.Web.HttpContext.Current.Response.Redirect("../login/LogincompanyUser.aspx");

@@ -60,7 +60,7 @@ namespace corpAdmin.checkerModule
                 MD5hash.AddData(CoockieID);
                 string result = MD5hash.HexDigest().ToUpper();
                 cookie = Request.Cookies["testvalue"];
-                string cookieV = cookie.Value;
+                string cookieV = cookie == null ? null : cookie.Value;
                 if (!(result.Equals(cookieV)))
                 {
                     Session.Abandon();
