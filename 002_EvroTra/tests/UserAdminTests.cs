@@ -22,11 +22,18 @@ namespace EvroTra.Tests
             SiteClient site = Pick(Admin("CorpUsers/ChangeUserRights.aspx"), "dlSelect", "8");
             Assert.Contains("value=\"Rohan Roles\"", site.Html);
             Assert.Contains("Maker", site.Html);
+            // Another admin picks another user meanwhile.
+            Pick(Admin("CorpUsers/ChangeUserRights.aspx"), "dlSelect", "3");
             site.Post(new Dictionary<string, string> { { "CheckBoxList1$1", null }, { "CheckBoxList1$2", "3" }, { "btnChangeRole", "Change Roles" } });
             Assert.Contains("Roles Updated Successfully.", site.Alerts());
             Assert.Equal(0, Db.Count("select IsActive from ZALVITRO_USER_ROLE_DESCRIPTION where USER_ID=8 and Domain_Role_ID=2"));
             Assert.Equal(1, Db.Count("select IsActive from ZALVITRO_USER_ROLE_DESCRIPTION where USER_ID=8 and Domain_Role_ID=3"));
             Assert.Contains("rohan@demoind.example", Db.MailLog());
+            Assert.Contains("Dear Rohan Roles,", Db.MailLog());
+            // Changing the roles back is a change too.
+            site.Post(new Dictionary<string, string> { { "CheckBoxList1$1", "2" }, { "CheckBoxList1$2", null }, { "btnChangeRole", "Change Roles" } });
+            Assert.Contains("Roles Updated Successfully.", site.Alerts());
+            Assert.Equal(1, Db.Count("select IsActive from ZALVITRO_USER_ROLE_DESCRIPTION where USER_ID=8 and Domain_Role_ID=2"));
         }
 
         [Fact]

@@ -31,21 +31,23 @@ namespace EvroTra.CorpUsers
 		protected System.Web.UI.WebControls.DropDownList dlSelect;	
 		private SqlDataReader dr;	
 		protected System.Web.UI.WebControls.CheckBoxList CheckBoxList1;
-		public static int intRoleid123;
-		public static int intUserID123;
-		public static string strRoles;
+		// The selected user's role, name and granted roles are kept in this page's view state, so
+		// each admin's postbacks see their own selection.
+		public int intRoleid123 { get { return Convert.ToInt32(ViewState["intRoleid123"]); } set { ViewState["intRoleid123"] = value; } }
+		public int intUserID123;
+		public string strRoles;
 		private SqlCommand Comm;
 		protected System.Web.UI.WebControls.Label lblMsg;
-		public static string strUserID = "";
-		public static string strRole = "";
+		public string strUserID { get { return Convert.ToString(ViewState["strUserID"]); } set { ViewState["strUserID"] = value; } }
+		public string strRole = "";
 		private SqlCommand Comm1;
-		public static bool checkrefiling;
-		public static bool checkannouncement;
-		public static bool checkcompfact;
-		public static bool checkreport;
-		public static bool checkshareholding;
-		public static bool checksast;
-		public static bool checkinsider;
+		public bool checkrefiling { get { return Convert.ToBoolean(ViewState["checkrefiling"]); } set { ViewState["checkrefiling"] = value; } }
+		public bool checkannouncement { get { return Convert.ToBoolean(ViewState["checkannouncement"]); } set { ViewState["checkannouncement"] = value; } }
+		public bool checkcompfact { get { return Convert.ToBoolean(ViewState["checkcompfact"]); } set { ViewState["checkcompfact"] = value; } }
+		public bool checkreport { get { return Convert.ToBoolean(ViewState["checkreport"]); } set { ViewState["checkreport"] = value; } }
+		public bool checkshareholding { get { return Convert.ToBoolean(ViewState["checkshareholding"]); } set { ViewState["checkshareholding"] = value; } }
+		public bool checksast { get { return Convert.ToBoolean(ViewState["checksast"]); } set { ViewState["checksast"] = value; } }
+		public bool checkinsider { get { return Convert.ToBoolean(ViewState["checkinsider"]); } set { ViewState["checkinsider"] = value; } }
 		private string  ConnectionString;
 		private SqlConnection  Conn;
 		protected System.Web.HttpCookie cookie;
@@ -395,6 +397,7 @@ namespace EvroTra.CorpUsers
                 {
                     
                     UpdateUserRight();
+                    DisplayRoles(); // the saved roles become the baseline for the next change
                     SendMail(txtUserEmail.Text, "Corpfiling Admin - User Roles Changed", MailBody("user"));
                     Message.MessageBox.Show("Roles Updated Successfully.");
                     lblMsg.Visible = false;
@@ -445,9 +448,9 @@ namespace EvroTra.CorpUsers
 					}				
 				}				
 			}
-			catch (Exception se)
+			catch (Exception)
 			{
-				Message.MessageBox.Show(se.Message);
+				throw; // btnChangeRole_Click shows the message instead of reporting success
 			}
 			finally
 			{
