@@ -61,6 +61,8 @@ namespace EvroTra.Tests
         {
             SiteClient site = Pick(Admin("CorpUsers/corpDeactiveUser.aspx"), "dlSelectUser", "10");
             Assert.Contains("<option selected=\"selected\" value=\"3\">", site.Html);
+            // Another admin picks a user and then the placeholder, which reads no roles, meanwhile.
+            Pick(Pick(Admin("CorpUsers/corpDeactiveUser.aspx"), "dlSelectUser", "2"), "dlSelectUser", "0");
             site.Post(new Dictionary<string, string> { { "lstUserRole", "3" }, { "btnDeactiveRole", "Deactivate Role" } });
             Assert.Contains("User Role Deactivated successfully.", site.Alerts());
             Assert.Equal(0, Db.Count("select IsActive from ZALVITRO_USER_ROLE_DESCRIPTION where USER_ID=10 and Domain_Role_ID=3"));

@@ -35,10 +35,10 @@ namespace EvroTra.CorpUsers
 		protected System.Web.UI.WebControls.DropDownList dlSelectUser;
 		protected System.Web.UI.WebControls.Label lbldisplayMsg;
 		/// <summary>
-		/// Checkval is static, so one value is shared by all sessions; DisplayRole sets it and
+		/// Checkval is kept in this page's view state; DisplayRole sets it and
 		/// btnDeactiveRole_Click reads it on a later postback.
 		/// </summary>
-		public static bool Checkval;
+		public bool Checkval { get { return Convert.ToBoolean(ViewState["Checkval"]); } set { ViewState["Checkval"] = value; } }
 		private string strUserRole;
 		private string[] arInfo=new string[4];
 		public static double strcompCode;
@@ -220,7 +220,6 @@ namespace EvroTra.CorpUsers
 					// USER_ID.
 					myCommand.Parameters.Add(new SqlParameter("@loginid", lblSelectedUser.Text));
 					myCommand.Parameters.Add(new SqlParameter("@userid", dlSelectUser.SelectedItem.Value));
-					myConnection.Open();
 					
 					System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
 					System.Web.Mail.MailMessage otrmsg = new System.Web.Mail.MailMessage();
@@ -242,7 +241,9 @@ namespace EvroTra.CorpUsers
 					// skips ExecuteNonQuery and the account stays active.
 					System.Web.Mail.SmtpMail.Send(otrmsg);
 
+					myConnection.Open();
 					myCommand.ExecuteNonQuery();
+					myConnection.Close();
 					Message.MessageBox.Show("Selected User has been deactivated. ");
 					// SendMailCorp reads several session values; if one is missing, its exception
 					// reaches the catch after the account is already deactivated.
@@ -279,7 +280,7 @@ namespace EvroTra.CorpUsers
 			{
 				// A multi-select ListBox posts its selected values comma-joined: "1,3" splits into
 				// "1" and "3", each updated separately.
-				strUserRole = Request.Form["lstUserRole"].ToString();
+				strUserRole = Convert.ToString(Request.Form["lstUserRole"]);
 				char[] arSplitter=new  char[]{','};
 				string[] str = new string[4];
 				str=strUserRole.Split(arSplitter);
@@ -300,6 +301,7 @@ namespace EvroTra.CorpUsers
 						myCommand.Parameters.Add(new SqlParameter("@userid", objFilter.getfilter(dlSelectUser.SelectedItem.Value).ToString()));
 						myConnection.Open();
 						myCommand.ExecuteNonQuery();
+						myConnection.Close();
 						Message.MessageBox.Show("User Role Deactivated successfully.");
 					}
 					catch(Exception Ex)
@@ -502,7 +504,7 @@ namespace EvroTra.CorpUsers
 		private void lstUserRole_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			string str="";
-			str = Request.Form["lstUserRole"].ToString();
+			str = Convert.ToString(Request.Form["lstUserRole"]);
 			if(str=="SelectAll")
 			{
 				foreach(ListItem li in lstUserRole.Items)
