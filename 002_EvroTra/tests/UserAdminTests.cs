@@ -90,6 +90,11 @@ namespace EvroTra.Tests
             Assert.Equal(0, Db.Count("select ISLOCKED_1 + WRONG_PASSWORD_ATTEMPTS_1 from ZALVITRO_USER_MASTER where USER_ID=7"));
             Assert.DoesNotContain("lockedchecker", site.Html);
             Assert.Contains("kiran@demoind.example", Db.MailLog());
+            // A user listed for the second lock flag alone is unlocked too.
+            site.Post(new Dictionary<string, string> { { "dbluserid", Db.Count("select USER_ID from ZALVITRO_USER_MASTER where LOGIN_ID='secondlock'").ToString() }, { "submitid", "Submit" } });
+            site.Post(new Dictionary<string, string> { { "UnlockAccountBtn", "Unlock" } });
+            Assert.Equal(0, Db.Count("select ISLOCKED_2 from ZALVITRO_USER_MASTER where LOGIN_ID='secondlock'"));
+            Assert.DoesNotContain("secondlock", site.Html);
             site.Post(new Dictionary<string, string> { { "CancelBtn", "Cancel" } });
             Assert.Contains("/home/index.aspx", site.Url);
         }

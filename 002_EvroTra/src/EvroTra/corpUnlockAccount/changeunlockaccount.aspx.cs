@@ -189,7 +189,7 @@ namespace EvroTra.corpUnlockAccount
 			con=new SqlConnection(ConnectionString);
 
             string updatestr = "";
-            updatestr = "update ZALVITRO_USER_MASTER set WRONG_PASSWORD_ATTEMPTS_1=0,ISLOCKED_1=0 where USER_ID= @UserId AND USER_ID in (select USER_ID from ZALVITRO_User_Master_FunctionalRoleId_View where SCRIP_ID= @ScripId) ";
+            updatestr = "update ZALVITRO_USER_MASTER set WRONG_PASSWORD_ATTEMPTS_1=0,ISLOCKED_1=0,ISLOCKED_2=0 where USER_ID= @UserId AND USER_ID in (select USER_ID from ZALVITRO_User_Master_FunctionalRoleId_View where SCRIP_ID= @ScripId) ";
             
 			
 			SqlCommand updcomm=new SqlCommand (updatestr,con);
@@ -231,6 +231,7 @@ namespace EvroTra.corpUnlockAccount
                 byte[] byteConnectString = Convert.FromBase64String(System.Configuration.ConfigurationSettings.AppSettings["ConnectionString"]);
                 ConnectionString = System.Text.Encoding.ASCII.GetString(byteConnectString);
 
+                con.Close();
                 con = new SqlConnection(ConnectionString);
                 damp = new SqlDataAdapter(sqlstr, con);
                 con.Open();
@@ -248,7 +249,7 @@ namespace EvroTra.corpUnlockAccount
                 con.Dispose();
 
             }
-			catch(SqlException ex){trans.Rollback();MessageBox.Show(ex.Message);}
+			catch(SqlException ex){if(trans.Connection != null) trans.Rollback();MessageBox.Show(ex.Message);}
 			finally
 			{
 				con.Close();
