@@ -356,7 +356,7 @@ INSERT INTO zalvitro_segment_notes (FILING_ID, NOTES_1) VALUES (1, 'Two reportab
 INSERT INTO zalvitro_filing_record_master (FILING_ID, RECORD_ID) VALUES (1, 1), (1, 2), (2, 3);
 INSERT INTO zalvitro_record_master (RECORD_ID, RESULT_TYPE_ID, PERIOD, DATE_FROM, DATE_TO, CURRENCY_ID, UNITS_ID, RESULT_STAT_ID, COMMENTS, RECORD_RANK) VALUES
   (1, 1, 3, '2026-07-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Quarter', 1),
-  (2, 1, 6, '2026-04-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Half year', 2),
+  (2, 1, 6, '2026-04-01 00:00:00', '2026-09-30 00:00:00', 1, 1, 2, 'Half year & to date', 2),
   (3, 1, 3, '2026-04-01 00:00:00', '2026-06-30 00:00:00', 1, 1, 2, 'Quarter', 1);
 INSERT INTO zalvitro_500001 (RECORD_ID, ENTITY_ID, ENTITY_VALUE, COMMENTS) VALUES
   (1, 1, 1250.5, ''), (1, 2, 35.25, ''), (1, 3, 980, ''), (1, 4, 305.75, ''),
@@ -391,7 +391,10 @@ INSERT INTO ZALVITRO_FILING_MASTER (USER_ID, SCRIP_ID, REGROUP, DATE_OF_FILING, 
   (2, 500001, 0, '2026-11-07 10:00:00', 'Quarter ended June 2026 (revised)', 'Pune', 'Director', 0, 0);
 INSERT INTO zalvitro_notes (FILING_ID, NOTES_1) VALUES (3, 'Revised filing.');
 INSERT INTO zalvitro_segment_notes (FILING_ID, NOTES_1) VALUES (3, 'One reportable segment.');
-INSERT INTO zalvitro_filing_record_master (FILING_ID, RECORD_ID) VALUES (3, 3);
+-- Its second period (record 4) holds no values yet.
+INSERT INTO zalvitro_filing_record_master (FILING_ID, RECORD_ID) VALUES (3, 3), (3, 4);
+INSERT INTO zalvitro_record_master (RECORD_ID, RESULT_TYPE_ID, PERIOD, DATE_FROM, DATE_TO, CURRENCY_ID, UNITS_ID, RESULT_STAT_ID, COMMENTS, RECORD_RANK) VALUES
+  (4, 1, 6, '2026-01-01 00:00:00', '2026-06-30 00:00:00', 1, 1, 2, 'Half year', 2);
 INSERT INTO ZALVITRO_FILING_REC_SEG_MASTER (FILING_ID, RECORD_SEG_ID) VALUES (3, 3);
 GO
 -- Corporate announcements: a board meeting with agenda items (1), a general announcement (2) and

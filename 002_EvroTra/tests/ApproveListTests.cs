@@ -65,7 +65,8 @@ namespace EvroTra.Tests
         {
             SiteClient site = SiteClient.Checker("ApproveList/dummyFiling.aspx?Filingid=3");
             Assert.Contains("<b><i>Date To</i></b></td><td>30-Jun-2026", site.Html);
-            Assert.Contains("Net Sales / Income from Operations</td><td>1149.5", site.Html);
+            // The second period holds no values: its cells are empty.
+            Assert.Contains("Net Sales / Income from Operations</td><td>1149.5</td><td> </td>", site.Html);
             Assert.Contains("Textiles</td><td>449.5", site.Html);
             Assert.Contains("Revised filing.", site.Html);
             Assert.Contains("Quarter ended June 2026 (revised)", site.Html);
@@ -83,6 +84,7 @@ namespace EvroTra.Tests
             string xml = Db.RunFile("c:/XMLFiles/ApprovedFiles/" + file);
             Assert.Contains("<QtrCode>127.5</QtrCode>", xml);
             Assert.Contains("<Row Label='Net Profit / (Loss)' Period1='305.75' Period2=''", xml);
+            Assert.Contains("<Comments>Half year &amp; to date</Comments>", xml);
             Assert.Contains("CorpFiling Admin - Verification of result", Db.MailLog());
         }
 

@@ -196,7 +196,8 @@ namespace EvroTra.ApproveList
                     recnum = 0;
                     for (int i = 0; i < Rrlen; i++)
                     {
-                        if (objFilingDet.recDet[recnum].entyDet[c].isNull)
+                        // A period with fewer entities than the first shows the rest as empty.
+                        if (c >= objFilingDet.recDet[recnum].entyDet.Length || objFilingDet.recDet[recnum].entyDet[c].isNull)
                             dtrow10c[i + 1] = " ";
                         else
                             dtrow10c[i + 1] = objFilingDet.recDet[recnum].entyDet[c].entityValue;
@@ -227,7 +228,7 @@ namespace EvroTra.ApproveList
                     recnum = 0;
                     for (int i = 0; i < Srlen; i++)
                     {
-                        if (objFilingDet.segDet[recnum].entyDet[c].isNull)
+                        if (c >= objFilingDet.segDet[recnum].entyDet.Length || objFilingDet.segDet[recnum].entyDet[c].isNull)
                             dtrow10c[i + 1] = " ";
                         else
                             dtrow10c[i + 1] = objFilingDet.segDet[recnum].entyDet[c].entityValue;
@@ -483,10 +484,11 @@ namespace EvroTra.ApproveList
                         }
                         else
                         {
-                            objFilingDet.recDet[0].entyDet = new Entity_Details[1];
-                            objFilingDet.recDet[0].entyDet[0] = new Entity_Details();
-                            objFilingDet.recDet[0].entyDet[0].errorCode = 201;
-                            objFilingDet.recDet[0].entyDet[0].errorDescription = "No Entity items found.";
+                            objFilingDet.recDet[i].entyDet = new Entity_Details[1];
+                            objFilingDet.recDet[i].entyDet[0] = new Entity_Details();
+                            objFilingDet.recDet[i].entyDet[0].isNull = true;
+                            objFilingDet.recDet[i].entyDet[0].errorCode = 201;
+                            objFilingDet.recDet[i].entyDet[0].errorDescription = "No Entity items found.";
                         }
                         Dr1.Close();
 
@@ -675,10 +677,11 @@ namespace EvroTra.ApproveList
                         }
                         else
                         {
-                            objFilingDet.segDet[0].entyDet = new Entity_Details[1];
-                            objFilingDet.segDet[0].entyDet[0] = new Entity_Details();
-                            objFilingDet.segDet[0].entyDet[0].errorCode = 202;
-                            objFilingDet.segDet[0].entyDet[0].errorDescription = "No segment entity items found.";
+                            objFilingDet.segDet[i].entyDet = new Entity_Details[1];
+                            objFilingDet.segDet[i].entyDet[0] = new Entity_Details();
+                            objFilingDet.segDet[i].entyDet[0].isNull = true;
+                            objFilingDet.segDet[i].entyDet[0].errorCode = 202;
+                            objFilingDet.segDet[i].entyDet[0].errorDescription = "No segment entity items found.";
                         }
                         Dr1.Close();
 
@@ -713,6 +716,10 @@ namespace EvroTra.ApproveList
             {
                 objFilingDet.errorCode = 1000;
                 objFilingDet.errorDescription = "In chkuser try-catch." + "An exception has occurred at the application level,please click here for details" + e1.StackTrace + ";" + e1.Message;
+            }
+            finally
+            {
+                Con.Close();
             }
             return objFilingDet;
 
@@ -863,6 +870,8 @@ namespace EvroTra.ApproveList
                 tIntResultRejected = intResultStatus;
                 sendMail(strUserName, strEmailID, tIntResultRejected);
             }
+            tempDr.Close();
+            tempConn.Close();
         }
 
 
@@ -992,7 +1001,7 @@ namespace EvroTra.ApproveList
                             strXMLString = strXMLString + "<endDate>" + objFilingDet.recDet[i].dateTo + "</endDate>";
                             strXMLString = strXMLString + "<currency>" + objFilingDet.recDet[i].currdesc + "</currency>";
                             strXMLString = strXMLString + "<measure>" + objFilingDet.recDet[i].units + "</measure>";
-                            strXMLString = strXMLString + "<Comments>" + objFilingDet.recDet[i].comments + "</Comments>";
+                            strXMLString = strXMLString + "<Comments>" + replaceInvalidCharsFromXML(objFilingDet.recDet[i].comments) + "</Comments>";
                             strXMLString += "</Period>";
                         }
                     }
@@ -1018,7 +1027,7 @@ namespace EvroTra.ApproveList
                             strXMLString = strXMLString + "<endDate>" + objFilingDet.recDet[i].dateTo + "</endDate>";
                             strXMLString = strXMLString + "<currency>" + objFilingDet.recDet[i].currdesc + "</currency>";
                             strXMLString = strXMLString + "<measure>" + objFilingDet.recDet[i].units + "</measure>";
-                            strXMLString = strXMLString + "<Comments>" + objFilingDet.recDet[i].comments + "</Comments>";
+                            strXMLString = strXMLString + "<Comments>" + replaceInvalidCharsFromXML(objFilingDet.recDet[i].comments) + "</Comments>";
                             strXMLString += "</Period>";
                         }
                     }
