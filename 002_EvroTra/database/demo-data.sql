@@ -418,13 +418,14 @@ INSERT INTO ZALVITRO_500001_CA (Announcement_ID, Agenda_ID, Agenda_Rank, Agenda_
   (3, 2, 1, 'Interim dividend declared', 'The board declared an interim dividend of 20 percent.');
 GO
 -- Quarterly compliance reports of the demo company: 1 and 2 pending (to approve, to reject), 3
--- pending.
+-- pending. Item 6 was added after they were filed, so none of them answers it.
 INSERT INTO ZALVITRO_QTRLY_COMPL_ITEMS_MASTER (ITEM_ID, DESCRIPTION, IS_HEADING, MANDATORY, CLAUSE, IS_ACTIVE, XBRL_TAG) VALUES
   (1, 'Board of Directors', 1, 0, '49 I', 1, 'BoardOfDirectors'),
   (2, 'Composition of the board', 0, 1, '49 IA', 1, 'CompositionOfBoard'),
   (3, 'Audit committee & its meetings', 0, 1, '49 II', 1, 'AuditCommittee'),
   (4, 'Disclosures to the board', 0, 0, '49 IV', 1, 'Disclosures'),
-  (5, 'CEO/CFO certification', 0, 1, '49 V', 1, 'CEOCFOCertification');
+  (5, 'CEO/CFO certification', 0, 1, '49 V', 1, 'CEOCFOCertification'),
+  (6, 'Report on corporate governance', 0, 0, '49 VI', 1, 'GovernanceReport');
 INSERT INTO ZALVITRO_QTRLY_COMPLIANCE_MASTER (USER_ID, SCRIP_ID, QUARTER_FILING_FOR, FILING_DATE, IS_VERIFIED, IS_REJECTED) VALUES
   (2, 500001, '2026-09-30 00:00:00', '2026-10-15 10:00:00', 0, 0),
   (2, 500001, '2026-06-30 00:00:00', '2026-07-15 10:00:00', 0, 0),
@@ -434,7 +435,8 @@ INSERT INTO ZALVITRO_500001_QTRLY_COMPL (COMPL_ID, ITEM_ID, COMPL_YES_NO, REMARK
   (2, 1, 1, ''), (2, 2, 0, 'One vacancy'), (2, 3, 1, 'Met once'), (2, 4, 1, ''), (2, 5, 1, ''),
   (3, 1, 1, ''), (3, 2, 1, 'Board complete'), (3, 3, 1, 'Met three times'), (3, 4, 1, ''), (3, 5, 0, 'Pending');
 GO
--- Insider trading: form 1 with four records; filings 1, 2 and 3 of the demo company, two rows each.
+-- Insider trading: form 1 with four records; filings 1, 2 and 3 of the demo company, two rows each
+-- (filing 3's values stored in reverse order).
 INSERT INTO ITF_FORM_MASTER (Form_ID, Form_Name, Form_Headline, Form_Regulations, SEBI_Act) VALUES
   (1, 'Form C', 'Details of change in shareholding of promoters and directors', 'Regulation 13(4)', 'SEBI (Prohibition of Insider Trading) Regulations');
 INSERT INTO ITF_RECORD_MASTER (Record_ID, Record_Name, Record_Rank, Record_Description, IsActive) VALUES
@@ -452,8 +454,8 @@ INSERT INTO ITF_1_value (Filing_ID, Record_ID, Value, Entity_ID) VALUES
   (1, 1, 'Meena Director', 2), (1, 2, 'Managing Director', 2), (1, 3, '2500', 2), (1, 4, '03-Nov-2026', 2),
   (2, 1, 'Vikram Independent', 1), (2, 2, 'Director', 1), (2, 3, '500', 1), (2, 4, '04-Nov-2026', 1),
   (2, 1, 'Asha Admin', 2), (2, 2, 'Company Secretary', 2), (2, 3, '100', 2), (2, 4, '05-Nov-2026', 2),
-  (3, 1, 'Ravi Chairman', 1), (3, 2, 'Chairman', 1), (3, 3, '7000', 1), (3, 4, '06-Nov-2026', 1),
-  (3, 1, 'Meena Director', 2), (3, 2, 'Managing Director', 2), (3, 3, '1200', 2), (3, 4, '07-Nov-2026', 2);
+  (3, 4, '07-Nov-2026', 2), (3, 3, '1200', 2), (3, 2, 'Managing Director', 2), (3, 1, 'Meena Director', 2),
+  (3, 4, '06-Nov-2026', 1), (3, 3, '7000', 1), (3, 2, 'Chairman', 1), (3, 1, 'Ravi Chairman', 1);
 GO
 -- Shareholding patterns of the demo company: 1 (to approve), 2 (to reject) and 3 (pending),
 -- quarters ended September, June and March 2026. Headline 1 is the main statement (type M);
@@ -697,4 +699,14 @@ GO
 -- A maker locked by the second lock flag only.
 INSERT INTO ZALVITRO_USER_MASTER (SCRIP_ID, LOGIN_ID, PASSWORD_1, NAME, EMAIL_ID, DESIGNATION, ROLE_ID, USERTYPE, IS_ACTIVE, ISLOCKED_1, ISLOCKED_2, WRONG_PASSWORD_ATTEMPTS_1) VALUES
   (500001, 'secondlock', '448DDD517D3ABB70045AEA6929F02367', 'Sameer Second', 'sameer@demoind.example', 'Officer', 1, 2, 1, 0, 1, 0);
+GO
+-- A company with a scrip code below 500000, whose maker filed an insider trading form (filing 5).
+INSERT INTO ZALVITRO_COMPANY_MASTER (SCRIP_ID, ZALVITRO_SCRIP_CODE, NSE_SYMBOL, SCRIP_NAME, ISIN_NO) VALUES
+  (400001, '400001', 'OLDMILLS', 'Old Mills Ltd', 'INE000O01010');
+INSERT INTO ZALVITRO_USER_MASTER (SCRIP_ID, LOGIN_ID, PASSWORD_1, NAME, EMAIL_ID, DESIGNATION, ROLE_ID, USERTYPE, IS_ACTIVE, ISLOCKED_1, WRONG_PASSWORD_ATTEMPTS_1) VALUES
+  (400001, 'millsmaker', '448DDD517D3ABB70045AEA6929F02367', 'Mohan Mills', 'mohan@oldmills.example', 'Officer', 1, 2, 1, 0, 0);
+INSERT INTO ITF_FILING_MASTER (USER_ID, SCRIP_ID, FORM_ID, Uploaded_Date, IsVerified, IsRejected) VALUES
+  ((SELECT USER_ID FROM ZALVITRO_USER_MASTER WHERE LOGIN_ID = 'millsmaker'), 400001, 1, '2026-11-11 10:00:00', 0, 0);
+INSERT INTO ITF_1_value (Filing_ID, Record_ID, Value, Entity_ID) VALUES
+  (5, 1, 'Mohan Mills', 1), (5, 2, 'Promoter', 1), (5, 3, '300', 1), (5, 4, '08-Nov-2026', 1);
 GO

@@ -29,6 +29,7 @@ namespace EvroTra.Tests
             Assert.Contains("Compliance Report Approved. File Created Successfully", site.Alerts());
             Assert.Equal(1, Db.Count("select IS_VERIFIED from ZALVITRO_QTRLY_COMPLIANCE_MASTER where COMPLIANCE_ID=1"));
             string xml = Archived("ZALVITRO_QTRLY_COMPLIANCE_MASTER", "COMPLIANCE_ID", 1, "Cmr_500001_");
+            Assert.Contains("<QuarterEnd>30-09-2026</QuarterEnd>", xml);
             Assert.Contains("<Disclosures><Label><![CDATA[Disclosures to the board]]></Label>", xml);
             Assert.Contains("<ComplianceStatus><![CDATA[No]]></ComplianceStatus><Remarks><![CDATA[Due next quarter]]>", xml);
             Assert.Contains("The compliance report filed by you has been verified", Db.MailLog());
@@ -60,6 +61,9 @@ namespace EvroTra.Tests
             Assert.Equal(1, Db.Count("select IsVerified from ITF_FILING_MASTER where FILING_ID=1"));
             Assert.Contains("<![CDATA[Meena Director]]>", Archived("ITF_FILING_MASTER", "FILING_ID", 1, "IT_500001_"));
             Assert.Contains("CorpFiling Admin - Verification of Insider Trading Form C", Db.MailLog());
+            // A scrip code below 500000 is filed as the code plus 400000, under the name that is archived.
+            SiteClient.Checker("approveFilings/InsiderTrading.aspx?FILING_ID=5").Press("cmdApprove", "");
+            Assert.Contains("<![CDATA[Mohan Mills]]>", Archived("ITF_FILING_MASTER", "FILING_ID", 5, "IT_800001_"));
         }
 
         [Fact]

@@ -249,31 +249,38 @@ namespace EvroTra.approveFilings
             v = this.getlatestComplianceRep(this.intComplianceID);
             this.scripID = v.scripID;
             this.Conn.Open();
-            this.ConnectionString = "";
-            this.ConnectionString = "SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_QTRLY_COMPLIANCE_MASTER WHERE COMPLIANCE_ID =" + this.intComplianceID + ")";
-            this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
-            SqlDataReader reader = this.scmdCompliance.ExecuteReader();
-            if (reader.Read())
+            try
             {
-                this.scripID = (long) (decimal) reader.GetSqlDecimal(0);
+                this.ConnectionString = "";
+                this.ConnectionString = "SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_QTRLY_COMPLIANCE_MASTER WHERE COMPLIANCE_ID =" + this.intComplianceID + ")";
+                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                SqlDataReader reader = this.scmdCompliance.ExecuteReader();
+                if (reader.Read())
+                {
+                    this.scripID = (long) (decimal) reader.GetSqlDecimal(0);
+                }
+                reader.Close();
+                this.ConnectionString = "";
+                this.ConnectionString = "select scrip_name from zalvitro_company_master where scrip_id=" + this.scripID;
+                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                SqlDataReader reader2 = this.scmdCompliance.ExecuteReader();
+                if (reader2.Read())
+                {
+                    this.scripName = reader2.GetString(0);
+                }
+                reader2.Close();
+                this.errLabel.Text = this.scripName;
+                this.ConnectionString = "";
+                this.ConnectionString = " select a.ITEM_ID,a.DESCRIPTION,a.IS_HEADING,a.MANDATORY,a.CLAUSE,b.COMPL_YES_NO,b.REMARKS from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER as a inner join ZALVITRO_" + this.scripID + "_QTRLY_COMPL as b on a.ITEM_ID=b.ITEM_ID and a.IS_ACTIVE=1 and b.COMPL_ID=" + this.intComplianceID;
+                SqlDataAdapter adapter = new SqlDataAdapter(this.ConnectionString, this.Conn);
+                adapter.Fill(this.dsCompliance);
+                this.dgComplianceReport.DataSource = this.dsCompliance;
+                this.dgComplianceReport.DataBind();
             }
-            reader.Close();
-            this.ConnectionString = "";
-            this.ConnectionString = "select scrip_name from zalvitro_company_master where scrip_id=" + this.scripID;
-            this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
-            SqlDataReader reader2 = this.scmdCompliance.ExecuteReader();
-            if (reader2.Read())
+            finally
             {
-                this.scripName = reader2.GetString(0);
+                this.Conn.Close();
             }
-            reader2.Close();
-            this.errLabel.Text = this.scripName;
-            this.ConnectionString = "";
-            this.ConnectionString = " select a.ITEM_ID,a.DESCRIPTION,a.IS_HEADING,a.MANDATORY,a.CLAUSE,b.COMPL_YES_NO,b.REMARKS from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER as a inner join ZALVITRO_" + this.scripID + "_QTRLY_COMPL as b on a.ITEM_ID=b.ITEM_ID and a.IS_ACTIVE=1 and b.COMPL_ID=" + this.intComplianceID;
-            SqlDataAdapter adapter = new SqlDataAdapter(this.ConnectionString, this.Conn);
-            adapter.Fill(this.dsCompliance);
-            this.dgComplianceReport.DataSource = this.dsCompliance;
-            this.dgComplianceReport.DataBind();
         }
 
         private void cmdApprove_Click(object sender, EventArgs e)
@@ -396,7 +403,8 @@ namespace EvroTra.approveFilings
                 {
                     if (!reader3.IsDBNull(0))
                     {
-                        str3 = reader3.GetDateTime(0).ToString();
+                        this.dat = reader3.GetDateTime(0);
+                        str3 = this.dat.ToString();
                     }
                     reader3.Close();
                     cmdText = "select count(ITEM_ID)from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER where IS_ACTIVE=1";
@@ -453,6 +461,7 @@ namespace EvroTra.approveFilings
                             }
                             num4++;
                         }
+                        Array.Resize(ref v.complItemList, num4); // a report holds no answer for an item added after it was filed
                         v.complItemList[0].qurter_filingfor = str3;
                         v.errorCode = 0L;
                         reader5.Close();
@@ -520,6 +529,10 @@ namespace EvroTra.approveFilings
             string[] textArray2 = new string[] { str, str2, strYear.Substring(2, 2), strHour, strMinute };
             this.dtFileDate = string.Concat(textArray2);
             ComplianceItemsListV listv = this.getlatestComplianceRep(Complianceid);
+            if (listv.errorCode != 0L)
+            {
+                throw new Exception(listv.errorDescription);
+            }
             string str3 = this.dat.ToString("dd-MM-yyyy");
             string xmlString = "";
             xmlString = xmlString + "<?xml version='1.0' encoding='utf-8' ?> ";
@@ -537,7 +550,7 @@ namespace EvroTra.approveFilings
             {
                 xmlString = xmlString + " <" + this.xmlReplace(listv.complItemList[i].XBRLTag.Trim()) + ">";
                 xmlString = xmlString + "<Label>";
-                xmlString = xmlString + "<![CDATA[" + this.xmlReplace(listv.complItemList[i].itemDescription) + "]]>";
+                xmlString = xmlString + "<![CDATA[" + listv.complItemList[i].itemDescription + "]]>";
                 xmlString = xmlString + "</Label>";
                 xmlString = xmlString + "<ClauseOfListingAgreement>";
                 xmlString = xmlString + "<![CDATA[" + listv.complItemList[i].clause + "]]>";
@@ -608,9 +621,9 @@ namespace EvroTra.approveFilings
                 writer.Close();
                 Message.MessageBox.Show("Compliance Report Approved. File Created Successfully");
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                Message.MessageBox.Show(exception.Message.ToString());
+                throw; // cmdApprove_Click shows the error and neither mails, moves nor records a file
             }
         }
 

@@ -218,7 +218,7 @@ namespace EvroTra.approveFilings
 					String strrecDet="";
 					strrecDet = "select a.record_id,b.record_name,b.record_rank,b.record_description,b.isactive "+
 						"from ITF_RECORD_FORM_MASTER as a inner join ITF_RECORD_MASTER as b "+
-						"on a.record_id=b.record_id and a.form_id="+formID+"";
+						"on a.record_id=b.record_id and a.form_id="+formID+" order by a.record_id";
 					scmdIT = new SqlCommand(strrecDet,Conn);
 					drIT= scmdIT.ExecuteReader();
 					int i=0;
@@ -254,7 +254,7 @@ namespace EvroTra.approveFilings
 						formDetITF.valueDet = new ValuesDetailsITF[RecordIDcount];
 						String strValue="";
 						strValue = "select Record_ID,value,Entity_ID "+
-							"from ITF_"+formID+"_value where filing_ID="+intfilingID+"";
+							"from ITF_"+formID+"_value where filing_ID="+intfilingID+" order by Entity_ID, Record_ID";
 						scmdIT = new SqlCommand(strValue,Conn);
 						drIT = scmdIT.ExecuteReader();
 						int j=0;
@@ -511,7 +511,7 @@ namespace EvroTra.approveFilings
 
 			catch(Exception ex)
 			{
-				trans.Rollback();
+				if(trans != null) trans.Rollback();
 
 				MessageBox.Show(ex.Message.ToString()+ex.StackTrace.ToString());
 			}
@@ -769,13 +769,13 @@ namespace EvroTra.approveFilings
 			{
 				String fileName = "";
 				fileName = "IT_" + scrip_ID + "_" + dtFileDate + ".xml";	
-				StreamWriter xmlWrite = new StreamWriter( "c:\\XMLFiles\\"+ fileName);
+				StreamWriter xmlWrite = new StreamWriter( "c:\\XMLFiles\\"+ strFileName);
 				xmlWrite.WriteLine(xmlString);
 				xmlWrite.Close();
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				MessageBox.Show(e.ToString());
+				throw; // cmdApprove_Click shows the error and neither moves nor records a file
 			}
 		}
 		public void moveXML(String path,String path2)
