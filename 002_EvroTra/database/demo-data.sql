@@ -508,7 +508,7 @@ INSERT INTO sh_500001_category (category_id, filing_id, headline_id, name, mainc
   ('F1-H2-2', 1, 2, 'Meena Director', '', 0, 2),
   ('F1-H3-1', 1, 3, 'Alpha Holdings', '', 0, 1),
   ('F1-H4-1', 1, 4, 'Ravi Chairman', '', 0, 1),
-  ('F1-H5-1', 1, 5, 'Global Depository Receipts', '', 0, 1),
+  ('F1-H5-1', 1, 5, 'Global Depository Receipts & Notes', '', 0, 1),
   ('F1-H6-1', 1, 6, 'Beta Investments', '', 0, 1),
   ('M2-1', 2, 1, 'Shareholding of Promoter and Promoter Group', '1', 1, 1),
   ('M2-2', 2, 1, 'Public shareholding', '2', 1, 2),
@@ -709,4 +709,12 @@ INSERT INTO ITF_FILING_MASTER (USER_ID, SCRIP_ID, FORM_ID, Uploaded_Date, IsVeri
   ((SELECT USER_ID FROM ZALVITRO_USER_MASTER WHERE LOGIN_ID = 'millsmaker'), 400001, 1, '2026-11-11 10:00:00', 0, 0);
 INSERT INTO ITF_1_value (Filing_ID, Record_ID, Value, Entity_ID) VALUES
   (5, 1, 'Mohan Mills', 1), (5, 2, 'Promoter', 1), (5, 3, '300', 1), (5, 4, '08-Nov-2026', 1);
+GO
+-- A fourth pending shareholding pattern (filing 5), a copy of filing 3.
+INSERT INTO ZALVITRO_SHAREHOLDING_MASTER (USER_ID, SCRIP_ID, Quarter_Ended, FILING_DATE, IsVerified, IsRejected) VALUES
+  (2, 500001, '2026-03-31 00:00:00', '2026-04-21 10:00:00', 0, 0);
+INSERT INTO sh_500001_category (category_id, filing_id, headline_id, name, maincategoryid, ismain, rank)
+  SELECT replace(replace(category_id, 'F3-', 'F5-'), 'M3-', 'M5-'), 5, headline_id, name, maincategoryid, ismain, rank FROM sh_500001_category WHERE filing_id = 3;
+INSERT INTO zalvitro_500001_sh (filing_id, headline_id, record_id, category_id, record_value, Record_Rank)
+  SELECT 5, headline_id, record_id, replace(category_id, 'F3-', 'F5-'), record_value, Record_Rank FROM zalvitro_500001_sh WHERE filing_id = 3;
 GO

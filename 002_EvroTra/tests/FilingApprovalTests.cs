@@ -94,7 +94,23 @@ namespace EvroTra.Tests
             Assert.Equal(1, Db.Count("select IsVerified from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID=1"));
             string xml = Archived("ZALVITRO_SHAREHOLDING_MASTER", "FILLING_ID", 1, "Sch_500001_");
             Assert.Contains("<NameOfShareHolder>Alpha Holdings</NameOfShareHolder><NoOfShares>400000</NoOfShares>", xml);
+            Assert.Contains("<TypeOfOutstandingDR>Global Depository Receipts &amp; Notes</TypeOfOutstandingDR>", xml);
+            Assert.Contains("<Row Label = 'Shareholding of Promoter and Promoter Group' CategoryCode = '(A)'", xml);
+            System.Xml.Linq.XDocument.Parse(xml);
             Assert.Contains("The Shareholding Pattern filed by you has been verified", Db.MailLog());
+            // When the XML file cannot be written, no file name is recorded.
+            string folder = System.IO.Path.Combine(Db.RunFolder, "c:", "XMLFiles");
+            System.IO.Directory.Move(folder, folder + ".away");
+            try
+            {
+                site = SiteClient.Checker("approveFilings/ShareholdingPattern.aspx?Filling_id=5").Press("cmdApprove", "");
+            }
+            finally
+            {
+                System.IO.Directory.Move(folder + ".away", folder);
+            }
+            Assert.DoesNotContain("Shareholding Approved. File Created Successfully", site.Alerts());
+            Assert.Equal(1, Db.Count("select count(*) from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID=5 and XML_FILE_NAME is null"));
         }
 
         [Fact]

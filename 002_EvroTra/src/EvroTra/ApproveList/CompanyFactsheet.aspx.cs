@@ -469,7 +469,7 @@ namespace EvroTra.approveList {
 			else{
 				body = "Dear " + HttpUtility.HtmlEncode(strName) + ",<br><br>";
 		body += "The company factsheet filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-		body = body + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text.ToString().Replace("'", "''")) + "<br>";
+		body = body + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text.ToString()) + "<br>";
 		body += "Regards<br>";
 		body += "Admin<br><br>";
 		subject = "CorpFiling Admin - Rejection of Company Factsheet";

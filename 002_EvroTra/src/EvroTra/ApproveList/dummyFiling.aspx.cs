@@ -893,7 +893,7 @@ namespace EvroTra.ApproveList
             {
                 bodytext = "Dear " + uname + ",<br><br>";
                 bodytext += "The result filed by you has been rejected by Exchange Administrator. <br>Please refile the same. <br>";
-                bodytext = bodytext + "Reason for rejection :" + txtComment.Text.ToString().Replace("'", "''") + "<br>";
+                bodytext = bodytext + "Reason for rejection :" + System.Web.HttpUtility.HtmlEncode(txtComment.Text.ToString()) + "<br>";
                 bodytext += "Regards<br>";
                 bodytext += "Admin<br><br>";
                 emailsubject = "CorpFiling Admin - Rejection of result";

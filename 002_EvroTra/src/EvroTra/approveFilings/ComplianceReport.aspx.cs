@@ -700,7 +700,7 @@ namespace EvroTra.approveFilings
             {
                 str3 = str3 + "Dear " + str + ",<br><br>";
                 str3 = str3 + "The compliance report filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-                str3 = str3 + "Reason for rejection :" + this.txtComment.Text.ToString().Replace("'", "''") + "<br>";
+                str3 = str3 + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text.ToString()) + "<br>";
                 str3 = str3 + "Regards<br>";
                 str3 = str3 + "Admin<br><br>";
                 str4 = "CorpFiling Admin - Rejection of Compliance Report";

@@ -252,7 +252,7 @@ namespace EvroTra.approveFilings
 					if (dr1[1].ToString() == "") dr1[0] = "";
 					if (dr1[1].ToString() == "Total")
 					{
-						dr1[1] = "<b>" + sd.headlineDetails[1].categoryDetails[i].CategoryName + "<b>";
+						dr1[1] = "<b>" + sd.headlineDetails[1].categoryDetails[i].CategoryName + "</b>";
 						dr1[0] = "";		
 					}
 					dr1[2] = sd.headlineDetails[1].categoryDetails[i].recordDetails[2].recordValue;
@@ -301,7 +301,7 @@ namespace EvroTra.approveFilings
 					if (dr1[1].ToString() == "") dr1[0] = "";
 					if (dr1[1].ToString() == "Total")
 					{
-						dr1[1] = "<b>" + sd.headlineDetails[2].categoryDetails[i].CategoryName + "<b>";
+						dr1[1] = "<b>" + sd.headlineDetails[2].categoryDetails[i].CategoryName + "</b>";
 						dr1[0] = "";		
 					}
 					dr1[2] = sd.headlineDetails[2].categoryDetails[i].recordDetails[2].recordValue;
@@ -350,7 +350,7 @@ namespace EvroTra.approveFilings
 					if (dr1[1].ToString() == "") dr1[0] = "";
 					if (dr1[1].ToString() == "Total")
 					{
-						dr1[1] = "<b>" + sd.headlineDetails[3].categoryDetails[i].CategoryName + "<b>";
+						dr1[1] = "<b>" + sd.headlineDetails[3].categoryDetails[i].CategoryName + "</b>";
 						dr1[0] = "";		
 					}
 					dr1[2] = sd.headlineDetails[3].categoryDetails[i].recordDetails[2].recordValue;
@@ -406,7 +406,7 @@ namespace EvroTra.approveFilings
 					if (dr1[1].ToString() == "") dr1[0] = "";
 					if (dr1[1].ToString() == "Total")
 					{
-						dr1[1] = "<b>" + sd.headlineDetails[4].categoryDetails[i].CategoryName + "<b>";
+						dr1[1] = "<b>" + sd.headlineDetails[4].categoryDetails[i].CategoryName + "</b>";
 						dr1[0] = "";		
 					}
 					dr1[2] = sd.headlineDetails[4].categoryDetails[i].recordDetails[2].recordValue;
@@ -461,7 +461,7 @@ namespace EvroTra.approveFilings
 					if (dr1[1].ToString() == "") dr1[0] = "";
 					if (dr1[1].ToString() == "Total")
 					{
-						dr1[1] = "<b>" + sd.headlineDetails[5].categoryDetails[i].CategoryName + "<b>";
+						dr1[1] = "<b>" + sd.headlineDetails[5].categoryDetails[i].CategoryName + "</b>";
 						dr1[0] = "";		
 					}
 					dr1[2] = sd.headlineDetails[5].categoryDetails[i].recordDetails[2].recordValue;
@@ -722,7 +722,6 @@ namespace EvroTra.approveFilings
 										if (dsCategory.Tables["Category"].Rows[k][4].ToString()=="-")
 										{
 											shareDetails.headlineDetails[j].categoryDetails[k1].CategoryName = catDetails[from].CategoryName;
-											from++;
 										}
 											
 										shareDetails.headlineDetails[j].categoryDetails[k1].isMandatory = 
@@ -733,6 +732,9 @@ namespace EvroTra.approveFilings
 											dsCategory.Tables["Category"].Rows[k][7].ToString();
 									}
 								}
+								// each placeholder row takes the next saved name once
+								if (dsCategory.Tables["Category"].Rows[k][4].ToString()=="-")
+									from++;
 								
 
 								strCombine="";
@@ -1163,6 +1165,8 @@ namespace EvroTra.approveFilings
 			//end
 
 			shareDetails = getverifiedDetails(intfillingID);
+			if (shareDetails.errorCode != 0)
+				throw new Exception(shareDetails.errorDescription);
 			#region "XML CREATION"
 
 			string xmlString = "";
@@ -1181,23 +1185,23 @@ namespace EvroTra.approveFilings
 			xmlString+="</Identifiers>";
 			xmlString+="<ShareHoldingPatternStatement>";
 
-			string Delimiter=" ' ";
+			string Delimiter="'";
 
 			
 			for(int i=0;i<shareDetails.headlineDetails[0].categoryDetails.Length;i++)
 			{
-				xmlString+="<Row Label = "+Delimiter+ " " +shareDetails.headlineDetails[0].categoryDetails[i].CategoryName + " " + Delimiter
-					+" CategoryCode = "+ Delimiter+" "+ shareDetails.headlineDetails[0].categoryDetails[i].categoryCode + " " + 
-					Delimiter+" NoOfShareholders = " +Delimiter+" "+
-					shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[2].recordValue + " " +
-					Delimiter+" TotalNoOfShares = " + Delimiter+" "+
-					shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[3].recordValue + " " +
-					Delimiter+" TotalNoOfSharesHeldInDematerializedForm=" + Delimiter+" "+
-					shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[4].recordValue + " " +
-					Delimiter+" TotalShareholdingAsAPercentageOfTotalNoOfSharesAsOfAplusB= " + Delimiter+" "+
-					shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[6].recordValue + " " +
-					Delimiter+" TotalShareholdingAsAPercentageOfTotalNoOfSharesAsOfAplusBplusC = "+ Delimiter+" "+
-					shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[7].recordValue + " " +
+				xmlString+="<Row Label = "+Delimiter+System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].CategoryName) + Delimiter
+					+" CategoryCode = "+ Delimiter+ System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].categoryCode) + 
+					Delimiter+" NoOfShareholders = " +Delimiter+
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[2].recordValue) +
+					Delimiter+" TotalNoOfShares = " + Delimiter+
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[3].recordValue) +
+					Delimiter+" TotalNoOfSharesHeldInDematerializedForm=" + Delimiter+
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[4].recordValue) +
+					Delimiter+" TotalShareholdingAsAPercentageOfTotalNoOfSharesAsOfAplusB= " + Delimiter+
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[6].recordValue) +
+					Delimiter+" TotalShareholdingAsAPercentageOfTotalNoOfSharesAsOfAplusBplusC = "+ Delimiter+
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[0].categoryDetails[i].recordDetails[7].recordValue) +
 					Delimiter+"  />";
 
 			}
@@ -1208,12 +1212,12 @@ namespace EvroTra.approveFilings
 			for(int i=0;i<shareDetails.headlineDetails[1].categoryDetails.Length;i++)
 			{
 				xmlString+="<PromoterAndPromoterGroup>";
-				xmlString+="<NameOfShareHolder>" + shareDetails.headlineDetails[1].categoryDetails[i].CategoryName +
+				xmlString+="<NameOfShareHolder>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[1].categoryDetails[i].CategoryName) +
 					"</NameOfShareHolder>";
-				xmlString+="<NoOfShares>" + shareDetails.headlineDetails[1].categoryDetails[i].recordDetails[2].recordValue +
+				xmlString+="<NoOfShares>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[1].categoryDetails[i].recordDetails[2].recordValue) +
 					"</NoOfShares>";
 				xmlString+="<SharesAsAPercentageOfTotalNumberOfShares>" + 
-					shareDetails.headlineDetails[1].categoryDetails[i].recordDetails[3].recordValue +
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[1].categoryDetails[i].recordDetails[3].recordValue) +
 					"</SharesAsAPercentageOfTotalNumberOfShares>";
 				xmlString+="</PromoterAndPromoterGroup>";
 			}
@@ -1224,12 +1228,12 @@ namespace EvroTra.approveFilings
 			for(int i=0;i<shareDetails.headlineDetails[2].categoryDetails.Length;i++)
 			{
 				xmlString+="<PublicShares>";
-				xmlString+="<NameOfShareHolder>" + shareDetails.headlineDetails[2].categoryDetails[i].CategoryName +
+				xmlString+="<NameOfShareHolder>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[2].categoryDetails[i].CategoryName) +
 					"</NameOfShareHolder>";
-				xmlString+="<NoOfShares>" + shareDetails.headlineDetails[2].categoryDetails[i].recordDetails[2].recordValue +
+				xmlString+="<NoOfShares>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[2].categoryDetails[i].recordDetails[2].recordValue) +
 					"</NoOfShares>";
 				xmlString+="<SharesAsAPercentageOfTotalNumberOfShares>" + 
-					shareDetails.headlineDetails[2].categoryDetails[i].recordDetails[3].recordValue +
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[2].categoryDetails[i].recordDetails[3].recordValue) +
 					"</SharesAsAPercentageOfTotalNumberOfShares>";
 				xmlString+="</PublicShares>";
 			}
@@ -1241,12 +1245,12 @@ namespace EvroTra.approveFilings
 			for(int i=0;i<shareDetails.headlineDetails[3].categoryDetails.Length;i++)
 			{
 				xmlString+="<LockedShares>";
-				xmlString+="<NameOfShareHolder>" + shareDetails.headlineDetails[3].categoryDetails[i].CategoryName +
+				xmlString+="<NameOfShareHolder>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[3].categoryDetails[i].CategoryName) +
 					"</NameOfShareHolder>";
-				xmlString+="<NoOfShares>" + shareDetails.headlineDetails[3].categoryDetails[i].recordDetails[2].recordValue +
+				xmlString+="<NoOfShares>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[3].categoryDetails[i].recordDetails[2].recordValue) +
 					"</NoOfShares>";
 				xmlString+="<SharesAsAPercentageOfTotalNumberOfShares>" + 
-					shareDetails.headlineDetails[3].categoryDetails[i].recordDetails[3].recordValue +
+					System.Security.SecurityElement.Escape(shareDetails.headlineDetails[3].categoryDetails[i].recordDetails[3].recordValue) +
 					"</SharesAsAPercentageOfTotalNumberOfShares>";
 				xmlString+="</LockedShares>";
 			}
@@ -1258,11 +1262,11 @@ namespace EvroTra.approveFilings
 			for(int i=0;i<shareDetails.headlineDetails[4].categoryDetails.Length;i++)
 			{
 				xmlString+="<DepositoryReciepts>";
-				xmlString+="<TypeOfOutstandingDR>" + shareDetails.headlineDetails[4].categoryDetails[i].CategoryName + 
+				xmlString+="<TypeOfOutstandingDR>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[4].categoryDetails[i].CategoryName) + 
 					"</TypeOfOutstandingDR>";
-				xmlString+="<NumberOfOutstandingDRs>" + shareDetails.headlineDetails[4].categoryDetails[i].recordDetails[2].recordValue + "</NumberOfOutstandingDRs>";
-				xmlString+="<NumberOfUnderlyingOutstandingDRs>" + shareDetails.headlineDetails[4].categoryDetails[i].recordDetails[3].recordValue + "</NumberOfUnderlyingOutstandingDRs>";
-				xmlString+="<SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>" + shareDetails.headlineDetails[4].categoryDetails[i].recordDetails[4].recordValue + "</SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>";
+				xmlString+="<NumberOfOutstandingDRs>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[4].categoryDetails[i].recordDetails[2].recordValue) + "</NumberOfOutstandingDRs>";
+				xmlString+="<NumberOfUnderlyingOutstandingDRs>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[4].categoryDetails[i].recordDetails[3].recordValue) + "</NumberOfUnderlyingOutstandingDRs>";
+				xmlString+="<SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[4].categoryDetails[i].recordDetails[4].recordValue) + "</SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>";
 				
 				xmlString+="</DepositoryReciepts>";
 			}
@@ -1274,10 +1278,10 @@ namespace EvroTra.approveFilings
 			for(int i=0;i<shareDetails.headlineDetails[5].categoryDetails.Length;i++)
 			{
 				xmlString+="<DepositoryRecieptsOnePercent>";
-				xmlString+="<NameOfDRHolder>" + shareDetails.headlineDetails[5].categoryDetails[i].CategoryName + "</NameOfDRHolder>";
-				xmlString+="<TypeOfOutstandingDR>" + shareDetails.headlineDetails[5].categoryDetails[i].recordDetails[2].recordValue + "</TypeOfOutstandingDR>";
-				xmlString+="<NumberOfUnderlyingOutstandingDRs>" + shareDetails.headlineDetails[5].categoryDetails[i].recordDetails[3].recordValue + "</NumberOfUnderlyingOutstandingDRs>";
-				xmlString+="<SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>" + shareDetails.headlineDetails[5].categoryDetails[i].recordDetails[4].recordValue + "</SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>";
+				xmlString+="<NameOfDRHolder>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[5].categoryDetails[i].CategoryName) + "</NameOfDRHolder>";
+				xmlString+="<TypeOfOutstandingDR>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[5].categoryDetails[i].recordDetails[2].recordValue) + "</TypeOfOutstandingDR>";
+				xmlString+="<NumberOfUnderlyingOutstandingDRs>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[5].categoryDetails[i].recordDetails[3].recordValue) + "</NumberOfUnderlyingOutstandingDRs>";
+				xmlString+="<SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>" + System.Security.SecurityElement.Escape(shareDetails.headlineDetails[5].categoryDetails[i].recordDetails[4].recordValue) + "</SharesUnderlyingOutstandingDRsAsAPercentageTotalNumberOfShares>";
 				
 				xmlString+="</DepositoryRecieptsOnePercent>";
 			}
@@ -1306,9 +1310,9 @@ namespace EvroTra.approveFilings
 				m_streamWriter.Close();
 				MessageBox.Show("Shareholding Approved. File Created Successfully");
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
-				MessageBox.Show(e.ToString());
+				throw; // cmdApprove_Click shows the error and neither mails, moves nor records a file
 			}
 		}
 		#endregion
@@ -1399,7 +1403,7 @@ namespace EvroTra.approveFilings
 			{
 				strMessageBody="Dear " + strName + ",<br><br>";
 				strMessageBody+="The Shareholding Pattern filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-				strMessageBody+="Reason for rejection :" + txtComment.Text.ToString().Replace("'","''") + "<br>";
+				strMessageBody+="Reason for rejection :" + HttpUtility.HtmlEncode(txtComment.Text.ToString()) + "<br>";
 				strMessageBody+="Regards<br>";
 				strMessageBody+="Admin<br><br>";
 				strSubject="CorpFiling Admin - Rejection of Compliance Report";				
