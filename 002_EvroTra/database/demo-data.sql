@@ -718,3 +718,9 @@ INSERT INTO sh_500001_category (category_id, filing_id, headline_id, name, mainc
 INSERT INTO zalvitro_500001_sh (filing_id, headline_id, record_id, category_id, record_value, Record_Rank)
   SELECT 5, headline_id, record_id, replace(category_id, 'F3-', 'F5-'), record_value, Record_Rank FROM zalvitro_500001_sh WHERE filing_id = 3;
 GO
+-- Six more SAST filings the demo checker verified in 2025, so that their list by verifier pages.
+INSERT INTO ZALVITRO_SAST_MASTER (USER_ID, SCRIP_ID, ACQUIRER_NAME, FILING_DATE, IS_VERIFIED, IS_REJECTED, VERIFIED_BY) VALUES
+  (2, 500001, 'Theta Trust', '2025-06-01 10:00:00', 1, 0, 3), (2, 500001, 'Iota Fund', '2025-06-02 10:00:00', 1, 0, 3),
+  (2, 500001, 'Kappa Capital', '2025-06-03 10:00:00', 1, 0, 3), (2, 500001, 'Lambda Partners', '2025-06-04 10:00:00', 1, 0, 3),
+  (2, 500001, 'Mu Holdings', '2025-06-05 10:00:00', 1, 0, 3), (2, 500001, 'Nu Investments', '2025-06-06 10:00:00', 1, 0, 3);
+GO

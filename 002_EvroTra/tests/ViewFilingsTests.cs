@@ -62,8 +62,15 @@ namespace EvroTra.Tests
             Assert.Contains("name=\"DateControl1$txtDate\" id=\"DateControl1_txtDate\" />", site.Html);
             site.Post(new Dictionary<string, string> { { "viewFilingsCheckedDblist", "7" }, { "viewFilingsCheckedBtn", "x" } });
             Assert.Contains("No Records found for Results ", site.Html);
+            site.Post(new Dictionary<string, string> { { "viewFilingsCheckedDblist", "3" }, { "viewFilingsCheckedBtn", "x" } });
+            // A date search without dates keeps the verifier's list, which still pages.
+            Assert.Contains("Please Select From date", Between(site, "", "").Alerts());
+            Assert.Contains("Nu Investments", site.Click("&gt;", "dgsast").Html);
             site.Post(new Dictionary<string, string> { { "viewFilingsCheckedDblist", "0" }, { "viewFilingsCheckedBtn", "x" } });
             Assert.Contains("Please select user from list", site.Alerts());
+            // A company with no verifier has no one to pick.
+            SiteClient none = SiteClient.Login("400001", "millsmaker", "User@123").Open("viewFilings/viewFilings.aspx");
+            Assert.Contains("Please select user from list", none.Post(new Dictionary<string, string> { { "viewFilingsCheckedBtn", "x" } }).Alerts());
         }
 
         [Fact]

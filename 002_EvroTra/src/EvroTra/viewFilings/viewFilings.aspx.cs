@@ -598,12 +598,12 @@ namespace EvroTra.viewFilings
 			}
 
 		/// <summary>
-		/// Lists all seven filing types for the chosen date range and switches paging to mode 1.
+		/// Lists all seven filing types for the chosen date range and switches paging to mode 1
+		/// once both dates are valid.
 		/// </summary>
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
 			intStatus=1;
-			ListMode=1;
 			// The activity is logged before the dates are validated, so rejected attempts are
 			// logged too.
 			logUtility.IcerslogUtility u=new logUtility.IcerslogUtility();
@@ -648,6 +648,7 @@ namespace EvroTra.viewFilings
 				}
 				else
 				{
+					ListMode=1;
 					// Each loader catches its own errors, so one failing list does not keep the
 					// others from loading.
 					FilingBetweenToDate();
@@ -707,7 +708,7 @@ namespace EvroTra.viewFilings
 			u.Activity(51);
 
 			// The placeholder is recognised by its text, not by its "0" value.
-			if(viewFilingsCheckedDblist.SelectedItem.Text=="SelectUser")
+			if(viewFilingsCheckedDblist.SelectedItem == null || viewFilingsCheckedDblist.SelectedItem.Text=="SelectUser")
 			{
 				Message.MessageBox.Show("Please select user from list");
 				dgFilings.Visible=false;
