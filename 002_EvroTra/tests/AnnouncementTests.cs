@@ -25,9 +25,12 @@ namespace EvroTra.Tests
         [Fact]
         public void ApprovingWritesArchivesAndRecordsTheXmlAndMails()
         {
-            SiteClient site = Open(1).Post(new Dictionary<string, string> { { "cmdApprove", "Approve" } });
+            SiteClient site = Open(1);
+            Open(3); // another checker opens another announcement meanwhile
+            site.Post(new Dictionary<string, string> { { "cmdApprove", "Approve" } });
             Assert.Contains("Corporate announcement has been approved successfully", site.Alerts());
             Assert.Equal(1, Db.Count("select Is_Verified from ZALVITRO_CORP_ANNOUNCEMENTS where Announcement_ID=1"));
+            Assert.Equal(0, Db.Count("select Is_Verified from ZALVITRO_CORP_ANNOUNCEMENTS where Announcement_ID=3"));
             string file = (string)Db.Scalar("select XML_FILE_NAME from ZALVITRO_CORP_ANNOUNCEMENTS where Announcement_ID=1");
             Assert.StartsWith("Ann_500001_", file);
             string xml = Db.RunFile("c:/XMLFiles/ApprovedFiles/" + file);

@@ -33,12 +33,13 @@ namespace corpAdmin.checkerModule
 		private SqlConnection Conn;
 		private int iAnnouncementID;
 		private int iCompanyCode;
-		public static int  idForAppRej ; 
+		// The announcement and company shown are kept in this page's view state for its postbacks.
+		public int idForAppRej { get { return Convert.ToInt32(ViewState["idForAppRej"]); } set { ViewState["idForAppRej"] = value; } }
 		protected System.Web.UI.WebControls.Label lblmsg;
-		public static int icompcode;
+		public int icompcode { get { return Convert.ToInt32(ViewState["icompcode"]); } set { ViewState["icompcode"] = value; } }
 		public string dtFileDate;
 		public string strFileName;
-		public static string strType="";
+		public string strType="";
 		public SqlDataReader sdr1;
 		protected string ConnectionString = "";
 		protected HttpCookie cookie ;
@@ -89,19 +90,19 @@ namespace corpAdmin.checkerModule
 			if(!IsPostBack)
 			{	
 
-				if(Request.QueryString["aid"].ToString()!=null)
+				if(Request.QueryString["aid"]!=null)
 				{
 					iAnnouncementID =Convert.ToInt32(Request.QueryString["aid"]);
 					idForAppRej =iAnnouncementID;
 				}
 
-				if(Request.QueryString["cName"].ToString()!=null)
+				if(Request.QueryString["cName"]!=null)
 				{
 					strCompanyName = Request.QueryString["cName"].ToString();
 					lblcompname.Text = HttpUtility.HtmlEncode(strCompanyName);
 				}
 
-				if(Request.QueryString["cCode"].ToString()!=null)
+				if(Request.QueryString["cCode"]!=null)
 				{
 					iCompanyCode = Convert.ToInt32(Request.QueryString["cCode"]);
 					icompcode =iCompanyCode;
@@ -175,6 +176,10 @@ namespace corpAdmin.checkerModule
 			{
 				Response.Write(ee.StackTrace.ToString());  
 			}
+			finally
+			{
+				Conn.Close();
+			}
 		}
 
 		public void showDataDeatails(int iAnnouncementID,int iCompanyCode)
@@ -243,7 +248,7 @@ namespace corpAdmin.checkerModule
 				cmdApprove.Enabled =false;  // To Prevent Multiple Clicks on Approve Button.
 				cmdReject.Enabled  =false;
 
-				this.CreateXML(idForAppRej , icompcode); // idForAppRej ia a public static int which gets initialised to the static announcement id when handling it in Page_Load
+				this.CreateXML(idForAppRej , icompcode); // idForAppRej holds the announcement id that Page_Load kept in view state
 
 				// Whenever approving or rejecting , inform BOTH maker and checker
 				this.sendMailToMakerAndChecker(1); // parameter has to be 1 since its approving
