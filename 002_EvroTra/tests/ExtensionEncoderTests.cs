@@ -132,6 +132,13 @@ namespace EvroTra.Tests
             mappings.Add(new TElPolicyMapping { IssuerDomainPolicy = new byte[] { 3 }, SubjectDomainPolicy = new byte[] { 4 } });
             Assert.Equal("Issuer Domain Policy=1 , 3 \r\nSubject Domain Policy=2 , 4 ", ExtensionEncoder.GetPoliciesMappingValue(mappings));
 
+            TElAuthorityInformationAccessExtension access = new TElAuthorityInformationAccessExtension();
+            TElAccessDescription ocsp = new TElAccessDescription { AccessMethod = new byte[] { 0x2B, 6, 1, 5, 5, 7, 48, 1 } };
+            ocsp.AccessLocation.NameType = TSBGeneralName.gnUniformResourceIdentifier;
+            ocsp.AccessLocation.UniformResourceIdentifier = "http://ocsp.example";
+            access.Add(ocsp);
+            Assert.Equal("URI=http://ocsp.example\r\nAccess Method=1.3.6.1.5.5.7.48.1", ExtensionEncoder.GetAuthorityInformationAccess(access));
+
             Assert.Equal("Require Explicit Policy=1\r\nInhibit Policy Mapping=2", ExtensionEncoder.GetPolicyConstraintsValue(
                 new TElPolicyConstraintsExtension { RequireExplicitPolicy = 1, InhibitPolicyMapping = 2 }));
             DateTime before = new DateTime(2026, 1, 1), after = new DateTime(2027, 1, 1);

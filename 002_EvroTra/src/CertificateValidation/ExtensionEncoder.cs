@@ -225,6 +225,8 @@ namespace CertificateValidation
                 g = GetGeneralName(ref h, Ext.get_AccessDescriptions(i).AccessLocation, "Access Location.");
                 ae = AddSt(ae, SBUtils.__Global.OIDToStr(Ext.get_AccessDescriptions(i).AccessMethod), ", ");
             }
+            // g holds every location so far, one line per name type.
+            res = AddSt(g, "Access Method=" + ae, "\r\n");
             return res;
         }
 
@@ -545,8 +547,9 @@ namespace CertificateValidation
             string s2 = "";
             for (int i = 0; i <= Ext.Count - 1; i++)
             {
-                s1 = AddSt(s1, BuildHexString(Ext.get_Policies(i).IssuerDomainPolicy), ", ");
-                s2 = AddSt(s2, BuildHexString(Ext.get_Policies(i).SubjectDomainPolicy), ", ");
+                // Joined without AddSt, which would drop a repeat and break the pairing.
+                s1 = s1 + (i > 0 ? ", " : "") + BuildHexString(Ext.get_Policies(i).IssuerDomainPolicy);
+                s2 = s2 + (i > 0 ? ", " : "") + BuildHexString(Ext.get_Policies(i).SubjectDomainPolicy);
             }
             res = "Issuer Domain Policy=" + s1 + "\r\nSubject Domain Policy=" + s2;
             return res;

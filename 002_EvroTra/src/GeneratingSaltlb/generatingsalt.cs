@@ -19,8 +19,8 @@ namespace GeneratingSaltlb
                 // 20 random bytes from the cryptographic generator always encode to 28 Base64
                 // characters, ending in one '='.
                 byte[] saltarray = new byte[20];
-                rgen = new RNGCryptoServiceProvider();
-                rgen.GetBytes(saltarray);
+                using (rgen = new RNGCryptoServiceProvider())
+                    rgen.GetBytes(saltarray);
                 string randomstring = System.Convert.ToBase64String(saltarray);
                 return randomstring;
             }

@@ -68,13 +68,16 @@ namespace companyAdmin.UpdateFinancialYear {
             string strSql = "select rst_scrip_id from result_quater_master where rst_scrip_id= @ScripCode or rst_quater_symbol = @ScripCode ";
             SqlConnection thisConnection1 = new SqlConnection(ConnectionString);
             thisConnection1.Open();
-            SqlCommand thisCommand1 = new SqlCommand(strSql, thisConnection1);
-            thisCommand1.Parameters.AddWithValue("@ScripCode", Convert.ToString(Session["SCRIPID"]));
-            SqlDataReader thisreader1 = thisCommand1.ExecuteReader();
-            if ((thisreader1.Read()))
-                SCRIP_ID = thisreader1.GetDecimal(0);
-            thisreader1.Close();
-            thisConnection1.Close();
+            try {
+                SqlCommand thisCommand1 = new SqlCommand(strSql, thisConnection1);
+                thisCommand1.Parameters.AddWithValue("@ScripCode", Convert.ToString(Session["SCRIPID"]));
+                SqlDataReader thisreader1 = thisCommand1.ExecuteReader();
+                if ((thisreader1.Read()))
+                    SCRIP_ID = thisreader1.GetDecimal(0);
+                thisreader1.Close();
+            } finally {
+                thisConnection1.Close();
+            }
         }
 
         #region Web Form Designer generated code
