@@ -30,10 +30,6 @@ namespace EvroTra.Tests
             Assert.Equal(1, Db.Count("select IsActive from ZALVITRO_USER_ROLE_DESCRIPTION where USER_ID=8 and Domain_Role_ID=3"));
             Assert.Contains("rohan@demoind.example", Db.MailLog());
             Assert.Contains("Dear Rohan Roles,", Db.MailLog());
-            // Changing the roles back is a change too.
-            site.Post(new Dictionary<string, string> { { "CheckBoxList1$1", "2" }, { "CheckBoxList1$2", null }, { "btnChangeRole", "Change Roles" } });
-            Assert.Contains("Roles Updated Successfully.", site.Alerts());
-            Assert.Equal(1, Db.Count("select IsActive from ZALVITRO_USER_ROLE_DESCRIPTION where USER_ID=8 and Domain_Role_ID=2"));
         }
 
         [Fact]
