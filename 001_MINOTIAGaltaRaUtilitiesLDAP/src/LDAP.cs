@@ -98,22 +98,22 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 			//This code uses the error message to determine the type of error that occurred.  If this section of code is not updated and maintained
 			//there is a risk that these failure messages will not be parsed appropriately. 
 					
-			string ucaseMessage = errorMessage.ToLower();
+			string lcaseMessage = errorMessage.ToLower();
 			// The message was lowercased, so every phrase searched for here must be written in
 			// lowercase or it will never match.
-			if (ucaseMessage.IndexOf("unwilling to process the request")>=0)
+			if (lcaseMessage.IndexOf("unwilling to process the request")>=0)
 			{
 				this._FailureStatusCode = FailureStatus.PasswordExpired;
 			}
-			else if (ucaseMessage.IndexOf("user does not exist")>=0 )
+			else if (lcaseMessage.IndexOf("user does not exist")>=0 )
 			{
 				this._FailureStatusCode =FailureStatus.NoSuchUser ;
 			}
-			else if (ucaseMessage.IndexOf("bad password")>=0)
+			else if (lcaseMessage.IndexOf("bad password")>=0)
 			{
 				this._FailureStatusCode = FailureStatus.InvalidPassword;
 			}
-			else if (ucaseMessage.IndexOf("not operational")>=0)
+			else if (lcaseMessage.IndexOf("not operational")>=0)
 			{
 				this._FailureStatusCode = FailureStatus.CouldNotEstablishConnection;
 			}
