@@ -8,12 +8,10 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
         public static LDAPResult Authenticate(string LDAPServer, int LDAPServerPort, string username, string password)
         {
             string LDAPUri = "LDAP://" + LDAPServer + ":" + LDAPServerPort;
-            LDAPResult _result;
             string _userPath = string.Empty;
             if (password == null || password.Length == 0)
             {
-                _result = new LDAPResultFailure("Logon failure: unknown user name or bad password ");
-                return _result;
+                return new LDAPResultFailure("Logon failure: unknown user name or bad password ");
             }
             try
             {
@@ -21,13 +19,11 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
             }
             catch (Exception ex)
             {
-                _result = new LDAPResultFailure(ex.Message);
-                return _result;
+                return new LDAPResultFailure(ex.Message);
             }
             if (_userPath == null || _userPath.Length == 0)
             {
-                _result = new LDAPResultFailure("Logon failure: unknown user name or bad password ");
-                return _result;
+                return new LDAPResultFailure("Logon failure: unknown user name or bad password ");
             }
             else
             {
@@ -38,14 +34,12 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
                     _entry = new DirectoryEntry(LDAPUri + "/" + _userPath, _userPath, password, AuthenticationTypes.SecureSocketsLayer);
                     int dummyVariable = _entry.Properties.PropertyNames.Count;//this is a call to force up ldap auth call
 
-                    _result = new LDAPResultSuccess(_entry, username);
-                    return _result;
+                    return new LDAPResultSuccess(_entry, username);
                 }
                 catch (Exception ex)
                 {
                     if (_entry != null) _entry.Close();
-                    _result = new LDAPResultFailure(ex.Message);
-                    return _result;
+                    return new LDAPResultFailure(ex.Message);
                 }
             }
         }
@@ -72,7 +66,6 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
                     _userPath = _userPath.Substring(_userPath.IndexOf("cn=", StringComparison.OrdinalIgnoreCase));
                 }
             }
-            catch { throw; }
             finally { _rootEntry.Close(); }
 
             return _userPath;
