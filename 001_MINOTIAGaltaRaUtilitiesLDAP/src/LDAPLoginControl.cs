@@ -57,8 +57,7 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 			public const string DefaultPasswordResetProcedureStyle = "DefaultPasswordResetProcedureStyle";
 		}
 		/// <summary>
-		/// Property defaults. CreateChildControls writes several of the same values as literals, so
-		/// a change must be made in both places.
+		/// Property defaults, written into the child controls by CreateChildControls.
 		/// </summary>
 		private struct DefaultValues
 		{
@@ -454,14 +453,14 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 				this._lblServerMessage.Text = "";
 				this._valTxtPassword.IsValid = true;
 
-				LDAPResult ldapLoginResult = LDAPAuthenticator.Authenticate(ViewState["LDAPServerPrimary"].ToString(), int.Parse(ViewState["LDAPServerPrimaryPort"].ToString()), _txtUserName.Text.Trim(), _password.ToString());
+				LDAPResult ldapLoginResult = LDAPAuthenticator.Authenticate(ViewState["LDAPServerPrimary"].ToString(), int.Parse(ViewState["LDAPServerPrimaryPort"].ToString()), _txtUserName.Text.Trim(), _password);
 				// The secondary server is tried only when the primary reports InvalidPassword
 				// and both secondary settings exist. Any other failure, such as an expired
 				// password, is kept from the primary as it is. A failed result is assumed to be an
 				// LDAPResultFailure.
 				if(!ldapLoginResult.IsSuccessfulLogin && ((LDAPResultFailure)ldapLoginResult).FailureStatusCode == LDAPResultFailure.FailureStatus.InvalidPassword && ViewState["LDAPServerSecondaryPort"] != null && ViewState["LDAPServerSecondary"] != null)
 				{
-					ldapLoginResult = LDAPAuthenticator.Authenticate(ViewState["LDAPServerSecondary"].ToString(), int.Parse(ViewState["LDAPServerSecondaryPort"].ToString()), _txtUserName.Text.Trim(), _password.ToString());
+					ldapLoginResult = LDAPAuthenticator.Authenticate(ViewState["LDAPServerSecondary"].ToString(), int.Parse(ViewState["LDAPServerSecondaryPort"].ToString()), _txtUserName.Text.Trim(), _password);
 				}
 				// Stored so that a later Continue or Change Password postback can hand the same
 				// result to the host's handlers.
@@ -607,28 +606,28 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 		{
 			//child controls
 			_imgLogo = new Image();
-			_imgLogo.ImageUrl = "http://images.example/logo.gif";
-			_imgLogo.AlternateText = "Logo";
+			_imgLogo.ImageUrl = DefaultValues.DefaultLogoImageURL;
+			_imgLogo.AlternateText = DefaultValues.DefaultLogoImageAltText;
 			_imgLogo.ID = "_imgLogo";
 			_imgLogo.CssClass = DefaultStyles.DefaultLogoStyle;
 
 			_lblHeader1 = new Label();
-			_lblHeader1.Text = "Log In";
+			_lblHeader1.Text = DefaultValues.DefaultHeader1Text;
 			_lblHeader1.CssClass = DefaultStyles.DefaultHeader1Style;
 			_lblHeader1.ID = "_lblHeader1";
 
 			_lblHeader2 = new Label();
-			_lblHeader2.Text = "(Please use MINOTIA Novell ID and password)";
+			_lblHeader2.Text = DefaultValues.DefaultHeader2Text;
 			_lblHeader2.CssClass = DefaultStyles.DefaultHeader2Style;
 			_lblHeader2.ID = "_lblHeader2";
 
 			_lblUserName = new Label();
-			_lblUserName.Text = "Username:";
+			_lblUserName.Text = DefaultValues.DefaultUserNameLabelText;
 			_lblUserName.CssClass = DefaultStyles.DefaultTextStyleBold;
 			_lblUserName.ID = "_lblUserName";
 
 			_lblPassword = new Label();
-			_lblPassword.Text = "Password:";
+			_lblPassword.Text = DefaultValues.DefaultPasswordLabelText;
 			_lblPassword.CssClass = DefaultStyles.DefaultTextStyleBold;
 			_lblPassword.ID = "_lblPassword";
 
@@ -653,13 +652,13 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 			_valTxtUserName.ControlToValidate = _txtUserName.UniqueID;
 			_valTxtUserName.EnableClientScript = true;
 			_valTxtUserName.Display = ValidatorDisplay.Dynamic;
-			_valTxtUserName.Text = "Required!";
+			_valTxtUserName.Text = DefaultValues.DefaultUserNameValidatorText;
 			_valTxtUserName.ForeColor = Color.Red;
 			_valTxtUserName.CssClass = DefaultStyles.DefaultTextStyle;
 			_valTxtUserName.ID = "_valTxtUserName";
 
 			_valTxtPassword = new RequiredFieldValidator();
-			_valTxtPassword.Text = "Required!";
+			_valTxtPassword.Text = DefaultValues.DefaultPasswordValidatorText;
 			_valTxtPassword.ControlToValidate = _txtPassword.UniqueID;
 			_valTxtPassword.EnableClientScript = true;
 			_valTxtPassword.Display = ValidatorDisplay.Dynamic;
@@ -668,13 +667,13 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 			_valTxtPassword.ID = "_valTxtPassword";
 
 			_btnSubmit = new Button();
-			_btnSubmit.Text = "Submit";
+			_btnSubmit.Text = DefaultValues.DefaultSubmitButtonText;
 			_btnSubmit.CssClass = DefaultStyles.DefaultButtonStyle;
 			_btnSubmit.ID = "_btnSubmit";
 			_btnSubmit.TabIndex = 3;
 
 			_btnCancel = new Button();
-			_btnCancel.Text = "Cancel";
+			_btnCancel.Text = DefaultValues.DefaultCancelButtonText;
 			_btnCancel.CssClass = DefaultStyles.DefaultButtonStyle;
 			_btnCancel.ID = "_btnCancel";
 			_btnCancel.TabIndex = 4;
@@ -709,17 +708,17 @@ namespace MINOTIA.GaltaRa.Utilities.LDAP
 
 			this._lblGraceLoginPasswordResetInfo = new Label();
 			this._lblGraceLoginPasswordResetInfo.Visible = false;
-			this._lblGraceLoginPasswordResetInfo.Text = "If you would like to change your password now, please click the <b>\"Change Password\"</b> link below. If you experience trouble changing your password, please call the ITS Helpdesk (555-0100). If you would like to login without changing your password, click the <b>\"Continue\"</b> link below.";
+			this._lblGraceLoginPasswordResetInfo.Text = DefaultValues.DefaultGraceLoginPasswordResetText;
 			this._pnlPasswordResetProcedure.Controls.Add(this._lblGraceLoginPasswordResetInfo);
 
 			this._lblExpiredPasswordResetInfo = new Label();
 			this._lblExpiredPasswordResetInfo.Visible = false;
-			this._lblExpiredPasswordResetInfo.Text = "Please click the <b>\"Change Password\"</b> link below to change your password. If the problem persists, then your account may have been locked out and you must call the ITS Helpdesk (555-0100) to have it unlocked.";
+			this._lblExpiredPasswordResetInfo.Text = DefaultValues.DefaultExpiredPasswordResetText;
 			this._pnlPasswordResetProcedure.Controls.Add(this._lblExpiredPasswordResetInfo);
 
 			this._lblExpiringPasswordResetInfo = new Label();
 			this._lblExpiringPasswordResetInfo.Visible = false;
-			this._lblExpiringPasswordResetInfo.Text = "If you would like to change your password now, please click the <b>\"Change Password\"</b> link below. If you experience trouble changing your password, please call the ITS Helpdesk (555-0100). If you would like to login without changing your password, click the <b>\"Continue\"</b> link below.";
+			this._lblExpiringPasswordResetInfo.Text = DefaultValues.DefaultExpiringPasswordResetText;
 			this._pnlPasswordResetProcedure.Controls.Add(this._lblExpiringPasswordResetInfo);
 
 			this._pnlPasswordResetProcedure.Controls.Add(new LiteralControl("<br><br>"));
