@@ -92,7 +92,7 @@ namespace EvroTra.approveFilings
 
         public ComplianceItemsList(long numComplItems)
         {
-            this.complItemList = new Compliance_Items_WS[(int) numComplItems];
+            this.complItemList = new Compliance_Items_WS[numComplItems];
             this.errorCode = 0L;
             this.errorDescription = "";
             this.companyName = "";
@@ -126,7 +126,7 @@ namespace EvroTra.approveFilings
 
         public ComplianceItemsListV(long numComplItems)
         {
-            this.complItemList = new Compliance_Items_WS[(int) numComplItems];
+            this.complItemList = new Compliance_Items_WS[numComplItems];
             this.errorCode = 0L;
             this.errorDescription = "";
             this.companyName = "";
@@ -192,14 +192,14 @@ namespace EvroTra.approveFilings
             }
             else
             {
-                string str = this.Session["saltvalue"].ToString();
+                string saltValue = this.Session["saltvalue"].ToString();
                 CryptoSysAPI.Md5 cryptMd5 = CryptoSysAPI.Md5.Instance();
                 cryptMd5.Init();
-                cryptMd5.AddData(str);
-                string str2 = cryptMd5.HexDigest().ToUpper();
+                cryptMd5.AddData(saltValue);
+                string saltHash = cryptMd5.HexDigest().ToUpper();
                 this.cookie = base.Request.Cookies["testvalue"];
-                string str3 = this.cookie == null ? null : this.cookie.Value;
-                if (!str2.Equals(str3))
+                string cookieValue = this.cookie == null ? null : this.cookie.Value;
+                if (!saltHash.Equals(cookieValue))
                 {
                     this.Session.Abandon();
                     HttpContext.Current.Response.Redirect("../login/LogincompanyUser.aspx");
@@ -207,14 +207,14 @@ namespace EvroTra.approveFilings
                 else
                 {
                     GeneratingSaltlb.generatingsalt salt = new GeneratingSaltlb.generatingsalt();
-                    string str4 = salt.returnrandomstring();
-                    this.Session["saltvalue"] = str4;
+                    string newSalt = salt.returnrandomstring();
+                    this.Session["saltvalue"] = newSalt;
                     cryptMd5 = CryptoSysAPI.Md5.Instance();
                     cryptMd5.Init();
-                    cryptMd5.AddData(str4);
-                    string str5 = cryptMd5.HexDigest().ToUpper();
+                    cryptMd5.AddData(newSalt);
+                    string newSaltHash = cryptMd5.HexDigest().ToUpper();
                     this.cookie = new HttpCookie("testvalue");
-                    this.cookie.Value = str5;
+                    this.cookie.Value = newSaltHash;
                     base.Response.Cookies.Add(this.cookie);
                 }
             }
@@ -245,9 +245,8 @@ namespace EvroTra.approveFilings
         public void bindCompliancegrid()
         {
             this.intComplianceID = Convert.ToInt32(base.Request.QueryString["ComplianceID"]);
-            ComplianceItemsListV v = new ComplianceItemsListV();
-            v = this.getlatestComplianceRep(this.intComplianceID);
-            this.scripID = v.scripID;
+            ComplianceItemsListV report = this.getlatestComplianceRep(this.intComplianceID);
+            this.scripID = report.scripID;
             this.Conn.Open();
             try
             {
@@ -257,7 +256,7 @@ namespace EvroTra.approveFilings
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read())
                 {
-                    this.scripID = (long) (decimal) reader.GetSqlDecimal(0);
+                    this.scripID = (long) reader.GetSqlDecimal(0);
                 }
                 reader.Close();
                 this.ConnectionString = "";
@@ -286,7 +285,7 @@ namespace EvroTra.approveFilings
         private void cmdApprove_Click(object sender, EventArgs e)
         {
             logUtility.IcerslogUtility utility = new logUtility.IcerslogUtility();
-            utility.Activity(0x4aL);
+            utility.Activity(74);
             this.strType = "approved";
             this.intComplianceID = Convert.ToInt32(base.Request.QueryString["ComplianceID"]);
             string cmdText = "update  ZALVITRO_QTRLY_COMPLIANCE_MASTER  set IS_VERIFIED = 1 where  COMPLIANCE_ID=" + this.intComplianceID;
@@ -302,7 +301,7 @@ namespace EvroTra.approveFilings
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read())
                 {
-                    scripID = (long) (decimal) reader.GetSqlDecimal(0);
+                    scripID = (long) reader.GetSqlDecimal(0);
                 }
                 reader.Close();
                 this.scmdCompliance.Dispose();
@@ -315,10 +314,10 @@ namespace EvroTra.approveFilings
                 string path2 = @"c:\\XMLFiles\ApprovedFiles\" + this.strFileName;
                 this.moveXML(path, path2);
                 this.Conn.Open();
-                string str4 = "update ZALVITRO_QTRLY_COMPLIANCE_MASTER set XML_FILE_NAME = '" + this.strFileName + "'  where COMPLIANCE_ID=" + this.intComplianceID;
-                SqlCommand command2 = new SqlCommand(str4, this.Conn);
-                command2.ExecuteNonQuery();
-                command2.Dispose();
+                string strStatus = "update ZALVITRO_QTRLY_COMPLIANCE_MASTER set XML_FILE_NAME = '" + this.strFileName + "'  where COMPLIANCE_ID=" + this.intComplianceID;
+                SqlCommand cmdStatus = new SqlCommand(strStatus, this.Conn);
+                cmdStatus.ExecuteNonQuery();
+                cmdStatus.Dispose();
                 this.Conn.Close();
             }
             catch (Exception exception)
@@ -334,7 +333,7 @@ namespace EvroTra.approveFilings
         private void cmdReject_Click(object sender, EventArgs e)
         {
             logUtility.IcerslogUtility utility = new logUtility.IcerslogUtility();
-            utility.Activity(0x4bL);
+            utility.Activity(75);
             this.strType = "rejected";
             this.intComplianceID = Convert.ToInt32(base.Request.QueryString["ComplianceID"]);
             string cmdText = "update ZALVITRO_QTRLY_COMPLIANCE_MASTER set IS_REJECTED = 1,ZALVITRO_COMMENTS =@comments where  COMPLIANCE_ID=" + this.intComplianceID;
@@ -351,7 +350,7 @@ namespace EvroTra.approveFilings
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read())
                 {
-                    scripID = (long) (decimal) reader.GetSqlDecimal(0);
+                    scripID = (long) reader.GetSqlDecimal(0);
                 }
                 reader.Close();
                 this.scmdCompliance.Dispose();
@@ -361,7 +360,7 @@ namespace EvroTra.approveFilings
             }
             catch (Exception exception)
             {
-                Message.MessageBox.Show(exception.Message.ToString());
+                Message.MessageBox.Show(exception.Message);
             }
             finally
             {
@@ -371,9 +370,9 @@ namespace EvroTra.approveFilings
 
         public ComplianceItemsListV getlatestComplianceRep(int compliance_ID)
         {
-            ComplianceItemsListV v = new ComplianceItemsListV();
+            ComplianceItemsListV report = new ComplianceItemsListV();
             string cmdText = "";
-            int num3 = 0;
+            int itemCount = 0;
             try
             {
                 this.Conn.Open();
@@ -383,189 +382,179 @@ namespace EvroTra.approveFilings
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read() && !reader.IsDBNull(0))
                 {
-                    v.scripID = (long) (decimal) reader.GetSqlDecimal(0);
+                    report.scripID = (long) reader.GetSqlDecimal(0);
                 }
                 reader.Close();
                 this.ConnectionString = "";
-                this.ConnectionString = "select scrip_name from zalvitro_company_master where scrip_id = " + v.scripID;
+                this.ConnectionString = "select scrip_name from zalvitro_company_master where scrip_id = " + report.scripID;
                 this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
-                SqlDataReader reader2 = this.scmdCompliance.ExecuteReader();
-                if (reader2.Read() && !reader2.IsDBNull(0))
+                SqlDataReader nameReader = this.scmdCompliance.ExecuteReader();
+                if (nameReader.Read() && !nameReader.IsDBNull(0))
                 {
-                    v.companyName = reader2.GetString(0);
+                    report.companyName = nameReader.GetString(0);
                 }
-                reader2.Close();
-                string str2 = "select quarter_filing_for from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + compliance_ID;
-                this.scmdCompliance = new SqlCommand(str2, this.Conn);
-                SqlDataReader reader3 = this.scmdCompliance.ExecuteReader();
-                string str3 = "";
-                if (reader3.Read())
+                nameReader.Close();
+                string quarterQuery = "select quarter_filing_for from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + compliance_ID;
+                this.scmdCompliance = new SqlCommand(quarterQuery, this.Conn);
+                SqlDataReader quarterReader = this.scmdCompliance.ExecuteReader();
+                string quarterFilingFor = "";
+                if (quarterReader.Read())
                 {
-                    if (!reader3.IsDBNull(0))
+                    if (!quarterReader.IsDBNull(0))
                     {
-                        this.dat = reader3.GetDateTime(0);
-                        str3 = this.dat.ToString();
+                        this.dat = quarterReader.GetDateTime(0);
+                        quarterFilingFor = this.dat.ToString();
                     }
-                    reader3.Close();
+                    quarterReader.Close();
                     cmdText = "select count(ITEM_ID)from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER where IS_ACTIVE=1";
                     this.scmdCompliance = new SqlCommand(cmdText, this.Conn);
-                    SqlDataReader reader4 = this.scmdCompliance.ExecuteReader();
-                    if (reader4.Read() && !reader4.IsDBNull(0))
+                    SqlDataReader countReader = this.scmdCompliance.ExecuteReader();
+                    if (countReader.Read() && !countReader.IsDBNull(0))
                     {
-                        num3 = reader4.GetInt32(0);
+                        itemCount = countReader.GetInt32(0);
                     }
-                    reader4.Close();
-                    if (num3 > 0)
+                    countReader.Close();
+                    if (itemCount > 0)
                     {
-                        v.complItemList = new Compliance_Items_WS[num3];
-                        string str4 = string.Concat(new object[] {
-                            "select a.ITEM_ID,a.DESCRIPTION,a.IS_HEADING,a.MANDATORY,a.CLAUSE,b.COMPL_YES_NO,b.REMARKS, a.XBRL_TAG from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER as a inner join ZALVITRO_", v.scripID, "_QTRLY_COMPL as b on a.ITEM_ID=b.ITEM_ID and a.IS_ACTIVE=1 and b.COMPL_ID='", compliance_ID, "'"
-                         	});
-                        this.scmdCompliance = new SqlCommand(str4, this.Conn);
-                        SqlDataReader reader5 = this.scmdCompliance.ExecuteReader();
-                        int num4 = 0;
-                        while (reader5.Read())
+                        report.complItemList = new Compliance_Items_WS[itemCount];
+                        string itemsQuery = "select a.ITEM_ID,a.DESCRIPTION,a.IS_HEADING,a.MANDATORY,a.CLAUSE,b.COMPL_YES_NO,b.REMARKS, a.XBRL_TAG from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER as a inner join ZALVITRO_" + report.scripID + "_QTRLY_COMPL as b on a.ITEM_ID=b.ITEM_ID and a.IS_ACTIVE=1 and b.COMPL_ID='" + compliance_ID + "'";
+                        this.scmdCompliance = new SqlCommand(itemsQuery, this.Conn);
+                        SqlDataReader itemReader = this.scmdCompliance.ExecuteReader();
+                        int itemIndex = 0;
+                        while (itemReader.Read())
                         {
-                            v.complItemList[num4] = new Compliance_Items_WS();
-                            if (!reader5.IsDBNull(0))
+                            report.complItemList[itemIndex] = new Compliance_Items_WS();
+                            if (!itemReader.IsDBNull(0))
                             {
-                                v.complItemList[num4].itemID = (long) (decimal) reader5.GetSqlDecimal(0);
+                                report.complItemList[itemIndex].itemID = (long) itemReader.GetSqlDecimal(0);
                             }
-                            if (!reader5.IsDBNull(1))
+                            if (!itemReader.IsDBNull(1))
                             {
-                                v.complItemList[num4].itemDescription = reader5.GetString(1).ToString();
+                                report.complItemList[itemIndex].itemDescription = itemReader.GetString(1);
                             }
-                            if (!reader5.IsDBNull(2))
+                            if (!itemReader.IsDBNull(2))
                             {
-                                v.complItemList[num4].isHeading = reader5.GetBoolean(2);
+                                report.complItemList[itemIndex].isHeading = itemReader.GetBoolean(2);
                             }
-                            if (!reader5.IsDBNull(3))
+                            if (!itemReader.IsDBNull(3))
                             {
-                                v.complItemList[num4].isMandatory = reader5.GetBoolean(3);
+                                report.complItemList[itemIndex].isMandatory = itemReader.GetBoolean(3);
                             }
-                            if (!reader5.IsDBNull(4))
+                            if (!itemReader.IsDBNull(4))
                             {
-                                v.complItemList[num4].clause = reader5.GetString(4).ToString();
+                                report.complItemList[itemIndex].clause = itemReader.GetString(4);
                             }
-                            if (!reader5.IsDBNull(5))
+                            if (!itemReader.IsDBNull(5))
                             {
-                                v.complItemList[num4].complianceYesNo = reader5.GetBoolean(5);
+                                report.complItemList[itemIndex].complianceYesNo = itemReader.GetBoolean(5);
                             }
-                            if (!reader5.IsDBNull(6))
+                            if (!itemReader.IsDBNull(6))
                             {
-                                v.complItemList[num4].remarks = reader5.GetString(6).ToString();
+                                report.complItemList[itemIndex].remarks = itemReader.GetString(6);
                             }
-                            if (!reader5.IsDBNull(7))
+                            if (!itemReader.IsDBNull(7))
                             {
-                                v.complItemList[num4].XBRLTag = reader5.GetString(7).ToString();
+                                report.complItemList[itemIndex].XBRLTag = itemReader.GetString(7);
                             }
-                            num4++;
+                            itemIndex++;
                         }
-                        Array.Resize(ref v.complItemList, num4); // a report holds no answer for an item added after it was filed
-                        v.complItemList[0].qurter_filingfor = str3;
-                        v.errorCode = 0L;
-                        reader5.Close();
+                        Array.Resize(ref report.complItemList, itemIndex); // a report holds no answer for an item added after it was filed
+                        report.complItemList[0].qurter_filingfor = quarterFilingFor;
+                        report.errorCode = 0L;
+                        itemReader.Close();
                     }
                     else
                     {
-                        v.complItemList = new Compliance_Items_WS[] { new Compliance_Items_WS() };
+                        report.complItemList = new Compliance_Items_WS[] { new Compliance_Items_WS() };
                     }
                 }
                 else
                 {
-                    v.errorCode = 0x65L;
-                    v.errorDescription = "No Previous unverified Compliance Report exists.";
+                    report.errorCode = 101;
+                    report.errorDescription = "No Previous unverified Compliance Report exists.";
                 }
             }
             catch (Exception exception)
             {
-                v.errorCode = 0x3e8L;
-                v.errorDescription = exception.Message + exception.StackTrace;
+                report.errorCode = 1000;
+                report.errorDescription = exception.Message + exception.StackTrace;
             }
             finally
             {
                 this.Conn.Close();
             }
-            return v;
+            return report;
         }
 
         public void CreateXML(int Complianceid, long scripid)
         {
-            DateTime now = new DateTime();
-            now = DateTime.Now;
-            int day = now.Day;
-            int month = now.Month;
-            int hour = now.Hour;
-            int minute = now.Minute;
-            int second = now.Second;
-            string str = now.Day.ToString();
-            if (day <= 9)
+            DateTime now = DateTime.Now;
+            string strDay = now.Day.ToString();
+            if (now.Day <= 9)
             {
-                str = "0" + str;
+                strDay = "0" + strDay;
             }
-            string str2 = now.Month.ToString();
-            if (month <= 9)
+            string strMonth = now.Month.ToString();
+            if (now.Month <= 9)
             {
-                str2 = "0" + str2;
+                strMonth = "0" + strMonth;
             }
             string strYear = now.Year.ToString();
             string strHour = now.Hour.ToString();
-            if (hour <= 9)
+            if (now.Hour <= 9)
             {
                 strHour = "0" + strHour;
             }
             string strMinute = now.Minute.ToString();
-            if (minute <= 9)
+            if (now.Minute <= 9)
             {
                 strMinute = "0" + strMinute;
             }
             string strSecond = now.Second.ToString();
-            if (second <= 9)
+            if (now.Second <= 9)
             {
                 strSecond = "0" + strSecond;
             }
-            string[] textArray1 = new string[] { str, "-", str2, "-", strYear, " ", strHour, ":", strMinute, ":", strSecond };
-            this.dtDate = string.Concat(textArray1);
-            string[] textArray2 = new string[] { str, str2, strYear.Substring(2, 2), strHour, strMinute };
-            this.dtFileDate = string.Concat(textArray2);
-            ComplianceItemsListV listv = this.getlatestComplianceRep(Complianceid);
-            if (listv.errorCode != 0L)
+            this.dtDate = strDay + "-" + strMonth + "-" + strYear + " " + strHour + ":" + strMinute + ":" + strSecond;
+            this.dtFileDate = strDay + strMonth + strYear.Substring(2, 2) + strHour + strMinute;
+            ComplianceItemsListV report = this.getlatestComplianceRep(Complianceid);
+            if (report.errorCode != 0L)
             {
-                throw new Exception(listv.errorDescription);
+                throw new Exception(report.errorDescription);
             }
-            string str3 = this.dat.ToString("dd-MM-yyyy");
+            string quarterEnd = this.dat.ToString("dd-MM-yyyy");
             string xmlString = "";
             xmlString = xmlString + "<?xml version='1.0' encoding='utf-8' ?> ";
             xmlString = xmlString + "<ComplianceReport>";
             xmlString = xmlString + "<Identifiers>";
-            xmlString = xmlString + "<ScripCode>" + listv.scripID + "</ScripCode>";
+            xmlString = xmlString + "<ScripCode>" + report.scripID + "</ScripCode>";
             xmlString = xmlString + "<CompanyName>";
-            xmlString = xmlString + "<![CDATA[" + listv.companyName + "]]>";
+            xmlString = xmlString + "<![CDATA[" + report.companyName + "]]>";
             xmlString = xmlString + "</CompanyName>";
-            xmlString = xmlString + "<QuarterEnd>" + str3 + "</QuarterEnd>";
+            xmlString = xmlString + "<QuarterEnd>" + quarterEnd + "</QuarterEnd>";
             xmlString = xmlString + "<SystemDatetime>" + this.dtDate + "</SystemDatetime>";
             xmlString = xmlString + "</Identifiers>";
             xmlString = xmlString + "<Particulars>";
-            for (int i = 0; i < listv.complItemList.Length; i++)
+            for (int i = 0; i < report.complItemList.Length; i++)
             {
-                xmlString = xmlString + " <" + this.xmlReplace(listv.complItemList[i].XBRLTag.Trim()) + ">";
+                xmlString = xmlString + " <" + this.xmlReplace(report.complItemList[i].XBRLTag.Trim()) + ">";
                 xmlString = xmlString + "<Label>";
-                xmlString = xmlString + "<![CDATA[" + listv.complItemList[i].itemDescription + "]]>";
+                xmlString = xmlString + "<![CDATA[" + report.complItemList[i].itemDescription + "]]>";
                 xmlString = xmlString + "</Label>";
                 xmlString = xmlString + "<ClauseOfListingAgreement>";
-                xmlString = xmlString + "<![CDATA[" + listv.complItemList[i].clause + "]]>";
+                xmlString = xmlString + "<![CDATA[" + report.complItemList[i].clause + "]]>";
                 xmlString = xmlString + "</ClauseOfListingAgreement>";
                 xmlString = xmlString + "<ComplianceStatus>";
-                xmlString = xmlString + "<![CDATA[" + this.xmlReplaceWithYESNO(listv.complItemList[i].complianceYesNo.ToString()) + "]]>";
+                xmlString = xmlString + "<![CDATA[" + this.xmlReplaceWithYESNO(report.complItemList[i].complianceYesNo.ToString()) + "]]>";
                 xmlString = xmlString + "</ComplianceStatus>";
                 xmlString = xmlString + "<Remarks>";
-                xmlString = xmlString + "<![CDATA[" + listv.complItemList[i].remarks + "]]>";
+                xmlString = xmlString + "<![CDATA[" + report.complItemList[i].remarks + "]]>";
                 xmlString = xmlString + "</Remarks>";
-                xmlString = xmlString + " </" + this.xmlReplace(listv.complItemList[i].XBRLTag.Trim()) + ">";
+                xmlString = xmlString + " </" + this.xmlReplace(report.complItemList[i].XBRLTag.Trim()) + ">";
             }
             xmlString = xmlString + "</Particulars>";
             xmlString = xmlString + "</ComplianceReport>";
-            this.scripID = listv.scripID;
+            this.scripID = report.scripID;
             this.createXMLFile(xmlString);
         }
 
@@ -633,7 +622,7 @@ namespace EvroTra.approveFilings
             string subject = "CorpFiling Admin - Approve Filing.";
             string body = "";
             body = body + "Dear Admin ,<br>";
-            body = body + "Following Compliance Report has been " + this.strType.ToString() + "  for display on Excfhange site.<br>";
+            body = body + "Following Compliance Report has been " + this.strType + "  for display on Excfhange site.<br>";
             body = body + "The details are as follows.<br><br>";
             body = body + "Company Name : " + this.errLabel.Text + "<br>";
             body = body + "Date : " + DateTime.Now + "<br><br>";
@@ -659,7 +648,7 @@ namespace EvroTra.approveFilings
             }
             catch (Exception exception)
             {
-                base.Response.Write("Exception Occured while sending mails : " + exception.StackTrace.ToString());
+                base.Response.Write("Exception Occured while sending mails : " + exception.StackTrace);
                 return 0;
             }
         }
@@ -675,8 +664,7 @@ namespace EvroTra.approveFilings
             {
                 string strUserName = reader["NAME"].ToString();
                 string strEmailID = reader["EMAIL_ID"].ToString();
-                int intStatus2 = intStatus;
-                this.sendMail(strUserName, strEmailID, intStatus2);
+                this.sendMail(strUserName, strEmailID, intStatus);
             }
             reader.Close();
             connection.Close();
@@ -684,35 +672,33 @@ namespace EvroTra.approveFilings
 
         public void sendMail(string strUserName, string strEmailID, int intStatus)
         {
-            string str = strUserName;
-            string str2 = strEmailID;
-            string str3 = "";
-            string str4 = "";
+            string body = "";
+            string subject = "";
             if (intStatus == 1)
             {
-                str3 = str3 + "Dear " + str + ",<br><br>";
-                str3 = str3 + "The compliance report filed by you has been verified by Exchange Administrator and is now available for viewing at Exchange Site <br>";
-                str3 = str3 + "Regards<br>";
-                str3 = str3 + "Admin<br><br>";
-                str4 = "CorpFiling Admin - Verification of Compliance Report";
+                body = body + "Dear " + strUserName + ",<br><br>";
+                body = body + "The compliance report filed by you has been verified by Exchange Administrator and is now available for viewing at Exchange Site <br>";
+                body = body + "Regards<br>";
+                body = body + "Admin<br><br>";
+                subject = "CorpFiling Admin - Verification of Compliance Report";
             }
             else
             {
-                str3 = str3 + "Dear " + str + ",<br><br>";
-                str3 = str3 + "The compliance report filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-                str3 = str3 + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text.ToString()) + "<br>";
-                str3 = str3 + "Regards<br>";
-                str3 = str3 + "Admin<br><br>";
-                str4 = "CorpFiling Admin - Rejection of Compliance Report";
+                body = body + "Dear " + strUserName + ",<br><br>";
+                body = body + "The compliance report filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
+                body = body + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text) + "<br>";
+                body = body + "Regards<br>";
+                body = body + "Admin<br><br>";
+                subject = "CorpFiling Admin - Rejection of Compliance Report";
             }
             try
             {
                 System.Web.Mail.MailMessage message = new System.Web.Mail.MailMessage();
                 System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 message.From = "feedback@filings.example";
-                message.To = str2;
-                message.Subject = str4;
-                message.Body = str3;
+                message.To = strEmailID;
+                message.Subject = subject;
+                message.Body = body;
                 message.Priority = System.Web.Mail.MailPriority.High;
                 message.BodyFormat = System.Web.Mail.MailFormat.Html;
                 System.Web.Mail.SmtpMail.Send(message);
