@@ -14,30 +14,29 @@ namespace CertificateValidation
         /// </summary>
         public static string AddSt(string St, string AddSt, string Separator)
         {
-            string tempVar = "";
+            string result = "";
             if (St != "")
             {
                 int i = string.Compare(St, AddSt);
                 if (i != 0)
-                { // 'не равны
-                    tempVar = St + Separator + AddSt;
+                { // not equal
+                    result = St + Separator + AddSt;
                 }
                 else
-                { // 'equal strings
-                    tempVar = St;
+                { // equal strings
+                    result = St;
                 }
             }
             else
             {
-                tempVar = AddSt;
+                result = AddSt;
             }
             // This check runs after the branches and overrides them, so an empty or null addition
             // always returns St unchanged.
             if (AddSt == "" || AddSt == null)
             {
-                tempVar = St;
+                result = St;
             }
-            string result = tempVar;
             // St may itself be null here, so the result is set to an empty string.
             if (result == null)
             {
@@ -76,10 +75,8 @@ namespace CertificateValidation
         /// </summary>
         public static string GetRDNValue(SBRDN.TElRelativeDistinguishedName Value)
         {
-            string res = null;
-            int i = 0;
-            res = "";
-            for (i = 0; i <= Value.Count - 1; i++)
+            string res = "";
+            for (int i = 0; i <= Value.Count - 1; i++)
             {
                 res = AddSt(res, SBUtils.__Global.OIDToStr(Value.get_OIDs(i)) + '=' + BuildHexString(Value.get_Values(i)), ", ");
             }
@@ -193,8 +190,7 @@ namespace CertificateValidation
         {
             System.Collections.Hashtable h = new System.Collections.Hashtable();
             string res = "";
-            int i = 0;
-            for (i = 0; i <= Names.Count - 1; i++)
+            for (int i = 0; i <= Names.Count - 1; i++)
             {
                 res = GetGeneralName(ref h, Names.get_Names(i), StartTag);
             }
@@ -216,7 +212,6 @@ namespace CertificateValidation
 
         public static string GetAuthorityInformationAccess(SBX509Ext.TElAuthorityInformationAccessExtension Ext)
         {
-            string res = "";
             string ae = "";
             string g = "";
             System.Collections.Hashtable h = new System.Collections.Hashtable();
@@ -226,8 +221,7 @@ namespace CertificateValidation
                 ae = AddSt(ae, SBUtils.__Global.OIDToStr(Ext.get_AccessDescriptions(i).AccessMethod), ", ");
             }
             // g holds every location so far, one line per name type.
-            res = AddSt(g, "Access Method=" + ae, "\r\n");
-            return res;
+            return AddSt(g, "Access Method=" + ae, "\r\n");
         }
 
         /// <summary>
@@ -236,8 +230,7 @@ namespace CertificateValidation
         /// </summary>
         public static string GetAuthorityKeyIdentifierValue(SBX509Ext.TElAuthorityKeyIdentifierExtension Ext)
         {
-            string res = null;
-            res = "";
+            string res = "";
             if (Ext.AuthorityCertSerial != null)
             {
                 res = AddSt(res, "Authority Cert Serial=" + BuildHexString(Ext.AuthorityCertSerial), "\r\n");
@@ -275,7 +268,6 @@ namespace CertificateValidation
         /// </summary>
         public static string GetCertificatePoliciesValue(SBX509Ext.TElCertificatePoliciesExtension Ext)
         {
-            string res = "";
             string s = "";
             for (int i = 0; i <= Ext.Count - 1; i++)
             {
@@ -303,13 +295,11 @@ namespace CertificateValidation
                 // Explicit Text is added even when it is empty.
                 s = AddSt(s, "Explicit Text=" + N.ExplicitText, "\r\n");
             }
-            res = s;
-            return res;
+            return s;
         }
 
         public static string GetDistributionPointValue(SBX509Ext.TElCRLDistributionPointsExtension Ext)
         {
-            string res = null;
             string s = null;
             string s1 = "";
             for (int i = 0; i <= Ext.Count - 1; i++)
@@ -372,15 +362,12 @@ namespace CertificateValidation
                     s1 = AddSt(s1, "Reason=" + s, "\r\n");
                 }
             }
-            res = s1;
-            return res;
+            return s1;
         }
 
         public static string GetExtendedKeyUsageValue(SBX509Ext.TElExtendedKeyUsageExtension Ext)
         {
-            string res = null;
-            int i = 0;
-            res = "";
+            string res = "";
             if (Ext.ServerAuthentication)
             {
                 res = AddSt(res, "Server authentication", ", ");
@@ -404,7 +391,7 @@ namespace CertificateValidation
             // The custom usage count line is always added, even when the count is zero. The custom
             // OIDs follow it in hex.
             res = AddSt(res, "Custom Usage : " + Ext.CustomUsageCount, ", ");
-            for (i = 0; i <= Ext.CustomUsageCount - 1; i++)
+            for (int i = 0; i <= Ext.CustomUsageCount - 1; i++)
             {
                 res = AddSt(res, BuildHexString(Ext.get_CustomUsages(i)), ", ");
             }
@@ -416,8 +403,7 @@ namespace CertificateValidation
         /// </summary>
         public static string GetKeyUsageValue(SBX509Ext.TElKeyUsageExtension Ext)
         {
-            string res = null;
-            res = "";
+            string res = "";
             if (Ext.DigitalSignature)
             {
                 res = AddSt(res, "Digital signature", ", ");
@@ -463,7 +449,6 @@ namespace CertificateValidation
         /// </summary>
         public static string GetNameConstraints(SBX509Ext.TElNameConstraintsExtension Ext)
         {
-            string res = null;
             string s1 = "";
             if (Ext.ExcludedCount > 0)
             {
@@ -481,8 +466,7 @@ namespace CertificateValidation
                     s1 = AddSt(s1, GetNameConstraint(Ext.get_PermittedSubtrees(i), ""), "\r\n");
                 }
             }
-            res = s1;
-            return res;
+            return s1;
         }
 
         public static string GetIssuerAlternativeNameValue(SBX509Ext.TElAlternativeNameExtension Ext)
@@ -531,9 +515,7 @@ namespace CertificateValidation
 
         public static string GetPolicyConstraintsValue(SBX509Ext.TElPolicyConstraintsExtension Ext)
         {
-            string res = null;
-            res = "Require Explicit Policy=" + Ext.RequireExplicitPolicy.ToString() + "\r\nInhibit Policy Mapping=" + Ext.InhibitPolicyMapping.ToString();
-            return res;
+            return "Require Explicit Policy=" + Ext.RequireExplicitPolicy.ToString() + "\r\nInhibit Policy Mapping=" + Ext.InhibitPolicyMapping.ToString();
         }
 
         /// <summary>
@@ -542,7 +524,6 @@ namespace CertificateValidation
         /// </summary>
         public static string GetPoliciesMappingValue(SBX509Ext.TElPolicyMappingsExtension Ext)
         {
-            string res = "";
             string s1 = "";
             string s2 = "";
             for (int i = 0; i <= Ext.Count - 1; i++)
@@ -551,8 +532,7 @@ namespace CertificateValidation
                 s1 = s1 + (i > 0 ? ", " : "") + BuildHexString(Ext.get_Policies(i).IssuerDomainPolicy);
                 s2 = s2 + (i > 0 ? ", " : "") + BuildHexString(Ext.get_Policies(i).SubjectDomainPolicy);
             }
-            res = "Issuer Domain Policy=" + s1 + "\r\nSubject Domain Policy=" + s2;
-            return res;
+            return "Issuer Domain Policy=" + s1 + "\r\nSubject Domain Policy=" + s2;
         }
 
         /// <summary>
@@ -560,16 +540,12 @@ namespace CertificateValidation
         /// </summary>
         public static string GetUsagePeriodValue(SBX509Ext.TElPrivateKeyUsagePeriodExtension Ext)
         {
-            string res = null;
-            res = "Not after=" + Ext.NotAfter.ToString() + "\r\nNot before=" + Ext.NotBefore.ToString();
-            return res;
+            return "Not after=" + Ext.NotAfter.ToString() + "\r\nNot before=" + Ext.NotBefore.ToString();
         }
 
         public static string GetSubjectAltNameValue(SBX509Ext.TElAlternativeNameExtension Ext)
         {
-            string res = null;
-            res = GetGeneralNames(Ext.Content, "");
-            return res;
+            return GetGeneralNames(Ext.Content, "");
         }
     }
 }
