@@ -172,7 +172,7 @@ namespace EvroTra.approveList {
 				this.cmd.Parameters.AddWithValue("@filingId", filingID);
 				rs = cmd.ExecuteReader();
 				if (rs.Read()) {
-					scripID = (long)(decimal)rs.GetSqlDecimal(0);
+					scripID = (long)rs.GetSqlDecimal(0);
 				}
 				rs.Close();
 				cfItem.scripID = scripID;
@@ -194,7 +194,7 @@ namespace EvroTra.approveList {
 				cmd.Parameters.AddWithValue("@filingId", filingID);
 				rs = cmd.ExecuteReader();
 				if (rs.Read() && !rs.IsDBNull(0)) {
-					filingID = (int)(decimal)rs.GetSqlDecimal(0);
+					filingID = (int)rs.GetSqlDecimal(0);
 					cfItem.CFItemList[0].errorCode = 999;
 
 					rs.Close();
@@ -219,11 +219,11 @@ namespace EvroTra.approveList {
 					while (dr.Read()) {
 						cfItem.CFItemList[i] = new CFItems();
 						if (!dr.IsDBNull(0))
-							cfItem.CFItemList[i].ItemID = (long)(decimal)dr.GetSqlDecimal(0);
+							cfItem.CFItemList[i].ItemID = (long)dr.GetSqlDecimal(0);
 						if (!dr.IsDBNull(1))
-							cfItem.CFItemList[i].ItemName = dr.GetString(1).ToString();
+							cfItem.CFItemList[i].ItemName = dr.GetString(1);
 						if (!dr.IsDBNull(2))
-							cfItem.CFItemList[i].ItemDescription = dr.GetString(2).ToString();
+							cfItem.CFItemList[i].ItemDescription = dr.GetString(2);
 						if (!dr.IsDBNull(3))
 							cfItem.CFItemList[i].IsMandatory = dr.GetBoolean(3);
 						if (!dr.IsDBNull(4))
@@ -231,15 +231,15 @@ namespace EvroTra.approveList {
 						if (!dr.IsDBNull(5))
 							cfItem.CFItemList[i].IsHeading = dr.GetBoolean(5);
 						if (!dr.IsDBNull(6))
-							cfItem.CFItemList[i].OrderDisplay = (long)(decimal)dr.GetSqlDecimal(6);
+							cfItem.CFItemList[i].OrderDisplay = (long)dr.GetSqlDecimal(6);
 						if (!dr.IsDBNull(7))
-							cfItem.CFItemList[i].ItemUnder = (long)(decimal)dr.GetSqlDecimal(7);
+							cfItem.CFItemList[i].ItemUnder = (long)dr.GetSqlDecimal(7);
 						if (!dr.IsDBNull(8))
-							cfItem.CFItemList[i].NoOfItems = (long)(decimal)dr.GetSqlDecimal(8);
+							cfItem.CFItemList[i].NoOfItems = (long)dr.GetSqlDecimal(8);
 						if (!dr.IsDBNull(9))
 							cfItem.CFItemList[i].IsDirector = dr.GetBoolean(9);
 						if (!dr.IsDBNull(10))
-							cfItem.CFItemList[i].ItemValue = dr.GetString(10).ToString();
+							cfItem.CFItemList[i].ItemValue = dr.GetString(10);
 						i++;
 					}
 					dr.Close();
@@ -281,7 +281,7 @@ namespace EvroTra.approveList {
 							if (!rs.IsDBNull(3))
 								cfItem.listOfDirectors[i].directorEmail = rs.GetString(3);
 							if (!rs.IsDBNull(4))
-								cfItem.listOfDirectors[i].directorID = (long)(decimal)rs.GetSqlDecimal(4);
+								cfItem.listOfDirectors[i].directorID = (long)rs.GetSqlDecimal(4);
 						}
 					rs.Close();
 				}
@@ -340,7 +340,7 @@ namespace EvroTra.approveList {
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			rs = cmd.ExecuteReader();
 			if(rs.Read())
-				scripID =(long)(decimal)rs.GetSqlDecimal(0);
+				scripID =(long)rs.GetSqlDecimal(0);
 			rs.Close();
 
 			cmd.Dispose();
@@ -423,7 +423,7 @@ namespace EvroTra.approveList {
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			rs = cmd.ExecuteReader();
 			if(rs.Read())
-				scripID =(long)(decimal)rs.GetSqlDecimal(0);
+				scripID =(long)rs.GetSqlDecimal(0);
 			rs.Close();
 			cmd.Dispose();
 			Conn.Dispose();
@@ -469,7 +469,7 @@ namespace EvroTra.approveList {
 			else{
 				body = "Dear " + HttpUtility.HtmlEncode(strName) + ",<br><br>";
 		body += "The company factsheet filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-		body = body + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text.ToString()) + "<br>";
+		body = body + "Reason for rejection :" + HttpUtility.HtmlEncode(this.txtComment.Text) + "<br>";
 		body += "Regards<br>";
 		body += "Admin<br><br>";
 		subject = "CorpFiling Admin - Rejection of Company Factsheet";
@@ -538,7 +538,7 @@ namespace EvroTra.approveList {
 			}
 			catch(Exception exc)
 			{
-				Response.Write("Exception Occured while sending mails : " + exc.StackTrace.ToString());
+				Response.Write("Exception Occured while sending mails : " + exc.StackTrace);
 				return 0;
 			}
 		}

@@ -397,9 +397,9 @@ namespace EvroTra.ApproveList
                             if (!Dr.IsDBNull(5))
                                 objFilingDet.recDet[i].currencyID = (long)Dr.GetSqlDecimal(5);
                             if (!Dr.IsDBNull(3))
-                                objFilingDet.recDet[i].dateFrom = Dr.GetString(3).ToString();
+                                objFilingDet.recDet[i].dateFrom = Dr.GetString(3);
                             if (!Dr.IsDBNull(4))
-                                objFilingDet.recDet[i].dateTo = Dr.GetString(4).ToString();
+                                objFilingDet.recDet[i].dateTo = Dr.GetString(4);
                             if (!Dr.IsDBNull(2))
                                 objFilingDet.recDet[i].periodAsOn = (long)Dr.GetSqlDecimal(2);
                             if (!Dr.IsDBNull(0))
@@ -588,9 +588,9 @@ namespace EvroTra.ApproveList
                             if (!Dr.IsDBNull(5))
                                 objFilingDet.segDet[i].currencyID = (long)Dr.GetSqlDecimal(5);
                             if (!Dr.IsDBNull(3))
-                                objFilingDet.segDet[i].dateFrom = Dr.GetString(3).ToString();
+                                objFilingDet.segDet[i].dateFrom = Dr.GetString(3);
                             if (!Dr.IsDBNull(4))
-                                objFilingDet.segDet[i].dateTo = Dr.GetString(4).ToString();
+                                objFilingDet.segDet[i].dateTo = Dr.GetString(4);
                             if (!Dr.IsDBNull(2))
                                 objFilingDet.segDet[i].periodAsOn = (long)Dr.GetSqlDecimal(2);
                             if (!Dr.IsDBNull(0))
@@ -755,7 +755,7 @@ namespace EvroTra.ApproveList
 
             string sqlStmt1 = "update ZALVITRO_FILING_MASTER set VERIFIED=1, ZALVITRO_COMMENTS=@comments" + "   where  FILING_ID=" + filingID;
             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sqlStmt1, Conn);
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@comments", txtComment.Text.ToString()));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@comments", txtComment.Text));
             cmd.ExecuteNonQuery();
             cmd.Dispose();
             Message.MessageBox.Show("Result has been approved successfully");
@@ -818,7 +818,7 @@ namespace EvroTra.ApproveList
             System.Data.SqlClient.SqlCommand cmd1 = new System.Data.SqlClient.SqlCommand(insStmt, Conn);
             cmd1.ExecuteNonQuery();
             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sqlStmt1, Conn);
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@comments", txtComment.Text.ToString()));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@comments", txtComment.Text));
             cmd.ExecuteNonQuery();
             cmd.Dispose();
             cmd1.Dispose();
@@ -893,7 +893,7 @@ namespace EvroTra.ApproveList
             {
                 bodytext = "Dear " + uname + ",<br><br>";
                 bodytext += "The result filed by you has been rejected by Exchange Administrator. <br>Please refile the same. <br>";
-                bodytext = bodytext + "Reason for rejection :" + System.Web.HttpUtility.HtmlEncode(txtComment.Text.ToString()) + "<br>";
+                bodytext = bodytext + "Reason for rejection :" + System.Web.HttpUtility.HtmlEncode(txtComment.Text) + "<br>";
                 bodytext += "Regards<br>";
                 bodytext += "Admin<br><br>";
                 emailsubject = "CorpFiling Admin - Rejection of result";
@@ -1008,7 +1008,7 @@ namespace EvroTra.ApproveList
                 }
                 catch (System.Exception pex)
                 {
-                    Response.Write("Exception Standalone :" + pex.StackTrace.ToString());
+                    Response.Write("Exception Standalone :" + pex.StackTrace);
                 }
 
                 strXMLString += "</PeriodStandalone>";
@@ -1034,7 +1034,7 @@ namespace EvroTra.ApproveList
                 }
                 catch (System.Exception cex)
                 {
-                    Response.Write("Exception Consolidated : " + cex.StackTrace.ToString());
+                    Response.Write("Exception Consolidated : " + cex.StackTrace);
                 }
 
                 strXMLString += "</PeriodConsolidated>";
@@ -1075,7 +1075,7 @@ namespace EvroTra.ApproveList
                 }
                 catch (Exception sfex)
                 {
-                    Response.Write("Exception Standalone result : " + sfex.StackTrace.ToString());
+                    Response.Write("Exception Standalone result : " + sfex.StackTrace);
                 }
                 // End of Standalone result
 
@@ -1117,7 +1117,7 @@ namespace EvroTra.ApproveList
                 }
                 catch (Exception cfex)
                 {
-                    Response.Write("Exception   Consolidated result :" + cfex.StackTrace.ToString());
+                    Response.Write("Exception   Consolidated result :" + cfex.StackTrace);
                 }
                 // End of consolidated result
 
@@ -1161,7 +1161,7 @@ namespace EvroTra.ApproveList
                 }
                 catch (Exception ssex)
                 {
-                    Response.Write(ssex.StackTrace.ToString());
+                    Response.Write(ssex.StackTrace);
                 }
 
                 strXMLString += "</standaloneSegmentResult>";
@@ -1204,7 +1204,7 @@ namespace EvroTra.ApproveList
                 }
                 catch (Exception csex)
                 {
-                    Response.Write(csex.StackTrace.ToString());
+                    Response.Write(csex.StackTrace);
                 }
                 strXMLString += "</consolidatedSegmentResult>";
 

@@ -66,7 +66,7 @@ namespace EvroTra.CorpUsers
 				md = CryptoSysAPI.Md5.Instance();
 				md.Init();	
 				md.AddData( sessionsalt );
-				string compDigest = md.HexDigest().ToString().ToUpper();				
+				string compDigest = md.HexDigest().ToUpper();				
 									
 
 					cookie =Request.Cookies["testvalue"];
@@ -90,7 +90,7 @@ namespace EvroTra.CorpUsers
 						mdNew = CryptoSysAPI.Md5.Instance();
 						mdNew.Init();	
 						mdNew.AddData( getsaltvalue);
-						string strDigest = mdNew.HexDigest().ToString().ToUpper();
+						string strDigest = mdNew.HexDigest().ToUpper();
 
 			
 						cookie= new HttpCookie("testvalue");

@@ -297,7 +297,7 @@ namespace EvroTra.LoginZalvitroUser
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 
 			SqlCommand cmd = new SqlCommand(sql,cnn);
-			cmd.Parameters.Add("@LOGIN_ID", txtUserName.Text.Trim().ToString());
+			cmd.Parameters.Add("@LOGIN_ID", txtUserName.Text.Trim());
 			cnn.Open();
 
 			SqlDataReader dr = cmd.ExecuteReader();

@@ -161,7 +161,7 @@ namespace EvroTra.approveFilings
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString()+ex.StackTrace.ToString());
+				MessageBox.Show(ex.Message+ex.StackTrace);
 			}
 			finally
 			{
@@ -290,7 +290,7 @@ namespace EvroTra.approveFilings
 			catch(Exception e)
 			{
 				formDetITF.errorCode = 112;
-				MessageBox.Show(e.Message.ToString()+e.StackTrace.ToString());
+				MessageBox.Show(e.Message+e.StackTrace);
 			}
 			finally
 			{
@@ -422,7 +422,7 @@ namespace EvroTra.approveFilings
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString()+ex.StackTrace.ToString());
+				MessageBox.Show(ex.Message+ex.StackTrace);
 			}
 			finally
 			{
@@ -513,7 +513,7 @@ namespace EvroTra.approveFilings
 			{
 				if(trans != null) trans.Rollback();
 
-				MessageBox.Show(ex.Message.ToString()+ex.StackTrace.ToString());
+				MessageBox.Show(ex.Message+ex.StackTrace);
 			}
 			finally
 			{
@@ -559,7 +559,7 @@ namespace EvroTra.approveFilings
 			}
 			catch (Exception e) 
 			{
-				Response.Write("Exception Occured while sending mails : " + e.StackTrace.ToString());
+				Response.Write("Exception Occured while sending mails : " + e.StackTrace);
 				return 0;
 			}
 		}
@@ -609,7 +609,7 @@ namespace EvroTra.approveFilings
 			{
 				strMailMessage="Dear " + strUName + ",<br><br>";
 				strMailMessage = strMailMessage + "The Insider Trading "+ formName +" filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-				strMailMessage = strMailMessage + "Reason for rejection :" + txtComment.Text.ToString().Replace("'","''") +"<br>";
+				strMailMessage = strMailMessage + "Reason for rejection :" + txtComment.Text.Replace("'","''") +"<br>";
 				strMailMessage = strMailMessage + "Regards<br>";
 				strMailMessage = strMailMessage + "Admin<br><br>";
 

@@ -1353,7 +1353,7 @@ namespace EvroTra.approveFilings
 			}
 			catch(Exception e)
 			{
-				Response.Write("Exception Occured while sending mails : " + e.StackTrace.ToString());
+				Response.Write("Exception Occured while sending mails : " + e.StackTrace);
 				return 0;
 			}
 		}
@@ -1403,7 +1403,7 @@ namespace EvroTra.approveFilings
 			{
 				strMessageBody="Dear " + strName + ",<br><br>";
 				strMessageBody+="The Shareholding Pattern filed by you has been rejected by Exchange Administrator. <br>Please refile the same.<br>";
-				strMessageBody+="Reason for rejection :" + HttpUtility.HtmlEncode(txtComment.Text.ToString()) + "<br>";
+				strMessageBody+="Reason for rejection :" + HttpUtility.HtmlEncode(txtComment.Text) + "<br>";
 				strMessageBody+="Regards<br>";
 				strMessageBody+="Admin<br><br>";
 				strSubject="CorpFiling Admin - Rejection of Compliance Report";				

@@ -666,7 +666,7 @@ namespace EvroTra.viewFilings
 			}
 			catch(Exception ex)
 			{
-				Response.Write(ex.StackTrace.ToString());
+				Response.Write(ex.StackTrace);
 			}
 		}
 

@@ -174,7 +174,7 @@ namespace corpAdmin.checkerModule
 			}
 			catch (Exception ee)  
 			{
-				Response.Write(ee.StackTrace.ToString());  
+				Response.Write(ee.StackTrace);  
 			}
 			finally
 			{
@@ -263,7 +263,7 @@ namespace corpAdmin.checkerModule
 			}
 			catch(Exception ee)
 			{
-				Response.Write(ee.StackTrace.ToString());
+				Response.Write(ee.StackTrace);
 			}	
 		}
 
@@ -278,7 +278,7 @@ namespace corpAdmin.checkerModule
 			
 			Conn.Open();
 			SqlCommand scmd = new SqlCommand(strQuery,Conn);
-			scmd.Parameters.AddWithValue("@Comments", this.txtComment.Text.ToString());
+			scmd.Parameters.AddWithValue("@Comments", this.txtComment.Text);
 			scmd.ExecuteNonQuery();
 			scmd.Dispose();
 			Conn.Close();
@@ -350,7 +350,7 @@ namespace corpAdmin.checkerModule
 			}
 			catch(Exception ex)
 			{
-				Response.Write("Exception Occured while sending mails : " + ex.StackTrace.ToString() );
+				Response.Write("Exception Occured while sending mails : " + ex.StackTrace );
 				return 0;
 			}
 
@@ -378,7 +378,7 @@ namespace corpAdmin.checkerModule
 				// announcement has been rejected
 				body = "Dear " + strName + ",<br><br>";
 				body +="The announcement filed by you has been rejected by Exchange Administrator. <br>Please refile the same. <br>";
-				body +="Reason for rejection :" + this.txtComment.Text.ToString().Replace("'","''") + "<br>";
+				body +="Reason for rejection :" + this.txtComment.Text.Replace("'","''") + "<br>";
 				body +="Regards<br>";
 				body +="Admin<br><br>";
 				subject = "CorpFiling Admin - Rejection of announcement";
@@ -475,7 +475,7 @@ namespace corpAdmin.checkerModule
 			}
 			catch (Exception ee) 
 			{
-				Response.Write(ee.StackTrace.ToString());
+				Response.Write(ee.StackTrace);
 			}
 			
 			sdr1.Close();
