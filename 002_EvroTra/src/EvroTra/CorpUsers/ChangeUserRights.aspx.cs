@@ -33,8 +33,8 @@ namespace EvroTra.CorpUsers
 		protected System.Web.UI.WebControls.CheckBoxList CheckBoxList1;
 		// The selected user's role, name and granted roles are kept in this page's view state, so
 		// each admin's postbacks see their own selection.
-		public int intRoleid123 { get { return Convert.ToInt32(ViewState["intRoleid123"]); } set { ViewState["intRoleid123"] = value; } }
-		public int intUserID123;
+		public int intRoleID { get { return Convert.ToInt32(ViewState["intRoleID"]); } set { ViewState["intRoleID"] = value; } }
+		public int intUserID;
 		public string strRoles;
 		private SqlCommand Comm;
 		protected System.Web.UI.WebControls.Label lblMsg;
@@ -82,9 +82,8 @@ namespace EvroTra.CorpUsers
 					else //Create New cookies
 					{
 
-						GeneratingSaltlb.generatingsalt obj01;
-						obj01= new GeneratingSaltlb.generatingsalt();
-						string getsaltvalue = obj01.returnrandomstring();	
+						GeneratingSaltlb.generatingsalt saltGenerator = new GeneratingSaltlb.generatingsalt();
+						string getsaltvalue = saltGenerator.returnrandomstring();	
 						Session["saltvalue"] =  getsaltvalue; 
 						CryptoSysAPI.Md5 mdNew;
 						mdNew = CryptoSysAPI.Md5.Instance();
@@ -104,9 +103,8 @@ namespace EvroTra.CorpUsers
 			if(!this.Page.IsPostBack)
 				DisplayUsers();
 
-			byte[] temp2; 
-			temp2 = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(temp2);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 			Conn = new SqlConnection(ConnectionString);
 			btnChangeRole.Attributes.Add("OnClick","return validuser();");
 		}
@@ -167,9 +165,8 @@ namespace EvroTra.CorpUsers
 			{
 				string query="";
 				query = "select USER_ID,LOGIN_ID,EMAIL_ID from ZALVITRO_USER_MASTER where IS_ACTIVE=1 and UserType=2 and SCRIP_ID in (Select Scrip_ID from Zalvitro_Company_master where Zalvitro_Scrip_Code = @ScripID  or Nse_Symbol = @ScripID)";
-				byte[] temp2; 
-				temp2 = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-				ConnectionString = System.Text.Encoding.ASCII.GetString(temp2);
+				byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+				ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 				System.Data.SqlClient.SqlConnection conDocuments = new System.Data.SqlClient.SqlConnection(ConnectionString);
 				SqlDataAdapter myCommand = new SqlDataAdapter(query,conDocuments);
 				myCommand.SelectCommand.Parameters.AddWithValue("@ScripID", Convert.ToString(Session["SCRIPID"]));
@@ -193,11 +190,10 @@ namespace EvroTra.CorpUsers
 
 		public void DisplayData()
 		{   
-			intUserID123=Convert.ToInt32(dlSelect.SelectedItem.Value);
+			intUserID=Convert.ToInt32(dlSelect.SelectedItem.Value);
 			string strQry = "select Name,EMAIL_ID,ROLE_ID from ZALVITRO_USER_MASTER where IS_ACTIVE=1  and  USER_ID=@UserID";
-			byte[] temp2; 
-			temp2 = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			this.ConnectionString = System.Text.Encoding.ASCII.GetString(temp2);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			this.ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 			System.Data.SqlClient.SqlConnection conIpo = new System.Data.SqlClient.SqlConnection(this.ConnectionString);
 			System.Data.SqlClient.SqlCommand cmdIPo = new System.Data.SqlClient.SqlCommand(strQry,conIpo);
 			cmdIPo.Parameters.AddWithValue("@UserID", dlSelect.SelectedItem.Value);
@@ -215,12 +211,12 @@ namespace EvroTra.CorpUsers
 				if (!Convert.IsDBNull(dr[1]))
 					txtUserEmail.Text=dr[1].ToString();
 				if (!Convert.IsDBNull(dr[2]))
-					intRoleid123=Convert.ToInt32(dr[2]);
+					intRoleID=Convert.ToInt32(dr[2]);
                    
 			}
-			if(intRoleid123==1)
+			if(intRoleID==1)
 				lblUsertyp.Text="Maker";
-			if(intRoleid123==2)
+			if(intRoleID==2)
 				lblUsertyp.Text="Checker";
 			conIpo.Close();
 		}
@@ -245,10 +241,9 @@ namespace EvroTra.CorpUsers
 			CheckBoxList1.Items[6].Selected = false;
 			int intDomainRoleID;
 			bool Flag = false;
-			string strRolesQry = "select distinct Domain_Role_ID from ZALVITRO_USER_ROLE_DESCRIPTION where Functional_Role_ID=" +intRoleid123+ " and IsActive=1 and User_ID=@UserID";
-			byte[] temp2; 
-			temp2 = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			this.ConnectionString = System.Text.Encoding.ASCII.GetString(temp2);
+			string strRolesQry = "select distinct Domain_Role_ID from ZALVITRO_USER_ROLE_DESCRIPTION where Functional_Role_ID=" +intRoleID+ " and IsActive=1 and User_ID=@UserID";
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			this.ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 			System.Data.SqlClient.SqlConnection conRoles = new System.Data.SqlClient.SqlConnection(this.ConnectionString);
 			System.Data.SqlClient.SqlCommand cmdRoles = new System.Data.SqlClient.SqlCommand(strRolesQry,conRoles);
 			cmdRoles.Parameters.AddWithValue("@UserID", dlSelect.SelectedItem.Value);
@@ -331,7 +326,7 @@ namespace EvroTra.CorpUsers
 			strBody += "The details are as follows: <br><br>";			
 
 			strBody += "Login ID : "+Session["USRLOGINID"].ToString()+"<br>";
-			strBody += "User Type : "+Usertype.ToString()+ "<br>";
+			strBody += "User Type : "+Usertype+ "<br>";
 			strBody += "Roles eligible for :"+"<br>";
 
 			strBody += "Date : "+ System.DateTime.Now + "<br><br>";
@@ -371,23 +366,16 @@ namespace EvroTra.CorpUsers
 			{
 
 
-                bool checkrefiling123;
-                checkrefiling123 = CheckBoxList1.Items[0].Selected;
-                bool checkannouncement123;
-                checkannouncement123 = CheckBoxList1.Items[1].Selected;
-                bool checkcompfact123;
-                checkcompfact123 = CheckBoxList1.Items[2].Selected;
-                bool checkreport123;
-                checkreport123 = CheckBoxList1.Items[3].Selected;
-                bool checkshareholding123;
-                checkshareholding123 = CheckBoxList1.Items[4].Selected;
-                bool checksast123;
-                checksast123 = CheckBoxList1.Items[5].Selected;
-                bool checkinsider123;
-                checkinsider123 = CheckBoxList1.Items[6].Selected;
+                bool selectedRefiling = CheckBoxList1.Items[0].Selected;
+                bool selectedAnnouncement = CheckBoxList1.Items[1].Selected;
+                bool selectedCompfact = CheckBoxList1.Items[2].Selected;
+                bool selectedReport = CheckBoxList1.Items[3].Selected;
+                bool selectedShareholding = CheckBoxList1.Items[4].Selected;
+                bool selectedSast = CheckBoxList1.Items[5].Selected;
+                bool selectedInsider = CheckBoxList1.Items[6].Selected;
 
 
-                if (checkrefiling123 == checkrefiling && checkannouncement123 == checkannouncement && checkcompfact123 == checkcompfact && checkreport123 == checkreport && checkshareholding123 == checkshareholding && checksast123 == checksast && checkinsider123 == checkinsider)
+                if (selectedRefiling == checkrefiling && selectedAnnouncement == checkannouncement && selectedCompfact == checkcompfact && selectedReport == checkreport && selectedShareholding == checkshareholding && selectedSast == checksast && selectedInsider == checkinsider)
                 {
                     lblMsg.Text = "Roles are not updated.";
                     lblMsg.Visible = true;
@@ -427,14 +415,14 @@ namespace EvroTra.CorpUsers
 					strQry =" Select User_ID from ZALVITRO_USER_ROLE_DESCRIPTION  where Domain_Role_Id=@DomainRoleID and USER_ID =@UserID";
 					SqlCommand cmdRoles1 = new SqlCommand(strQry,this.Conn);					
 					cmdRoles1.Parameters.AddWithValue("@DomainRoleID", CheckBoxList1.Items[i].Value);
-					cmdRoles1.Parameters.AddWithValue("@UserID", dlSelect.SelectedItem.Value.ToString());
+					cmdRoles1.Parameters.AddWithValue("@UserID", dlSelect.SelectedItem.Value);
 
 					if(Convert.ToBoolean(cmdRoles1.ExecuteScalar()))
 					{						
 						strQry = "update ZALVITRO_USER_ROLE_DESCRIPTION  set IsActive= "+strRoleSelected +" where Domain_Role_Id=@DomainRoleID and USER_ID =@UserID";
 						SqlCommand cmdRoles = new SqlCommand(strQry,this.Conn);
 						cmdRoles.Parameters.AddWithValue("@DomainRoleID", CheckBoxList1.Items[i].Value);
-						cmdRoles.Parameters.AddWithValue("@UserID", dlSelect.SelectedItem.Value.ToString());
+						cmdRoles.Parameters.AddWithValue("@UserID", dlSelect.SelectedItem.Value);
 						cmdRoles.ExecuteNonQuery();
 
 					}	
@@ -463,42 +451,35 @@ namespace EvroTra.CorpUsers
 			string strBody="";
 			string Usertype="";
 
-			bool checkrefiling123;
-			checkrefiling123 = CheckBoxList1.Items[0].Selected;
-			bool checkannouncement123;
-			checkannouncement123 =CheckBoxList1.Items[1].Selected;
-			bool checkcompfact123;
-			checkcompfact123 = CheckBoxList1.Items[2].Selected;
-			bool checkreport123;
-			checkreport123 = CheckBoxList1.Items[3].Selected;
-			bool checkshareholding123;
-			checkshareholding123 = CheckBoxList1.Items[4].Selected;
-			bool checksast123;
-			checksast123 = CheckBoxList1.Items[5].Selected;
-			bool checkinsider123;
-			checkinsider123 = CheckBoxList1.Items[6].Selected;
+			bool selectedRefiling = CheckBoxList1.Items[0].Selected;
+			bool selectedAnnouncement = CheckBoxList1.Items[1].Selected;
+			bool selectedCompfact = CheckBoxList1.Items[2].Selected;
+			bool selectedReport = CheckBoxList1.Items[3].Selected;
+			bool selectedShareholding = CheckBoxList1.Items[4].Selected;
+			bool selectedSast = CheckBoxList1.Items[5].Selected;
+			bool selectedInsider = CheckBoxList1.Items[6].Selected;
 
 
-			if(intRoleid123==1)
+			if(intRoleID==1)
 				Usertype="Maker";
-			if(intRoleid123==2)
+			if(intRoleID==2)
 				Usertype="Checker";
 			
-			if(checkrefiling123 == true && checkannouncement123 != false && checkcompfact123 != false && checkreport123 != false && checkshareholding123 != false && checksast123 != false && checkinsider123 != false)
+			if(selectedRefiling == true && selectedAnnouncement != false && selectedCompfact != false && selectedReport != false && selectedShareholding != false && selectedSast != false && selectedInsider != false)
 					strRole = "Result Filing,Corporate,Company Fact Sheet,Quartely Compliance Report,Shareholding Pattern,SAST,Insider Trading";
-                else if (checkrefiling123 == true)
+                else if (selectedRefiling == true)
 					strRole = "Resultfiling";
-				else if (checkannouncement123 == true)
+				else if (selectedAnnouncement == true)
 					strRole = "Corporate Announcement";
-				else if (checkcompfact123 == true)
+				else if (selectedCompfact == true)
 					strRole = "Company Fact sheet";
-				else if (checkreport123 == true)
+				else if (selectedReport == true)
 					strRole = "Quartely Compliance Report";
-				else if (checkshareholding123 == true)
+				else if (selectedShareholding == true)
 					strRole = "Shareholding Pattern";
-				else if (checksast123 == true)
+				else if (selectedSast == true)
 					strRole = "SAST";
-				else if (checkinsider123 == true)
+				else if (selectedInsider == true)
 					strRole = "Insider Trading";
 																					
 
@@ -507,9 +488,9 @@ namespace EvroTra.CorpUsers
             else
 					strBody +="Dear "+ strUserID +",<br>";
 				strBody +="The following user roles has been changed by Corporate Administrator<br><br>";
-				strBody +="User Name: "+ strUserID.ToString()+"<br>";
+				strBody +="User Name: "+ strUserID+"<br>";
 				strBody +="Login ID= "+Session["USRLOGINID"].ToString()+ "<br>";
-				strBody +="User Type= "+Usertype.ToString()+ "<br>";
+				strBody +="User Type= "+Usertype+ "<br>";
 				strBody +="Roles eligible for= "+strRole+"<br>";
 				strBody +="Date= "+System.DateTime.Now+"<br><br>";
 				strBody +="Regards,"+"<br>";			
