@@ -36,8 +36,8 @@ namespace corpAdmin
 		{
 			btnCancel.Attributes.Add("OnClick","return ChildWinClose();");
 			btnSubmit.Attributes.Add("OnClick","return Validation();");
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 		}
 
 		#region Web Form Designer generated code

@@ -15,8 +15,8 @@ namespace logUtility
         {
             // The app setting holds ASCII text encoded as Base64. A value that is not valid Base64
             // makes the constructor throw.
-            byte[] result2 = System.Convert.FromBase64String(System.Configuration.ConfigurationSettings.AppSettings["ConnectionString"]);
-            ConnectionString = System.Text.ASCIIEncoding.ASCII.GetString(result2);
+            byte[] connectionBytes = System.Convert.FromBase64String(System.Configuration.ConfigurationSettings.AppSettings["ConnectionString"]);
+            ConnectionString = System.Text.ASCIIEncoding.ASCII.GetString(connectionBytes);
             cnService = new SqlConnection(ConnectionString);
         }
         public string GetIPAddr()

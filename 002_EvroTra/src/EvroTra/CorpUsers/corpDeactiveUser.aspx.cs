@@ -156,8 +156,8 @@ namespace EvroTra.CorpUsers
 
 				// appSettings holds the connection string Base64-encoded; it is decoded as ASCII
 				// before each query.
-				byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-				ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+				byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+				ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 				SqlConnection myConnection=new SqlConnection(ConnectionString);
 				SqlDataAdapter myCommand = new SqlDataAdapter(selquery, myConnection);
 				myCommand.SelectCommand.Parameters.Add(new SqlParameter("@scripid", Convert.ToString(Session["SCRIPID"])));
@@ -212,8 +212,8 @@ namespace EvroTra.CorpUsers
 					string updquery = "";
 					updquery = "update ZALVITRO_USER_MASTER set IS_ACTIVE=0 where LOGIN_ID =@loginid AND USER_ID=@userid";
 
-					byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-					ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+					byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+					ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 					SqlConnection myConnection=new SqlConnection(ConnectionString);
 					SqlCommand myCommand = new SqlCommand(updquery,myConnection);
 					// The row must match both the login shown in lblSelectedUser and the selected
@@ -294,8 +294,8 @@ namespace EvroTra.CorpUsers
 						// shows the error and the loop goes on with the next value.
 						updquery = "update ZALVITRO_USER_ROLE_DESCRIPTION set IsActive=0 where Domain_Role_ID="
 							+double.Parse(str[i])+" and  USER_ID =@userid";
-						byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-						ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+						byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+						ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 						SqlConnection myConnection=new SqlConnection(ConnectionString);
 						SqlCommand myCommand = new SqlCommand(updquery,myConnection);
 						myCommand.Parameters.Add(new SqlParameter("@userid", objFilter.getfilter(dlSelectUser.SelectedItem.Value).ToString()));
@@ -323,8 +323,8 @@ namespace EvroTra.CorpUsers
 				string selquery = "";
 				selquery = "select ROLE_ID,ROLE from zalvitro_admin_role_master";
 
-				byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-				ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+				byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+				ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 				SqlConnection myConnection=new SqlConnection(ConnectionString);
 				SqlDataAdapter myCommand = new SqlDataAdapter(selquery, myConnection);
 				myConnection.Open();
@@ -355,8 +355,8 @@ namespace EvroTra.CorpUsers
 			string selcmd="";
 			selcmd = "select Name,EMAIL_ID from ZALVITRO_USER_MASTER where IS_ACTIVE=1 and USER_ID=@userid" ;
 
-			byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+			byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 			SqlConnection myConnection = new SqlConnection(ConnectionString);
 			SqlCommand myCommand = new SqlCommand(selcmd, myConnection);
 			myCommand.Parameters.Add(new SqlParameter("@userid", objFilter.getfilter(dlSelectUser.SelectedItem.Value).ToString()));
@@ -380,8 +380,8 @@ namespace EvroTra.CorpUsers
 		   selcmd = "select Domain_Role_ID from ZALVITRO_USER_ROLE_DESCRIPTION where IsActive=1 and  User_ID=@userid";
 
 
-			byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+			byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 			SqlConnection myConnection = new SqlConnection(ConnectionString);
 			SqlCommand myCommand = new SqlCommand(selcmd, myConnection);
 			myCommand.Parameters.Add(new SqlParameter("@userid", objFilter.getfilter(dlSelectUser.SelectedItem.Value).ToString()));
@@ -422,8 +422,8 @@ namespace EvroTra.CorpUsers
 				string selquery = "";
 				selquery = "select USER_ID,LOGIN_ID,EMAIL_ID from ZALVITRO_USER_MASTER where IS_ACTIVE=1 and UserType <>1 and SCRIP_ID in (Select Scrip_id from Zalvitro_Company_Master where Zalvitro_Scrip_Code = @scripid or Nse_Symbol = @scripid)";
 
-				byte[] btyeData=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-				ConnectionString=System.Text.Encoding.ASCII.GetString(btyeData);
+				byte[] connectionBytes=Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+				ConnectionString=System.Text.Encoding.ASCII.GetString(connectionBytes);
 				SqlConnection myConnection=new SqlConnection(ConnectionString);
 				SqlDataAdapter myCommand = new SqlDataAdapter(selquery, myConnection);
 				myCommand.SelectCommand.Parameters.Add(new SqlParameter("@scripid", Convert.ToString(Session["SCRIPID"])));

@@ -88,7 +88,7 @@ namespace EvroTra.LoginZalvitroUser
 
 			Filterlb.filter fobj=new Filterlb.filter();
 					
-			string strEditorcheck = fobj.getfilter(txtUserName.Text.Trim());
+			string strLoginID = fobj.getfilter(txtUserName.Text.Trim());
 			string password=fobj.getfilter(txtPassword.Text.Trim()).Replace("'","''");
 			strcompanycode  = fobj.getfilter(txtcompanycode.Text);
 			Md5 md5 = Md5.Instance();
@@ -104,15 +104,15 @@ namespace EvroTra.LoginZalvitroUser
 			// checking whether the user name and password exists or not in database
 			sql="SELECT IS_ACTIVE,ISLOCKED_1,LOGIN_ID,SCRIP_ID,USER_ID,ROLE_ID, EMAIL_ID,WRONG_PASSWORD_ATTEMPTS_1 , USERTYPE , NAME   FROM ZALVITRO_USER_MASTER WHERE LOGIN_ID=@LOGIN_ID and PASSWORD_1= @PASSWORD_1 and scrip_id in (select SCRIP_ID from ZALVITRO_COMPANY_MASTER where ZALVITRO_SCRIP_CODE = @COMP_NAME or NSE_SYMBOL = @COMP_NAME)"; 
 
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 
 			cnn.Open();
 			SqlCommand cmd = new SqlCommand(sql,cnn);
 			
-			cmd.Parameters.Add("@LOGIN_ID", strEditorcheck);
+			cmd.Parameters.Add("@LOGIN_ID", strLoginID);
 			cmd.Parameters.Add("@PASSWORD_1", strMD5Password);
 
 			SqlParameter companyname;
@@ -124,9 +124,9 @@ namespace EvroTra.LoginZalvitroUser
 			// if such an entry exists then displaying the same on the next window.
 			if(dr.Read())
 			{
-				int count=Convert.ToInt32 (dr[0]);
+				int isActive=Convert.ToInt32 (dr[0]);
 				int Locked= Convert.ToInt32(dr[1]);
-				if(count==1)
+				if(isActive==1)
 				{
 					if(Locked==1)
 					{
@@ -155,7 +155,7 @@ namespace EvroTra.LoginZalvitroUser
 						
 						int fileexist=Convert.ToInt32(chk.ExecuteScalar());//checking file declared or not
 						cnn.Close(); // Response.Redirect below ends the request before the dispose at the end
-						wrongICount.Remove(strcompanycode + "/" + strEditorcheck);
+						wrongICount.Remove(strcompanycode + "/" + strLoginID);
 						int  recid= Convert.ToInt32(Session["USERTYPE"]);
 	                              	
 						strpwdsalt=objgsalt.returnrandomstring();
@@ -197,11 +197,11 @@ namespace EvroTra.LoginZalvitroUser
 			}
 			else
 			{
-				int strcmpnycode=checkcompanycode();
+				int companyUserCount=checkcompanycode();
 				
 				int chkloginid=checkloginid();
 
-				if(strcmpnycode==0)
+				if(companyUserCount==0)
 					{
 						MessageBox.Show("You have entered wrong Company Code");
 					}
@@ -209,7 +209,7 @@ namespace EvroTra.LoginZalvitroUser
 				{
 					MessageBox.Show("You have entered wrong PASSWORD");
 							
-					string wrongKey = strcompanycode + "/" + strEditorcheck;
+					string wrongKey = strcompanycode + "/" + strLoginID;
 					wrongICount[wrongKey] = Convert.ToInt32(wrongICount[wrongKey]) + 1;
 							
 					if(Convert.ToInt32(wrongICount[wrongKey]) >= 3)
@@ -233,8 +233,8 @@ namespace EvroTra.LoginZalvitroUser
 		{
 			string sql = "SELECT EMAIL_ID FROM zalvitro_admin_login_master WHERE ROLE_ID=1 ";
 			
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 
@@ -291,8 +291,8 @@ namespace EvroTra.LoginZalvitroUser
 			
 			string sql = "select * from ZALVITRO_USER_MASTER where login_id= @LOGIN_ID";
 			
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 
@@ -323,8 +323,8 @@ namespace EvroTra.LoginZalvitroUser
 			// query to obtain login id only belongs to selected company
 			strfind ="SELECT count(*) from  ZALVITRO_USER_MASTER WHERE LOGIN_ID=@LOGIN_ID and scrip_id=(select scrip_id from zalvitro_company_master where ZALVITRO_SCRIP_CODE=@COMP_CODE or NSE_SYMBOL=@COMP_CODE)";
 
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 
@@ -343,8 +343,8 @@ namespace EvroTra.LoginZalvitroUser
 		public void chkStatus()
 		{
 			Filterlb.filter fobj=new Filterlb.filter();
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 			
@@ -352,9 +352,9 @@ namespace EvroTra.LoginZalvitroUser
 			// command type to following as procedure 
 			cmd.CommandType = CommandType.StoredProcedure;  // this step is important.
 
-			SqlParameter digisign = new SqlParameter("@LOGIN_ID",SqlDbType.VarChar,100);
-			digisign.Value = fobj.getfilter(txtUserName.Text.Trim()).ToString();
-			cmd.Parameters.Add(digisign);
+			SqlParameter loginIdParam = new SqlParameter("@LOGIN_ID",SqlDbType.VarChar,100);
+			loginIdParam.Value = fobj.getfilter(txtUserName.Text.Trim());
+			cmd.Parameters.Add(loginIdParam);
 
 			SqlParameter wcount = new SqlParameter("@WRONG_PASSWORD_ATTEMPTS_1",SqlDbType.Int);
 			wcount.Value = Convert.ToInt32("3");
@@ -396,8 +396,8 @@ namespace EvroTra.LoginZalvitroUser
 			string strfindCompanyName = "";
 			string strCompanyName = "";
 			strfindCompanyName = "SELECT SCRIP_NAME from ZALVITRO_COMPANY_MASTER WHERE ZALVITRO_SCRIP_CODE = @SCRIP_CODE or NSE_SYMBOL = @SCRIP_CODE ";
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 			
 			SqlConnection cnn = new SqlConnection(ConnectionString);
 
@@ -417,8 +417,8 @@ namespace EvroTra.LoginZalvitroUser
 
 		public int checkcompanycode()
 		{
-			byte[] toEncodeAsBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
-			ConnectionString = System.Text.Encoding.ASCII.GetString(toEncodeAsBytes);
+			byte[] connectionBytes = System.Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
+			ConnectionString = System.Text.Encoding.ASCII.GetString(connectionBytes);
 
 			Filterlb.filter fobj=new Filterlb.filter();
 			string strfind = "";
@@ -427,10 +427,10 @@ namespace EvroTra.LoginZalvitroUser
 			cnn.Open();
 			SqlCommand cmd = new SqlCommand(strfind,cnn);
 			cmd.Parameters.Add("@COMP_CODE", txtcompanycode.Text);
-			int strcmpnycode=(int)cmd.ExecuteScalar();
+			int companyUserCount=(int)cmd.ExecuteScalar();
 			cmd.Dispose();
 			cnn.Dispose();
-			return strcmpnycode;
+			return companyUserCount;
 		}
 
 		private void txtUserName_TextChanged(object sender, System.EventArgs e)
