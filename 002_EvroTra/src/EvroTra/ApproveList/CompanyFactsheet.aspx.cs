@@ -21,7 +21,7 @@ namespace EvroTra.approveList {
 		private SqlCommand cmd;
 		private SqlDataReader rs;
 		private SqlDataReader dr;
-		string ConnectionString = "";
+		string strQuery = "";
 		string strType = "";
 		string Connection = "";
 		int intFilingid=0;
@@ -334,9 +334,8 @@ namespace EvroTra.approveList {
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			cmd.ExecuteNonQuery();
 			
-			this.ConnectionString = "";
-			this.ConnectionString ="select scrip_id from zalvitro_company_factsheet_test where filing_id =@filingId";
-			cmd = new SqlCommand(ConnectionString, Conn);
+			this.strQuery ="select scrip_id from zalvitro_company_factsheet_test where filing_id =@filingId";
+			cmd = new SqlCommand(strQuery, Conn);
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			rs = cmd.ExecuteReader();
 			if(rs.Read())
@@ -417,9 +416,8 @@ namespace EvroTra.approveList {
 			cmd = new SqlCommand(sql, this.Conn);
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			cmd.ExecuteNonQuery();
-			this.ConnectionString = "";
-			this.ConnectionString ="select scrip_id from zalvitro_company_factsheet where filing_id =@filingId";
-			cmd = new SqlCommand(ConnectionString, Conn);
+			this.strQuery ="select scrip_id from zalvitro_company_factsheet where filing_id =@filingId";
+			cmd = new SqlCommand(strQuery, Conn);
 			cmd.Parameters.AddWithValue("@filingId", intFilingid);
 			rs = cmd.ExecuteReader();
 			if(rs.Read())
@@ -583,8 +581,8 @@ namespace EvroTra.approveList {
 			this.dtFileDate = tdate + tmonth + tyear.Substring(2,2) + thour + tmin;
 			
 			byte[] base64DecodedBytes = Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);    
-			this.ConnectionString = System.Text.Encoding.ASCII.GetString(base64DecodedBytes);
-			this.Conn=new SqlConnection(ConnectionString);  
+			this.Connection = System.Text.Encoding.ASCII.GetString(base64DecodedBytes);
+			this.Conn=new SqlConnection(Connection);  
 			factSheet = this.download(Filingid);
 		
 			string outputXML="";

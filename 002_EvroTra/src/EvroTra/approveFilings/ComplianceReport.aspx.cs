@@ -161,7 +161,7 @@ namespace EvroTra.approveFilings
 
     public class ComplianceReport : Page
     {
-        private string ConnectionString = "";
+        private string strQuery = "";
         private DataSet dsCompliance = new DataSet();
         protected Label errLabel;
         private int intComplianceID = 0;
@@ -250,18 +250,16 @@ namespace EvroTra.approveFilings
             this.Conn.Open();
             try
             {
-                this.ConnectionString = "";
-                this.ConnectionString = "SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_QTRLY_COMPLIANCE_MASTER WHERE COMPLIANCE_ID =" + this.intComplianceID + ")";
-                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                this.strQuery = "SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_QTRLY_COMPLIANCE_MASTER WHERE COMPLIANCE_ID =" + this.intComplianceID + ")";
+                this.scmdCompliance = new SqlCommand(this.strQuery, this.Conn);
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read())
                 {
                     this.scripID = (long) reader.GetSqlDecimal(0);
                 }
                 reader.Close();
-                this.ConnectionString = "";
-                this.ConnectionString = "select scrip_name from zalvitro_company_master where scrip_id=" + this.scripID;
-                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                this.strQuery = "select scrip_name from zalvitro_company_master where scrip_id=" + this.scripID;
+                this.scmdCompliance = new SqlCommand(this.strQuery, this.Conn);
                 SqlDataReader reader2 = this.scmdCompliance.ExecuteReader();
                 if (reader2.Read())
                 {
@@ -269,9 +267,8 @@ namespace EvroTra.approveFilings
                 }
                 reader2.Close();
                 this.errLabel.Text = this.scripName;
-                this.ConnectionString = "";
-                this.ConnectionString = " select a.ITEM_ID,a.DESCRIPTION,a.IS_HEADING,a.MANDATORY,a.CLAUSE,b.COMPL_YES_NO,b.REMARKS from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER as a inner join ZALVITRO_" + this.scripID + "_QTRLY_COMPL as b on a.ITEM_ID=b.ITEM_ID and a.IS_ACTIVE=1 and b.COMPL_ID=" + this.intComplianceID;
-                SqlDataAdapter adapter = new SqlDataAdapter(this.ConnectionString, this.Conn);
+                this.strQuery = " select a.ITEM_ID,a.DESCRIPTION,a.IS_HEADING,a.MANDATORY,a.CLAUSE,b.COMPL_YES_NO,b.REMARKS from ZALVITRO_QTRLY_COMPL_ITEMS_MASTER as a inner join ZALVITRO_" + this.scripID + "_QTRLY_COMPL as b on a.ITEM_ID=b.ITEM_ID and a.IS_ACTIVE=1 and b.COMPL_ID=" + this.intComplianceID;
+                SqlDataAdapter adapter = new SqlDataAdapter(this.strQuery, this.Conn);
                 adapter.Fill(this.dsCompliance);
                 this.dgComplianceReport.DataSource = this.dsCompliance;
                 this.dgComplianceReport.DataBind();
@@ -295,9 +292,8 @@ namespace EvroTra.approveFilings
                 long scripID = 0L;
                 this.scmdCompliance = new SqlCommand(cmdText, this.Conn);
                 this.scmdCompliance.ExecuteNonQuery();
-                this.ConnectionString = "";
-                this.ConnectionString = "select scrip_id from ZALVITRO_USER_MASTER where user_id in (select user_id from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + this.intComplianceID + ")";
-                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                this.strQuery = "select scrip_id from ZALVITRO_USER_MASTER where user_id in (select user_id from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + this.intComplianceID + ")";
+                this.scmdCompliance = new SqlCommand(this.strQuery, this.Conn);
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read())
                 {
@@ -344,9 +340,8 @@ namespace EvroTra.approveFilings
                 this.scmdCompliance = new SqlCommand(cmdText, this.Conn);
                 this.scmdCompliance.Parameters.Add("@comments", SqlDbType.VarChar).Value = this.txtComment.Text;
                 this.scmdCompliance.ExecuteNonQuery();
-                this.ConnectionString = "";
-                this.ConnectionString = "select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + this.intComplianceID + ")";
-                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                this.strQuery = "select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + this.intComplianceID + ")";
+                this.scmdCompliance = new SqlCommand(this.strQuery, this.Conn);
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read())
                 {
@@ -376,18 +371,16 @@ namespace EvroTra.approveFilings
             try
             {
                 this.Conn.Open();
-                this.ConnectionString = "";
-                this.ConnectionString = "select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + this.intComplianceID + ")";
-                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                this.strQuery = "select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_QTRLY_COMPLIANCE_MASTER where compliance_id =" + this.intComplianceID + ")";
+                this.scmdCompliance = new SqlCommand(this.strQuery, this.Conn);
                 SqlDataReader reader = this.scmdCompliance.ExecuteReader();
                 if (reader.Read() && !reader.IsDBNull(0))
                 {
                     report.scripID = (long) reader.GetSqlDecimal(0);
                 }
                 reader.Close();
-                this.ConnectionString = "";
-                this.ConnectionString = "select scrip_name from zalvitro_company_master where scrip_id = " + report.scripID;
-                this.scmdCompliance = new SqlCommand(this.ConnectionString, this.Conn);
+                this.strQuery = "select scrip_name from zalvitro_company_master where scrip_id = " + report.scripID;
+                this.scmdCompliance = new SqlCommand(this.strQuery, this.Conn);
                 SqlDataReader nameReader = this.scmdCompliance.ExecuteReader();
                 if (nameReader.Read() && !nameReader.IsDBNull(0))
                 {

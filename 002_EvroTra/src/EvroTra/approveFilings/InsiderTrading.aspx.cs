@@ -31,7 +31,7 @@ namespace EvroTra.approveFilings
 		protected System.Web.UI.WebControls.Label lbl_SEBIAct;
 		SqlConnection Conn;
 		System.Data.DataSet dsIT = new DataSet();
-		string ConnectionString="";
+		string strQuery="";
 		string Connection="";
 		string strType="";
 		int intITID = 0;
@@ -99,10 +99,9 @@ namespace EvroTra.approveFilings
 				
 				intITID = Convert.ToInt32(Request.QueryString["FILING_ID"]);
 				
-				ConnectionString = "";
-				ConnectionString = "select Form_Name,Form_Headline,Form_Regulations,SEBI_Act,Form_ID from ITF_FORM_MASTER where Form_ID IN (select form_id from ITF_FILING_MASTER "+
+				strQuery = "select Form_Name,Form_Headline,Form_Regulations,SEBI_Act,Form_ID from ITF_FORM_MASTER where Form_ID IN (select form_id from ITF_FILING_MASTER "+
 					" where filing_id ="+intITID+")";
-				scmdIT = new SqlCommand(ConnectionString,Conn);
+				scmdIT = new SqlCommand(strQuery,Conn);
 				drIT = scmdIT.ExecuteReader();
 				while(drIT.Read())
 				{
@@ -180,11 +179,10 @@ namespace EvroTra.approveFilings
 			try
 			{
 				//Get Form ID
-				ConnectionString = "";
 
-				ConnectionString = "select form_id,Uploaded_Date from ITF_FILING_MASTER "+
+				strQuery = "select form_id,Uploaded_Date from ITF_FILING_MASTER "+
 						" where filing_id ="+intfilingID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 			
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -337,11 +335,10 @@ namespace EvroTra.approveFilings
 				scmdIT.Transaction=trans;
 				scmdIT.ExecuteNonQuery();
 			
-				ConnectionString = "";
 
-				ConnectionString = "select form_id from ITF_FILING_MASTER "+
+				strQuery = "select form_id from ITF_FILING_MASTER "+
 					" where filing_id ="+intITID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -351,11 +348,10 @@ namespace EvroTra.approveFilings
 				}
 				drIT.Close();
 				
-				ConnectionString = "";
 
-				ConnectionString = "select form_name from ITF_FORM_MASTER "+
+				strQuery = "select form_name from ITF_FORM_MASTER "+
 					" where form_id ="+formID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -367,12 +363,11 @@ namespace EvroTra.approveFilings
 				drIT.Close();
 
 			
-				ConnectionString = "";
 
-				ConnectionString = "select scrip_id from zalvitro_user_master"+
+				strQuery = "select scrip_id from zalvitro_user_master"+
 					" where user_id in (select user_id from ITF_FILING_MASTER "+
 					" where FILING_ID ="+intITID+")";
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -382,10 +377,9 @@ namespace EvroTra.approveFilings
 				}
 				drIT.Close();
 				
-				ConnectionString = "";
-				ConnectionString = "select scrip_name from zalvitro_company_master "+
+				strQuery = "select scrip_name from zalvitro_company_master "+
 					" where scrip_id = "+scrip_ID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -445,12 +439,11 @@ namespace EvroTra.approveFilings
 				scmdIT= new SqlCommand(strInsiderComp,Conn);
 				scmdIT.Transaction=trans;
 				scmdIT.ExecuteNonQuery();
-				ConnectionString = "";
 
-				ConnectionString = "select scrip_id from zalvitro_user_master"+
+				strQuery = "select scrip_id from zalvitro_user_master"+
 					" where user_id in (select user_id from ITF_FILING_MASTER "+
 					" where FILING_ID ="+intITID+")";
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -462,11 +455,10 @@ namespace EvroTra.approveFilings
 			
 			
 			
-				ConnectionString = "";
 
-				ConnectionString = "select form_id from ITF_FILING_MASTER "+
+				strQuery = "select form_id from ITF_FILING_MASTER "+
 					" where filing_id ="+intITID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -477,11 +469,10 @@ namespace EvroTra.approveFilings
 				drIT.Close();
 				
 			
-				ConnectionString = "";
 
-				ConnectionString = "select form_name from ITF_FORM_MASTER "+
+				strQuery = "select form_name from ITF_FORM_MASTER "+
 					" where form_id ="+formID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())
@@ -490,10 +481,9 @@ namespace EvroTra.approveFilings
 						formName = drIT.GetString(0);					
 				}
 				drIT.Close();
-				ConnectionString = "";
-				ConnectionString = "select scrip_name from zalvitro_company_master "+
+				strQuery = "select scrip_name from zalvitro_company_master "+
 					" where scrip_id = "+scrip_ID;
-				scmdIT= new SqlCommand(ConnectionString,Conn);
+				scmdIT= new SqlCommand(strQuery,Conn);
 				scmdIT.Transaction=trans;
 				drIT=scmdIT.ExecuteReader();
 				if(drIT.Read())

@@ -31,7 +31,7 @@ namespace EvroTra.approveFilings
 		private string strType="";
 		private bool boolIsLiveServer =false;
 		private string strFileName="";
-		private string Connection,ConnectionString;
+		private string Connection,strQuery;
 
 		DataTable dtTable = new DataTable("shareholding");
 
@@ -111,9 +111,8 @@ namespace EvroTra.approveFilings
 			{
 				Conn.Open();
 				
-				ConnectionString="";
-				ConnectionString="SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_SHAREHOLDING_MASTER WHERE FILLING_ID =" + intfillingID+")";
-				scmdShareholding= new SqlCommand(ConnectionString,Conn);
+				strQuery="SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_SHAREHOLDING_MASTER WHERE FILLING_ID =" + intfillingID+")";
+				scmdShareholding= new SqlCommand(strQuery,Conn);
 				drShareholding=scmdShareholding.ExecuteReader();
 				if(drShareholding.Read())
 				{
@@ -123,9 +122,8 @@ namespace EvroTra.approveFilings
 				
 				lblscripCode.Text = scripID.ToString();
 				
-				ConnectionString="";
-				ConnectionString="select scrip_name from zalvitro_company_master where scrip_id=" + scripID ;
-				scmdShareholding= new SqlCommand(ConnectionString,Conn);
+				strQuery="select scrip_name from zalvitro_company_master where scrip_id=" + scripID ;
+				scmdShareholding= new SqlCommand(strQuery,Conn);
 				drShareholding=scmdShareholding.ExecuteReader();
 				if(drShareholding.Read())
 				{
@@ -133,9 +131,8 @@ namespace EvroTra.approveFilings
 				}
 				drShareholding.Close();
 				
-				ConnectionString="";
-				ConnectionString="select convert(varchar,Quarter_Ended,107)  from zalvitro_shareholding_master where filling_id ="+ intfillingID;
-				scmdShareholding= new SqlCommand(ConnectionString,Conn);
+				strQuery="select convert(varchar,Quarter_Ended,107)  from zalvitro_shareholding_master where filling_id ="+ intfillingID;
+				scmdShareholding= new SqlCommand(strQuery,Conn);
 				drShareholding=scmdShareholding.ExecuteReader();
 				while(drShareholding.Read())
 				{
@@ -545,9 +542,8 @@ namespace EvroTra.approveFilings
 					}
 					drShareholding.Close();
 
-					ConnectionString="";
-					ConnectionString="SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_SHAREHOLDING_MASTER WHERE FILLING_ID =" + intfillingID+")";
-					this.scmdShareholding= new SqlCommand(ConnectionString,Conn);
+					strQuery="SELECT SCRIP_ID FROM ZALVITRO_USER_MASTER WHERE USER_ID IN (SELECT USER_ID FROM ZALVITRO_SHAREHOLDING_MASTER WHERE FILLING_ID =" + intfillingID+")";
+					this.scmdShareholding= new SqlCommand(strQuery,Conn);
 					this.drShareholding=this.scmdShareholding.ExecuteReader();
 					if(this.drShareholding.Read())
 					{
@@ -1021,9 +1017,8 @@ namespace EvroTra.approveFilings
 				scmdShareholding= new SqlCommand(strCombine,Conn);
 				scmdShareholding.ExecuteNonQuery();
 				
-				ConnectionString="";
-				ConnectionString="select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID =" + intfillingID + ")";
-				scmdShareholding= new SqlCommand(ConnectionString,Conn);
+				strQuery="select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID =" + intfillingID + ")";
+				scmdShareholding= new SqlCommand(strQuery,Conn);
 				drShareholding=scmdShareholding.ExecuteReader();
 				if(drShareholding.Read())
 				{
@@ -1109,9 +1104,8 @@ namespace EvroTra.approveFilings
 				scmdShareholding.Parameters.AddWithValue("@comments", txtComment.Text);
 				scmdShareholding.ExecuteNonQuery();
 				
-				ConnectionString="";
-				ConnectionString="select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID =" + intfillingID + ")";
-				scmdShareholding= new SqlCommand(ConnectionString,Conn);
+				strQuery="select scrip_id from zalvitro_user_master where user_id in (select user_id from ZALVITRO_SHAREHOLDING_MASTER where FILLING_ID =" + intfillingID + ")";
+				scmdShareholding= new SqlCommand(strQuery,Conn);
 				drShareholding=scmdShareholding.ExecuteReader();
 				if(drShareholding.Read())
 				{
