@@ -1,6 +1,5 @@
 namespace EvroTra.ApproveList
 {
-    #region
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -12,10 +11,8 @@ namespace EvroTra.ApproveList
     using System.Data.SqlClient;
     using EvroTra.approveList;
     using GeneratingSaltlb;
-    #endregion
     public class dummyFiling : System.Web.UI.Page
     {
-        #region
         protected System.Web.UI.WebControls.DataGrid DataGrid1;
         protected System.Web.UI.WebControls.Label errLabel;
         protected System.Web.UI.WebControls.Label Label1;
@@ -32,9 +29,7 @@ namespace EvroTra.ApproveList
         protected System.Web.UI.WebControls.Label filingDate;
         private long intFilingid;
         private string dtFileDate;
-        #endregion
 
-        #region
         public static string strType = "";
         private string ConnectionString = "";
         public static string strcompName = "";
@@ -47,17 +42,13 @@ namespace EvroTra.ApproveList
         bool boolIsLiveServer = false;
         double qtrCode = 0;
         int reGroupStatus = 0;
-        #endregion
 
         private System.Data.DataTable dtTable = new DataTable("ViewFilingDet");
 
         public string strFileName ;
-        #region
         private System.Data.SqlClient.SqlConnection Conn;
-        #endregion
 
         protected System.Web.HttpCookie cookie;
-        #region
         private void Page_Load(object sender, System.EventArgs e)
         {
             if (System.Web.HttpContext.Current.Session["USERID"] == null)
@@ -725,8 +716,6 @@ namespace EvroTra.ApproveList
 
 
         }
-        #endregion
-        #region
         override protected void OnInit(EventArgs e)
         {
             InitializeComponent();
@@ -744,8 +733,6 @@ namespace EvroTra.ApproveList
             this.cmdReject.Click += new System.EventHandler(this.cmdReject_Click);
             this.Load += new System.EventHandler(this.Page_Load);
         }
-        #endregion
-        #region
         private void cmdApprove_Click(object sender, System.EventArgs e)
         {
             logUtility.IcerslogUtility IconLogObj = new logUtility.IcerslogUtility();
@@ -856,7 +843,6 @@ namespace EvroTra.ApproveList
             System.Data.SqlClient.SqlCommand tempCmd;
             System.Data.SqlClient.SqlDataReader tempDr;
             string tempQuery, strUserName, strEmailID;
-            int tIntResultRejected;
             tempQuery = "SELECT NAME , EMAIL_ID FROM ZALVITRO_USER_MASTER WHERE  IS_ACTIVE=1 AND SCRIP_ID=" + lngScripId;
 
             tempConn = new System.Data.SqlClient.SqlConnection(ConnectionString);
@@ -867,8 +853,7 @@ namespace EvroTra.ApproveList
             {
                 strUserName = tempDr["NAME"].ToString();
                 strEmailID = tempDr["EMAIL_ID"].ToString();
-                tIntResultRejected = intResultStatus;
-                sendMail(strUserName, strEmailID, tIntResultRejected);
+                sendMail(strUserName, strEmailID, intResultStatus);
             }
             tempDr.Close();
             tempConn.Close();
@@ -878,11 +863,9 @@ namespace EvroTra.ApproveList
         public void sendMail(string strUserName, string strEmailID, int intResultStatus)
         {
             string bodytext, emailsubject;
-            string uname = strUserName;
-            String to111 = strEmailID;
             if (intResultStatus == 1)
             {
-                bodytext = "Dear " + uname + ",<br><br>";
+                bodytext = "Dear " + strUserName + ",<br><br>";
                 bodytext += "The result filed by you has been verified by Exchange Administrator and is now available for viewing at Exchange Site <br>";
                 bodytext += "Regards<br>";
                 bodytext += "Admin<br><br>";
@@ -891,7 +874,7 @@ namespace EvroTra.ApproveList
             }
             else
             {
-                bodytext = "Dear " + uname + ",<br><br>";
+                bodytext = "Dear " + strUserName + ",<br><br>";
                 bodytext += "The result filed by you has been rejected by Exchange Administrator. <br>Please refile the same. <br>";
                 bodytext = bodytext + "Reason for rejection :" + System.Web.HttpUtility.HtmlEncode(txtComment.Text) + "<br>";
                 bodytext += "Regards<br>";
@@ -903,8 +886,8 @@ namespace EvroTra.ApproveList
                 System.Web.Mail.SmtpMail.SmtpServer = System.Configuration.ConfigurationSettings.AppSettings["SMTPSERVER"];
                 System.Web.Mail.MailMessage msgMail = new System.Web.Mail.MailMessage();
                 msgMail.From = "feedback@corpfiling.example";
-                msgMail.To = to111;
-                msgMail.Subject = emailsubject; ;
+                msgMail.To = strEmailID;
+                msgMail.Subject = emailsubject;
                 msgMail.Body = bodytext;
                 msgMail.Priority = System.Web.Mail.MailPriority.High;
                 msgMail.BodyFormat = System.Web.Mail.MailFormat.Html;
@@ -1276,12 +1259,12 @@ namespace EvroTra.ApproveList
 
 
             string to = Session["EMAILID"].ToString();
-            string subject = "Corp Admin - Your Result has been " + strType.ToString() + ".";
+            string subject = "Corp Admin - Your Result has been " + strType + ".";
             string body = "";
             body += "Dear Admin ,<br>";
-            body = body + "Following Result  has been " + strType.ToString() + "  for display on Company site.<br>";
+            body = body + "Following Result  has been " + strType + "  for display on Company site.<br>";
             body += "The details are as follows.<br><br>";
-            body = body + "Company Name : " + strcompName.ToString() + "<br>";
+            body = body + "Company Name : " + strcompName + "<br>";
             body += "Date : " + System.DateTime.Now + "<br><br>";
             body += " Regards<br>";
             body += " Admin<br>";
@@ -1299,7 +1282,7 @@ namespace EvroTra.ApproveList
                 System.Web.Mail.MailMessage msgMail = new System.Web.Mail.MailMessage();
                 msgMail.From = "feedback@corpfiling.example";
                 msgMail.To = to;
-                msgMail.Subject = subject; ;
+                msgMail.Subject = subject;
                 msgMail.Body = body;
                 msgMail.Priority = System.Web.Mail.MailPriority.High;
                 msgMail.BodyFormat = System.Web.Mail.MailFormat.Html;
@@ -1312,6 +1295,5 @@ namespace EvroTra.ApproveList
                 return 0;
             }
         }
-        #endregion
     }
 }
