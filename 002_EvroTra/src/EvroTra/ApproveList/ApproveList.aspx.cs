@@ -75,10 +75,10 @@ namespace EvroTra.ApproveList
 			else
 			{
                 // Expects login to have stored "saltvalue" together with USERID.
-                string saltvalueincookie = Session["saltvalue"].ToString();
+                string sessionSalt = Session["saltvalue"].ToString();
 				CryptoSysAPI.Md5 md5cookie =CryptoSysAPI.Md5.Instance();
 				md5cookie.Init();
-				md5cookie.AddData(saltvalueincookie);
+				md5cookie.AddData(sessionSalt);
 				// Upper-casing matters because Equals is case-sensitive and the cookie always
 				// holds an upper-case digest.
 				string serversaltmd5inuppercase = md5cookie.HexDigest().ToUpper();

@@ -73,12 +73,11 @@ namespace EvroTra.ApproveList
                 else
                 {
                     generatingsalt generating = new generatingsalt();
-                    String test;
-                    test = generating.returnrandomstring();
-                    Session["saltvalue"] = test;
+                    String newSalt = generating.returnrandomstring();
+                    Session["saltvalue"] = newSalt;
                     CryptoSysAPI.Md5 ob = CryptoSysAPI.Md5.Instance();
                     ob.Init();
-                    ob.AddData(test);
+                    ob.AddData(newSalt);
                     String strhexvalue;
                     strhexvalue = ob.HexDigest().ToUpper();
                     cookie = new HttpCookie("testvalue");

@@ -64,10 +64,10 @@ namespace EvroTra.approveFilings
 			else
 			{
                 string checkvalue = Session["saltvalue"].ToString();
-                CryptoSysAPI.Md5 test = CryptoSysAPI.Md5.Instance();
-                test.Init();                           // initialise the MD5 operation    
-                test.AddData(checkvalue);    // add data to be hashed
-                string md5hashvalue = test.HexDigest().ToUpper();
+                CryptoSysAPI.Md5 md5 = CryptoSysAPI.Md5.Instance();
+                md5.Init();                           // initialise the MD5 operation    
+                md5.AddData(checkvalue);    // add data to be hashed
+                string md5hashvalue = md5.HexDigest().ToUpper();
                 cookie = Request.Cookies["testvalue"];
                 String testvalue = cookie == null ? null : cookie.Value;
                 if (!md5hashvalue.Equals(testvalue))
@@ -80,10 +80,10 @@ namespace EvroTra.approveFilings
                     generatingsalt v = new generatingsalt();
                     string newsaltvalue = v.returnrandomstring();
                     Session["saltvalue"] = newsaltvalue;
-                    CryptoSysAPI.Md5 test2 = CryptoSysAPI.Md5.Instance();
-                    test2.Init();                           // initialise the MD5 operation    
-                    test2.AddData(newsaltvalue);    // add data to be hashed
-                    String md5hashvalue2 = test2.HexDigest().ToUpper();
+                    CryptoSysAPI.Md5 md5New = CryptoSysAPI.Md5.Instance();
+                    md5New.Init();                           // initialise the MD5 operation    
+                    md5New.AddData(newsaltvalue);    // add data to be hashed
+                    String md5hashvalue2 = md5New.HexDigest().ToUpper();
                     cookie = new HttpCookie("testvalue");
                     cookie.Value = md5hashvalue2;
                     Response.Cookies.Add(cookie);

@@ -55,10 +55,10 @@ namespace corpAdmin.checkerModule
             else
             {
 
-                string CoockieID = Session["saltvalue"].ToString();
+                string sessionSalt = Session["saltvalue"].ToString();
                 CryptoSysAPI.Md5 MD5hash = CryptoSysAPI.Md5.Instance();
                 MD5hash.Init();
-                MD5hash.AddData(CoockieID);
+                MD5hash.AddData(sessionSalt);
                 string result = MD5hash.HexDigest().ToUpper();
                 cookie = Request.Cookies["testvalue"];
                 string cookieV = cookie == null ? null : cookie.Value;
