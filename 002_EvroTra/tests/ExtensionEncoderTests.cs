@@ -40,13 +40,13 @@ namespace EvroTra.Tests
         public void AddValueMergesRepeatedKeysAndDropsEmptyValues()
         {
             Hashtable hash = new Hashtable();
-            ExtensionEncoder.AddValue(ref hash, "DNS Name", "a");
-            ExtensionEncoder.AddValue(ref hash, "DNS Name", "b");
-            ExtensionEncoder.AddValue(ref hash, "DNS Name", "");
-            ExtensionEncoder.AddValue(ref hash, "URI", null);
+            ExtensionEncoder.AddValue(hash, "DNS Name", "a");
+            ExtensionEncoder.AddValue(hash, "DNS Name", "b");
+            ExtensionEncoder.AddValue(hash, "DNS Name", "");
+            ExtensionEncoder.AddValue(hash, "URI", null);
             Assert.Equal("a,b", hash["DNS Name"]);
             Assert.False(hash.ContainsKey("URI"));
-            Assert.Equal("DNS Name=a,b\r\n", ExtensionEncoder.GetHashTableText(ref hash));
+            Assert.Equal("DNS Name=a,b\r\n", ExtensionEncoder.GetHashTableText(hash));
         }
 
         [Fact]

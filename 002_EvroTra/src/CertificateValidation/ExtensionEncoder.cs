@@ -87,7 +87,7 @@ namespace CertificateValidation
         /// Writes one "key=value" line per key, each ending in "\r\n". Hashtable enumeration order
         /// is not insertion order, so line order is not guaranteed.
         /// </summary>
-        public static string GetHashTableText(ref System.Collections.Hashtable Hash)
+        public static string GetHashTableText(System.Collections.Hashtable Hash)
         {
             string res = "";
             foreach (object i in Hash.Keys)
@@ -104,7 +104,7 @@ namespace CertificateValidation
         /// Repeated keys are merged with commas, so two DNS names give "DNS Name=a,b". Null or
         /// empty values are dropped, so no key ever holds an empty value.
         /// </summary>
-        public static void AddValue(ref System.Collections.Hashtable Hash, string Key, string Value)
+        public static void AddValue(System.Collections.Hashtable Hash, string Key, string Value)
         {
             if (Value == null)
             {
@@ -140,46 +140,46 @@ namespace CertificateValidation
         /// Adds one name to Target under a label for its type, then returns the text of every name
         /// in Target so far, not only this one. A name type not listed here adds nothing.
         /// </summary>
-        public static string GetGeneralName(ref System.Collections.Hashtable Target, SBX509Ext.TElGeneralName Name, string StartTag)
+        public static string GetGeneralName(System.Collections.Hashtable Target, SBX509Ext.TElGeneralName Name, string StartTag)
         {
             if (Name.NameType == SBX509Ext.TSBGeneralName.gnRFC822Name)
             {
-                AddValue(ref Target, "RFC822 Name", Name.RFC822Name);
+                AddValue(Target, "RFC822 Name", Name.RFC822Name);
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnDNSName)
             {
-                AddValue(ref Target, "DNS Name", Name.DNSName);
+                AddValue(Target, "DNS Name", Name.DNSName);
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnDirectoryName)
             {
-                AddValue(ref Target, "Directory Name", GetRDNValue(Name.DirectoryName));
+                AddValue(Target, "Directory Name", GetRDNValue(Name.DirectoryName));
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnEdiPartyName)
             {
-                AddValue(ref Target, "Edi Party Name.Name Assigner", Name.EdiPartyName.NameAssigner);
-                AddValue(ref Target, "Edi Party Name.Party Name", Name.EdiPartyName.PartyName);
+                AddValue(Target, "Edi Party Name.Name Assigner", Name.EdiPartyName.NameAssigner);
+                AddValue(Target, "Edi Party Name.Party Name", Name.EdiPartyName.PartyName);
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnUniformResourceIdentifier)
             {
-                AddValue(ref Target, "URI", Name.UniformResourceIdentifier);
+                AddValue(Target, "URI", Name.UniformResourceIdentifier);
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnIPAddress)
             {
-                AddValue(ref Target, "IP Address", Name.IpAddress);
+                AddValue(Target, "IP Address", Name.IpAddress);
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnRegisteredID)
             {
-                AddValue(ref Target, "Registered ID", BuildHexString(Name.RegisteredID));
+                AddValue(Target, "Registered ID", BuildHexString(Name.RegisteredID));
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnOtherName)
             {
-                AddValue(ref Target, "Other Name", SBUtils.__Global.OIDToStr(Name.OtherName.OID) + '=' + BuildHexString(Name.OtherName.Value));
+                AddValue(Target, "Other Name", SBUtils.__Global.OIDToStr(Name.OtherName.OID) + '=' + BuildHexString(Name.OtherName.Value));
             }
             else if (Name.NameType == SBX509Ext.TSBGeneralName.gnUnknown)
             {
-                AddValue(ref Target, "Unknown", "Unknown");
+                AddValue(Target, "Unknown", "Unknown");
             }
-            return GetHashTableText(ref Target);
+            return GetHashTableText(Target);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace CertificateValidation
             string res = "";
             for (int i = 0; i <= Names.Count - 1; i++)
             {
-                res = GetGeneralName(ref h, Names.get_Names(i), StartTag);
+                res = GetGeneralName(h, Names.get_Names(i), StartTag);
             }
             return res;
         }
@@ -204,7 +204,7 @@ namespace CertificateValidation
         public static string GetNameConstraint(SBX509Ext.TElNameConstraint C, string StartTag)
         {
             System.Collections.Hashtable h = new System.Collections.Hashtable();
-            string res = GetGeneralName(ref h, C.Base, StartTag);
+            string res = GetGeneralName(h, C.Base, StartTag);
             res = AddSt(res, "Minimum=" + C.Minimum.ToString(), "\r\n");
             res = AddSt(res, "Maximum=" + C.Maximum.ToString(), "\r\n");
             return res;
@@ -217,7 +217,7 @@ namespace CertificateValidation
             System.Collections.Hashtable h = new System.Collections.Hashtable();
             for (int i = 0; i <= Ext.Count - 1; i++)
             {
-                g = GetGeneralName(ref h, Ext.get_AccessDescriptions(i).AccessLocation, "Access Location.");
+                g = GetGeneralName(h, Ext.get_AccessDescriptions(i).AccessLocation, "Access Location.");
                 ae = AddSt(ae, SBUtils.__Global.OIDToStr(Ext.get_AccessDescriptions(i).AccessMethod), ", ");
             }
             // g holds every location so far, one line per name type.

@@ -638,8 +638,7 @@ namespace EvroTra.approveFilings
 		{
 			String xmlInsider;
 
-			DateTime now = default(DateTime);
-			now = System.DateTime.Now;
+			DateTime now = System.DateTime.Now;
 
 			int intDay =  now.Day;
 			int intMonth =  now.Month;
