@@ -197,7 +197,7 @@ namespace EvroTra.approveFilings
                 cryptMd5.Init();
                 cryptMd5.AddData(saltValue);
                 string saltHash = cryptMd5.HexDigest().ToUpper();
-                this.cookie = base.Request.Cookies["testvalue"];
+                this.cookie = this.Request.Cookies["testvalue"];
                 string cookieValue = this.cookie == null ? null : this.cookie.Value;
                 if (!saltHash.Equals(cookieValue))
                 {
@@ -215,7 +215,7 @@ namespace EvroTra.approveFilings
                     string newSaltHash = cryptMd5.HexDigest().ToUpper();
                     this.cookie = new HttpCookie("testvalue");
                     this.cookie.Value = newSaltHash;
-                    base.Response.Cookies.Add(this.cookie);
+                    this.Response.Cookies.Add(this.cookie);
                 }
             }
             byte[] bytes = Convert.FromBase64String(ConfigurationSettings.AppSettings["ConnectionString"]);
@@ -239,12 +239,12 @@ namespace EvroTra.approveFilings
         {
             this.cmdApprove.Click += new EventHandler(this.cmdApprove_Click);
             this.cmdReject.Click += new EventHandler(this.cmdReject_Click);
-            base.Load += new EventHandler(this.Page_Load);
+            this.Load += new EventHandler(this.Page_Load);
         }
 
         public void bindCompliancegrid()
         {
-            this.intComplianceID = Convert.ToInt32(base.Request.QueryString["ComplianceID"]);
+            this.intComplianceID = Convert.ToInt32(this.Request.QueryString["ComplianceID"]);
             ComplianceItemsListV report = this.getlatestComplianceRep(this.intComplianceID);
             this.scripID = report.scripID;
             this.Conn.Open();
@@ -284,7 +284,7 @@ namespace EvroTra.approveFilings
             logUtility.IcerslogUtility utility = new logUtility.IcerslogUtility();
             utility.Activity(74);
             this.strType = "approved";
-            this.intComplianceID = Convert.ToInt32(base.Request.QueryString["ComplianceID"]);
+            this.intComplianceID = Convert.ToInt32(this.Request.QueryString["ComplianceID"]);
             string cmdText = "update  ZALVITRO_QTRLY_COMPLIANCE_MASTER  set IS_VERIFIED = 1 where  COMPLIANCE_ID=" + this.intComplianceID;
             try
             {
@@ -331,7 +331,7 @@ namespace EvroTra.approveFilings
             logUtility.IcerslogUtility utility = new logUtility.IcerslogUtility();
             utility.Activity(75);
             this.strType = "rejected";
-            this.intComplianceID = Convert.ToInt32(base.Request.QueryString["ComplianceID"]);
+            this.intComplianceID = Convert.ToInt32(this.Request.QueryString["ComplianceID"]);
             string cmdText = "update ZALVITRO_QTRLY_COMPLIANCE_MASTER set IS_REJECTED = 1,ZALVITRO_COMMENTS =@comments where  COMPLIANCE_ID=" + this.intComplianceID;
             try
             {
@@ -568,7 +568,7 @@ namespace EvroTra.approveFilings
             }
             catch (Exception exception)
             {
-                base.Response.Write(exception.Message);
+                this.Response.Write(exception.Message);
             }
         }
 
@@ -641,7 +641,7 @@ namespace EvroTra.approveFilings
             }
             catch (Exception exception)
             {
-                base.Response.Write("Exception Occured while sending mails : " + exception.StackTrace);
+                this.Response.Write("Exception Occured while sending mails : " + exception.StackTrace);
                 return 0;
             }
         }
@@ -698,7 +698,7 @@ namespace EvroTra.approveFilings
             }
             catch (Exception exception)
             {
-                base.Response.Write(exception.Message);
+                this.Response.Write(exception.Message);
             }
         }
     }
